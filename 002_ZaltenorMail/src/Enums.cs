@@ -1,0 +1,49 @@
+namespace Zaltenor.Mail
+{
+	/// <summary>
+	/// Types of attachment objects in Mail item.
+	/// </summary>
+	public enum AttachmentType
+	{
+        /// <summary>
+        ///     The attachment is embedded in the file.
+        /// </summary>
+		Embedded = 0,
+
+        /// <summary>
+        ///     The object is a data file.
+        /// </summary>
+		Data = 1,
+
+        /// <summary>
+        ///     The attachment is an Outlook item such as a Message or TaskItem object.
+        /// </summary>
+		Message = 2,
+		
+        /// <summary>
+        ///     The attachment is an embedded OLE object.
+        /// </summary>
+        OLE = 3
+	}
+
+	/// <summary>
+	///     Types of body parts
+	/// </summary>
+	public enum BodyType
+	{
+        /// <summary>
+        ///     Text body
+        /// </summary>
+		Text = 0,
+
+        /// <summary>
+        /// Html body
+        /// </summary>
+		HTML = 1,
+
+        /// <summary>
+        /// Rtf body
+        /// </summary>
+		RTF = 2
+	}
+}
