@@ -100,14 +100,14 @@ namespace Dialogs
                             // never collides with a previous one.
                             String sTempDir = TempFolder.CreateFolder();
                             String sExt = StringTable.PlainTextExtension();
-                            DocumentFormat enumFormat = DocumentFormat.PlainText;
+                            DevExpress.XtraRichEdit.DocumentFormat enumFormat = DevExpress.XtraRichEdit.DocumentFormat.PlainText;
                             // Extension and load format must agree; a rich text body saved with
                             // the plain extension and loaded as PlainText would show raw RTF
                             // markup.
                             if (mail.BodyType == Zaltenor.Mail.BodyType.RichText)
                             {
                                 sExt = StringTable.RichTextExtension();
-                                enumFormat = DocumentFormat.Rtf;
+                                enumFormat = DevExpress.XtraRichEdit.DocumentFormat.Rtf;
                             }
                             String sFileName = Path.Combine(sTempDir, StringTable.BodyFileName() + sExt);
                             // The body has to be on disk before LoadDocument reads it from that

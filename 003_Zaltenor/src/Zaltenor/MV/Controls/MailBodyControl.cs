@@ -92,13 +92,13 @@ namespace Zaltenor.MV.Controls
                 // can remove it.
                 tmpPath = TempFolder.CreateFolder();
                 string ext = Consts.Ext_Text;
-                DocumentFormat format = DocumentFormat.PlainText;
+                DevExpress.XtraRichEdit.DocumentFormat format = DevExpress.XtraRichEdit.DocumentFormat.PlainText;
                 // Only RTF switches the extension and format. Any other non-HTML body type is
                 // loaded as plain text.
                 if (mail.BodyType == BodyType.BodyRtf)
                 {
                     ext = Consts.Ext_Rtf;
-                    format = DocumentFormat.Rtf;
+                    format = DevExpress.XtraRichEdit.DocumentFormat.Rtf;
                 }
                 string path = System.IO.Path.Combine(tmpPath, Consts.FileName_MailBody + ext);
                 // Save raw body
