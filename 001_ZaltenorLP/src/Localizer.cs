@@ -39,6 +39,7 @@ namespace Zaltenor.LP
         public static string LP_Form_Registration_SerialKey = "Registration code:";        
         public static string LP_Form_Registration_ReleaseLicense = "Release License";
         public static string LP_Form_Registration_SetupProxy = "Setup Proxy";
+        public static string LP_Form_Registration_ActivateFailed = "Activation failed";
         public static string LP_Form_Registration_ReleaseLicenseSure = "Are you sure you want to release the license? \nReleasing the license will unregister this software so that you can activate it on another computer. \nThe software may stop working on this computer.";
 
         public static string LP_ComlexActivatorErr = "Registration failed for one of the following reasons:\n\n- Registration server is inaccessible due to network configuration;\n- Registration key is invalid.";

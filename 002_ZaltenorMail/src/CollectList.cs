@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 
-namespace Zaltenor.Mail
+namespace Zaltenor.Mail.Classes
 {
     /// <summary>
     /// A container path and the entries chosen in it; a null entry list means the whole container

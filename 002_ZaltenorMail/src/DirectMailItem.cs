@@ -8,9 +8,9 @@ using System.Text.RegularExpressions;
 
 namespace Zaltenor.Mail
 {
-    public class DirectMailItem : TemplateItem<MailItem>
+    public class DirectMailItem : TemplateItem<MVCOM.MailItem>
     {
-        public DirectMailItem(MailItem h)
+        public DirectMailItem(MVCOM.MailItem h)
             : base(h)
         {
         }
@@ -65,12 +65,12 @@ namespace Zaltenor.Mail
                     {
                         _transportHeader = mailProperty.Value;
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(mailProperties);
+                    ComObjects.ReleaseComObject(mailProperties);
                     mailProperties = null;
 
                     if (mailProperty != null)
                     {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(mailProperty);
+                        ComObjects.ReleaseComObject(mailProperty);
                         mailProperty = null;
                     }
                 }
@@ -102,11 +102,11 @@ namespace Zaltenor.Mail
                             prop.MAPITag, name, prop.Value);
                         list.Add(mProp);
 
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(prop);
+                        ComObjects.ReleaseComObject(prop);
                     }
                     _properties = list.ToArray();
 
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(mailProperties);
+                    ComObjects.ReleaseComObject(mailProperties);
                 }
 
                 return _properties;
@@ -369,7 +369,7 @@ namespace Zaltenor.Mail
         /// EntryId is kept only for container formats (PST, MBOX). For single-file formats it is
         /// left empty.
         /// </summary>
-        private static MailHeader _ExtractHeader(MailItem mail, string dateFormat)
+        private static MailHeader _ExtractHeader(MVCOM.MailItem mail, string dateFormat)
         {
             lock (mailItemLocker)
             {
@@ -403,17 +403,17 @@ namespace Zaltenor.Mail
                 // references do not pile up across the three lists.
                 Recipients recipients = mail.To;
                 head.To = _ExtractRecipients(recipients);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recipients);
+                ComObjects.ReleaseComObject(recipients);
                 recipients = null;
 
                 recipients = mail.CC;
                 head.CC = _ExtractRecipients(recipients);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recipients);
+                ComObjects.ReleaseComObject(recipients);
                 recipients = null;
 
                 recipients = mail.BCC;
                 head.BCC = _ExtractRecipients(recipients);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recipients);
+                ComObjects.ReleaseComObject(recipients);
                 recipients = null;
 
                 return head;
@@ -482,7 +482,7 @@ namespace Zaltenor.Mail
             {
                 list.Add(new MailAddress(r.Name, r.Address, _ExtractAddrType(r.AddressType)));
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(r);
+                ComObjects.ReleaseComObject(r);
             }
             return list;
         }
@@ -558,7 +558,7 @@ namespace Zaltenor.Mail
         /// File type 4 maps to MBOX and 2 to EML. Types 0 and 1 map to PST only when the file
         /// extension is PST, otherwise to MSG. Any other type falls back to MSG.
         /// </summary>
-        public static MailFileFormat _ConvertMailSourceFormat(MailItem mail)
+        public static MailFileFormat _ConvertMailSourceFormat(MVCOM.MailItem mail)
         {
             MailFileFormat format = MailFileFormat.MSG;
             if (4 == mail.FileType)
@@ -676,12 +676,12 @@ namespace Zaltenor.Mail
             {
                 foreach (AttachmentItem a in _atts)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(a);
+                    ComObjects.ReleaseComObject(a);
                 }
                 _atts = null;
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(ItemHandler);
+            ComObjects.ReleaseComObject(ItemHandler);
 
             base._Destroy();
         }

@@ -148,14 +148,8 @@ namespace Zaltenor.Mail
 				xw.Flush();
 
 				var _d = data as DataObject;
+				// SetText offers the text in both the Unicode and the plain text formats.
 				_d.SetText(sb.ToString());
-
-				var text = sb.ToString();
-
-				// Encoding.ASCII turns every non-ASCII character into '?' in this byte stream.
-				var crapHack = Encoding.ASCII.GetBytes(text);
-				var ms = new MemoryStream(crapHack);
-				_d.SetData("Text", false, ms);
 			}
 		}
 	}

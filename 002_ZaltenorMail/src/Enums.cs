@@ -11,6 +11,11 @@ namespace Zaltenor.Mail
 		Embedded = 0,
 
         /// <summary>
+        ///     Same as Embedded: an attachment that may be shown inside the body.
+        /// </summary>
+		ByValue = 0,
+
+        /// <summary>
         ///     The object is a data file.
         /// </summary>
 		Data = 1,
@@ -23,7 +28,12 @@ namespace Zaltenor.Mail
         /// <summary>
         ///     The attachment is an embedded OLE object.
         /// </summary>
-        OLE = 3
+        OLE = 3,
+
+        // Names other parts of the program use for the same kinds.
+        EMBEDDED = Embedded, embedded = Embedded,
+        FILE = Data, attachment = Data,
+        sixFileResourceInFile = OLE
 	}
 
 	/// <summary>
@@ -44,6 +54,11 @@ namespace Zaltenor.Mail
         /// <summary>
         /// Rtf body
         /// </summary>
-		RTF = 2
+		RTF = 2,
+
+        // Names other parts of the program use for the same kinds.
+        PlainText = Text,
+        Html = HTML, html = HTML, BodyHtml = HTML,
+        Rtf = RTF, RichText = RTF, BodyRtf = RTF
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Zaltenor.Toys;
 
 namespace Zaltenor.Mail
 { /// <summary>
@@ -67,6 +68,35 @@ namespace Zaltenor.Mail
         ///     MBox file filter value
         /// </summary>
         public static string MboxFileFilter = "Mbox file (*.mbox)|*.mbox";
+
+        /// <summary>
+        ///     Appended to a container file's path to name all of its mails: the root folder and
+        ///     its subfolders.
+        /// </summary>
+        public static string DefaultMailPath = "::\\|T";
+
+        /// <summary>
+        ///     Run profile (settings folder name) of the windowed program.
+        /// </summary>
+        public static string GUIProfileName = "GUI";
+
+        /// <summary>
+        ///     Loads the mail a header names.
+        /// </summary>
+        public static IMailItem GetMailFromHeader(this MailHeader header)
+        {
+            return new MailManager().LoadMail(header);
+        }
+
+        /// <summary>
+        ///     The mails the headers name; each is loaded when the collection is enumerated.
+        /// </summary>
+        public static ICollection<IMailItem> GetMailCollectionFromHeaders(IEnumerable<MailHeader> headers)
+        {
+            MailCollection mails = new MailCollection();
+            mails.AddRange(headers);
+            return mails;
+        }
         
         /// <summary>
         ///     Returns extracted file type by specified path.
@@ -170,7 +200,7 @@ namespace Zaltenor.Mail
         /// <summary>
         ///     Checks is format is self mail site
         /// </summary>
-        public static bool IsMailContainer(MailFileFormat format)
+        public static bool IsMailContainer(this MailFileFormat format)
         {
             return (format == MailFileFormat.PST) ||
                    (format == MailFileFormat.MBOX);

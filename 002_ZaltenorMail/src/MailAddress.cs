@@ -68,12 +68,9 @@ namespace Zaltenor.Mail
 
         public static string PackToString(string name, string address, MailAddressType type)
         {
-            // SMTP with an address gives three fields, "name,address,type". Everything else gives
-            // two fields, "name,type". A comma inside name or address adds fields.
-            if ((type == MailAddressType.SMTP) && (!string.IsNullOrEmpty(address)))
-                return name + "," + address + "," + type.ToString();
-
-            return name + "," + type.ToString();
+            // Always three fields, "name,address,type", as UnpackFromString reads them. A comma
+            // inside name or address adds fields.
+            return name + "," + address + "," + type.ToString();
         }
         public string PackToString()
         {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Zaltenor.Mail
+namespace Zaltenor.Toys
 {
     public class MailContainerPath
     {

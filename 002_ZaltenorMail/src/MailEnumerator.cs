@@ -5,8 +5,10 @@ namespace Zaltenor.Mail {
 		private IEnumerator einfo;
 		private int count;
 		private MailItem current;
+		private IMailManager manager;
 
-        public MailEnumerator( System.Collections.Generic.ICollection<MailLink> items ) {
+        public MailEnumerator( System.Collections.Generic.ICollection<MailLink> items, IMailManager manager ) {
+			this.manager = manager;
 			einfo=items.GetEnumerator();
             // Count is fixed at construction.
             count = items.Count;
@@ -16,7 +18,8 @@ namespace Zaltenor.Mail {
 		}
 
 		public int Count { get { return count; } }
-        public MailItem Current { get { if (einfo.Current == null) {return null;} else {return current;}} }
+        // The mail is loaded on first access and held until MoveNext, Reset or Dispose.
+        public MailItem Current { get { if (einfo.Current == null) {return null;} else {if (current == null) current = manager.LoadMail(einfo.Current as MailLink); return current;}} }
 
 		public void Dispose() {
 			einfo=null;

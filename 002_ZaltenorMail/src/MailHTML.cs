@@ -170,8 +170,7 @@ namespace Zaltenor.Mail
         {
             string tmp_path = TempFolder.CreateFolder();
             string second_path = Path.Combine(tmp_path, MailHTMLHeader.DefaultHtmlFileName);
-            var folders = new Folders();
-            second_path = folders.GetUniquePathWithIndex(second_path);
+            second_path = Folders.GetUniquePathWithIndex(second_path);
             Save(item, config, second_path, dateFormat);
             return second_path;
         }
@@ -210,7 +209,13 @@ namespace Zaltenor.Mail
         /// <param name="item"></param>
         /// <param name="config"></param>
         /// <returns></returns>
-        public static string Generate(MailItem item, MailHTMLConfiguration config, string dateFormat, DateTime? maxExportTimeOptional = null)
+        public static string Generate(IMailItem item, MailHTMLConfiguration config, string dateFormat, DateTime? maxExportTimeOptional = null)
+        {
+            return Generate(item, config, dateFormat, true, maxExportTimeOptional);
+        }
+
+        /// <param name="includeAttachments">false leaves the attachment row out, whatever the configuration says</param>
+        public static string Generate(IMailItem item, MailHTMLConfiguration config, string dateFormat, bool includeAttachments, DateTime? maxExportTimeOptional)
 {
   DateTime MaxExportTime = maxExportTimeOptional == null ? DateTime.MaxValue : maxExportTimeOptional.Value;
       var values = new NameValueCollection();
@@ -219,7 +224,7 @@ namespace Zaltenor.Mail
             
             PrepareValuesForHeader(item.Header, config, values, dateFormat);
             
-            if (config.IncludeAttachments)
+            if (config.IncludeAttachments && includeAttachments)
             {
                 values.Add("att", _GenerateAttachments(item, config, MaxExportTime));
             }
@@ -447,7 +452,7 @@ namespace Zaltenor.Mail
         /// <param name="mail">Observable mail</param>
         /// <param name="config">Generating configuration</param>
         /// <returns>Sequence for autoreplace in header</returns>
-        internal static string _GenerateAttachments(MailItem mail, MailHTMLConfiguration config, DateTime? maxExportTimeOptional = null)
+        internal static string _GenerateAttachments(IMailItem mail, MailHTMLConfiguration config, DateTime? maxExportTimeOptional = null)
         {
             DateTime MaxExportTime = maxExportTimeOptional == null ? DateTime.MaxValue : maxExportTimeOptional.Value;
             string result = string.Empty;
@@ -485,7 +490,7 @@ namespace Zaltenor.Mail
             return result;
         }
 
-        internal static string _GenerateAttachment(MailItem mail, int attindex, MailHTMLConfiguration config)
+        internal static string _GenerateAttachment(IMailItem mail, int attindex, MailHTMLConfiguration config)
         {
             StringBuilder result = new StringBuilder();
             string att_name = mail.GetAttachmentName(attindex);

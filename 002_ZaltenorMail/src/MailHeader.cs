@@ -177,7 +177,8 @@ namespace Zaltenor.Mail
 
 		public override void LoadFromXML(XmlReader reader)
 		{
-			reader.ReadStartElement("MailHeader");
+			// The attributes are read on the element itself, so the reader stays on it until the end.
+			reader.MoveToContent();
 
 			string tmp;
 
@@ -201,7 +202,8 @@ namespace Zaltenor.Mail
 			if ((tmp = reader.GetAttribute("SourceFormat")) != null) SourceFormat = (MailFileFormat)System.Enum.Parse(typeof(MailFileFormat), tmp);
 			if ((tmp = reader.GetAttribute("SourceSubFormat")) != null) SourceSubFormat = (MailFileFormat)System.Enum.Parse(typeof(MailFileFormat), tmp);
 
-			reader.ReadEndElement();
+			// Skip moves past the element whether it is self-closed or not.
+			reader.Skip();
 		}
 
 		public override void SaveToXML(XmlWriter writer)
@@ -219,16 +221,16 @@ namespace Zaltenor.Mail
 				_WriteXMLAttribute(writer, "Subject", Subject);
 
 			if (From != null)
-				_WriteXMLAttribute(writer, "From", From.ToString());
+				_WriteXMLAttribute(writer, "From", From.PackToString());
 
 			if (To != null)
-				_WriteXMLAttribute(writer, "To", To.ToString());
+				_WriteXMLAttribute(writer, "To", To.PackToString());
 
 			if (CC != null)
-				_WriteXMLAttribute(writer, "CC", CC.ToString());
+				_WriteXMLAttribute(writer, "CC", CC.PackToString());
 
 			if (BCC != null)
-				_WriteXMLAttribute(writer, "BCC", BCC.ToString());
+				_WriteXMLAttribute(writer, "BCC", BCC.PackToString());
 
 			DateTime dt;
 			// Only times after MinValidTimeYear are written, so an unset NullTime never reaches
@@ -300,7 +302,7 @@ namespace Zaltenor.Mail
 		public static MailHeader[] UnpackHeadersFromString(string s, string dateFormat)
 		{
 			var sr = new StringReader(s);
-			var reader = XmlReader.Create(sr);
+			var reader = XmlReader.Create(sr, _xmlReadSettings);
 
 			var result = new List<MailHeader>();
 

@@ -6,13 +6,14 @@ using Zaltenor.Toys;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.IO;
+using Marshal = MVCOM.ComObjects; // the engine's objects are managed; only real COM objects are released
 namespace Zaltenor.Mail
 {
     /// <summary>
     /// Wraps one MVCOM mail item; attachments and body are read lazily and cached, and _Destroy
     /// releases the COM objects.
     /// </summary>
-    public class MailItem : TemplateItem<MVCOM.MailItem>
+    public class MailItem : TemplateItem<MVCOM.MailItem>, IMailItem
     {
         /// <summary>
         /// A single static lock shared by all instances serializes access to the COM attachment and
@@ -366,17 +367,18 @@ namespace Zaltenor.Mail
             try
             {
                 // The library reports PST items as type 0, the same as MSG, so the extension
-                // decides whether the item is a PST entry.
+                // decides whether the item is a PST entry. An MBOX item is one message of its
+                // container too, so it is handled like a PST entry.
                 MVCOM_FileType mailType = (MVCOM_FileType)ItemHandler.FileType;
                 //  hack to distinguish pst
                 MailFileFormat ext_type = Helper.GetFileTypeByExtension(ItemHandler.FileName);
-                if (ext_type == MailFileFormat.PST)
+                if (ext_type == MailFileFormat.PST || ItemHandler.FileType == (int)MVCOM.FileType.ftMBOX)
                 {
                     mailType = MVCOM_FileType.FilePST;
                 }
 
-                // Any nonzero type, including a PST forced by extension, copies the whole source
-                // file and overwrites the target; type 0 saves the single message.
+                // A single-message file (nonzero type) is copied whole and overwrites the target;
+                // a container entry (type 0) saves the single message.
                 if (mailType != 0)
                 {
                     string file_path = Path.GetDirectoryName(path);

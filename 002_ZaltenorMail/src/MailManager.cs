@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using Zaltenor.Toys;
 using MVCOM;
+using Zaltenor.Mail.Classes;
 
 
 
@@ -329,7 +330,7 @@ namespace Zaltenor.Mail
 
         public IMailEnumerator EnumerateMails(MailLink[] array)
         {
-            return new MailEnumerator(array);
+            return new MailEnumerator(array, this);
         }
 
         public long SearchMails(string[] paths, string regex, SearchOptions options, ICollection<MailHeader> to)
@@ -484,7 +485,8 @@ namespace Zaltenor.Mail
                     break;
 
                 bool isContainer = Helper.IsMailContainer(cpath.Path);
-                MailContainerPath mcpath = MailContainerPath.Parse(cpath.Path);
+                // A bare container file (a link's SourcePath) stands for its root folder.
+                MailContainerPath mcpath = MailContainerPath.Parse(cpath.Path) ?? new MailContainerPath(cpath.Path);
                 if (isContainer && mcpath != null)
                 {
                     // Thrown before the try, so it reaches the caller and bypasses
@@ -615,7 +617,7 @@ namespace Zaltenor.Mail
 
             // Released only after _ExtractHeader has run. Moving this earlier would leave
             // extraction reading a released COM object.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(item);
+            ComObjects.ReleaseComObject(item);
 
             return mh;
         }

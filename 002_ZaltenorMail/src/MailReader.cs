@@ -5,6 +5,7 @@ namespace Zaltenor.Mail
     using System.IO;
     using System.Reflection;
     using System.Runtime.InteropServices;
+    using Marshal = MVCOM.ComObjects; // the engine's objects are managed; only real COM objects are released
 
     using Zaltenor.Toys;
 

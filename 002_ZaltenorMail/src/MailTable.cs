@@ -188,6 +188,24 @@ namespace Zaltenor.Mail
             return header;
         }
 
+        /// <summary>
+        /// Headers whose EntryId, SourcePath, Subject and SourceFormat equal the mask's, for each of
+        /// these the mask sets (non-empty, or not Unknown).
+        /// </summary>
+        public MailHeader[] SelectIf(MailHeader info_mask)
+        {
+            var result = new List<MailHeader>();
+            foreach (MailHeader h in this)
+            {
+                if ((string.IsNullOrEmpty(info_mask.EntryId) || info_mask.EntryId == h.EntryId) &&
+                    (string.IsNullOrEmpty(info_mask.SourcePath) || info_mask.SourcePath == h.SourcePath) &&
+                    (string.IsNullOrEmpty(info_mask.Subject) || info_mask.Subject == h.Subject) &&
+                    (info_mask.SourceFormat == MailFileFormat.Unknown || info_mask.SourceFormat == h.SourceFormat))
+                    result.Add(h);
+            }
+            return result.ToArray();
+        }
+
         public void RemoveRange(IEnumerable<MailHeader> headers)
         {
             // One failing header undoes every removal made so far, and the error is thrown again.
@@ -568,8 +586,9 @@ namespace Zaltenor.Mail
                 header.SubmitTime = MailHeader.NullTime;
             }
 
-            // The size is cut to whole kilobytes, so 12.7 becomes 12; a DBNull size throws here.
-            header.SizeKB = (Decimal)((Int64)(Decimal)row[17]);
+            // Only the size in KB is stored; the size in bytes is worked back from it. A DBNull
+            // size throws here.
+            header.Size = (long)((Decimal)row[17] * 1000);
 
         }
 

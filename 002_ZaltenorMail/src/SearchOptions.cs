@@ -17,6 +17,19 @@ namespace Zaltenor.Mail
         NotIncludePst = 0x20,
         UseRegExp = 0x40,
         CaseSens = 0x80,
-        WholeWord = 0x100
+        WholeWord = 0x100,
+        CurrentFolderOnly = 0x200,
+        OpenCurrentFolder = 0x400,
+        Subject = 0x800,
+        FromDisplayName = 0x1000,
+
+        // Names other parts of the program use for the same options.
+        Header = LookInHeader, SearchTextNotCC = LookInHeader,
+        Body = LookInBody, SearchBody = LookInBody,
+        Recursive = FindRecursively, SearchSubFolders = FindRecursively,
+        SearchEml = NotIncludeEml, SearchMSG = NotIncludeMsg, SearchPST = NotIncludePst,
+        UseRegularExpress = UseRegExp,
+        MatchCase = CaseSens, InvariantCase = CaseSens,
+        WholeWorldOnly = WholeWord
     }
 }

@@ -795,7 +795,7 @@ namespace Zaltenor.Export
 					// Accumulator export mode
 					foreach (var accumTempFileInfo in accumFilesInfo.filesList.ToList())
 					{
-						Action action = null;
+						System.Action action = null;
 
 
 						var item = accumTempFileInfo.mailItem;

@@ -556,7 +556,7 @@ namespace Activation
 
         #endregion
 
-        private static uc GetComObject(Guid rclsid)
+        private static object GetComObject(Guid rclsid)
         {
             // Stores the returned COM object
             object comObject = null;
@@ -622,7 +622,7 @@ namespace Activation
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(factory);
             }
 
-            return comObject as uc;
+            return comObject;
         }
     }
 }

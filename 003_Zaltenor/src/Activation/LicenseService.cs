@@ -182,9 +182,9 @@ namespace Activation
                 // The machine validator is tried first, and the user validator only if it rejects
                 // the key. A valid but incomplete key goes to RegisterWithCredentials with an
                 // empty name, and that result is returned directly.
-                if (service.GetMachineValidator().Validate(key, string.Empty, ref isComplete))
+                if (service.GetMachineValidator().ValidateForKeys(key, string.Empty, ref isComplete))
                 {
-                    message = service.GetMachineValidator().GetErrorMessage();
+                    message = service.GetMachineValidator().StatusMessage;
                     isValid = true;
 
                     if (!isComplete)
@@ -194,7 +194,7 @@ namespace Activation
                 }
                 else
                 {
-                    if (service.GetUserValidator().Validate(key, string.Empty, ref isComplete))
+                    if (service.GetUserValidator().ValidateForKeys(key, string.Empty, ref isComplete))
                     {
                         isValid = true;
 
@@ -205,7 +205,7 @@ namespace Activation
                     }
 
                     // When user validation fails, this message is the text shown in the error box.
-                    message = service.GetUserValidator().GetErrorMessage();
+                    message = service.GetUserValidator().StatusMessage;
                 }
             }
             catch

@@ -352,7 +352,7 @@ namespace Dialogs
 		{
 			Console.Write(StringTable.LicenseKeyPrefix() + LicenseKey + StringTable.ProgressSuffix());
 			AppContext.InitLicenseActivator();
-			LicenseService.Register(LicenseKey);
+			Activation.LicenseService.Register(LicenseKey);
 		}
 
 		private void SetMasterLicenseKey()
@@ -365,7 +365,7 @@ namespace Dialogs
 		private void DeleteLicenseKey()
 		{
 			Console.Write(StringTable.DeletingLicenseKeyMessage());
-			LicenseService.WriteLog();
+			Activation.LicenseService.WriteLog();
 		}
 
 		private void DeleteMasterLicenseKey()

@@ -50,6 +50,11 @@ namespace Dialogs
             get { return this.path; }
         }
 
+        public string DataPath
+        {
+            get { return this.path; }
+        }
+
         public void Refresh()
         {
         }

@@ -1196,11 +1196,6 @@ namespace QLM
 			return GetFallbackKey();
 		}
 
-		internal static string FormatKey(string keyData)
-		{
-			return Activation.F.A(keyData);
-		}
-
 		/// <param name="exeFileName"></param>
 		/// <returns></returns>
 		internal static Version ParseVersion(string exeFileName)

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Zaltenor.Forms;
 using System.IO;
 using DevExpress.XtraEditors;
-using Zaltenor.SmartFormats.Special;
 
 namespace Zaltenor.Export.Controls
 {

@@ -24,7 +24,7 @@ namespace App.MailTools
 		{
             // Users without a Full licence export at most the first 50 mails in enumeration order,
             // and they are warned before the list is cut.
-            if (LicenseService.GetLicenseLevel() != LicenseStatus.Full && toExport.Count > 50)
+            if (Activation.LicenseService.GetLicenseLevel() != LicenseStatus.Full && toExport.Count > 50)
             {
                 Zaltenor.Toys.NotifyBox.ShowWarning(Zaltenor.MV.Localizer.Action_ExportMails_Only50);
                 mails = new List<IMailItem>();

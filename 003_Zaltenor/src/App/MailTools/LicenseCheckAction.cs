@@ -19,7 +19,7 @@ namespace App.MailTools
         protected override void DoWork()
         {
             global::Zaltenor.MV.AppContext.InitLicenseActivator();
-            LicenseStatus status = LicenseService.GetLicenseLevel();
+            LicenseStatus status = Activation.LicenseService.GetLicenseLevel();
 
             // In console mode no dialog is shown: only an unlicensed state throws, and evaluation
             // is allowed.
@@ -35,7 +35,7 @@ namespace App.MailTools
                 StartupHelper.HideSplash();
 
 
-                global::Zaltenor.LP.LicenseType type = Zaltenor.LP.LicenseType.Personal;
+                global::Zaltenor.LP.LicenseType type = Zaltenor.LP.LicenseType.Expired;
                 if (status == LicenseStatus.Evaluation)
                 {
                     type = global::Zaltenor.LP.LicenseType.Evaluation;
@@ -43,8 +43,8 @@ namespace App.MailTools
                 DialogResult r = new global::Zaltenor.LP.Forms.EvaluationForm(type,
                                                                      StringTable.EvaluationProductName(),
                                                                      StringTable.CachedString183(),
-                                                                     LicenseService.GetStatusCode(),
-                                                                     LicenseService.CanContinue,
+                                                                     Activation.LicenseService.GetStatusCode(),
+                                                                     Activation.LicenseService.CanContinue,
                                                                      false).ShowDialog(Context.MainForm);
                 if (r == DialogResult.OK)
                 {

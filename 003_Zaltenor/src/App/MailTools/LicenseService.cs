@@ -11,6 +11,7 @@ namespace App.MailTools
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using System.Xml;
+    using LicenseException = Activation.LicenseException;
 
     internal class LicenseService : LicenseBase
     {
@@ -209,10 +210,10 @@ namespace App.MailTools
 
         public int GetValidatorCount()
         {
-            int num = this.GetMachineValidator().LicenseCount;
+            int num = this.GetMachineValidator().LicenseCount();
             if (num <= 0)
             {
-                num = this.GetUserValidator().LicenseCount;
+                num = this.GetUserValidator().LicenseCount();
             }
             return num;
         }
@@ -486,8 +487,8 @@ namespace App.MailTools
         {
             using (Log log = new Log(StringTable.CachedString1493()))
             {
-                this.GetMachineValidator().LimitTerminalServerInstances(true);
-                this.GetUserValidator().LimitTerminalServerInstances(true);
+                this.GetMachineValidator().LimitTerminalServerInstances = true;
+                this.GetUserValidator().LimitTerminalServerInstances = true;
                 string text = string.Empty;
                 string identity = string.Empty;
                 this.LoadKeys(ref text, ref identity);

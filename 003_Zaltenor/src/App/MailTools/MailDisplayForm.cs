@@ -129,7 +129,7 @@ namespace App.MailTools
       // BeginInvoke posts the change to the UI thread and returns before it is applied.
       if (webView2.InvokeRequired)
       {
-        webView2.BeginInvoke(new Action(() => webView2.ZoomFactor = zoomFactor));
+        webView2.BeginInvoke(new System.Action(() => webView2.ZoomFactor = zoomFactor));
       }
       else
       {

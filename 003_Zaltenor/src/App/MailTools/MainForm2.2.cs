@@ -71,7 +71,7 @@ namespace App.MailTools
 				{
 					// The stored glyph is a copy resized to the default panel size, not the passed
 					// image.
-					statusRefreshItem.Glyph = Zaltenor.Toys.ImageHelper.AdaptToSize(value, defaultPanelWidth, defaultPanelHeight);
+					statusRefreshItem.Glyph = value == null ? null : Activation.ImageHelper.ResizeImage(value, new Size(defaultPanelWidth, defaultPanelHeight));
 				}
 			}
 		}

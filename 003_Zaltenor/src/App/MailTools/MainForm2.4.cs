@@ -26,6 +26,8 @@ using App.Explorer;
 using App.Resources;
 using Dialogs;
 using AppContext = Zaltenor.MV.AppContext;
+using Action = System.Action;
+using Context = Zaltenor.Toys.Context;
 
 namespace App.MailTools
 {

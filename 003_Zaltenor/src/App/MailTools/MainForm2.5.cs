@@ -11,6 +11,7 @@ using Zaltenor.Forms;
 using Zaltenor.Mail;
 using Zaltenor.MV.Interfaces;
 using Zaltenor.Toys;
+using Action = System.Action;
 
 namespace App.MailTools
 {

@@ -20,7 +20,7 @@ namespace App.MailTools
         /// </summary>
         protected override void DoWork()
         {
-            LicenseService.ShowLicenseDialog();
+            Activation.LicenseService.ShowLicenseDialog();
         }
     }
 }

@@ -177,7 +177,7 @@ namespace Zaltenor.MV
             {
                 throw new CriticalException(StringTable.CachedString201());
             }
-            Forms.Context.Init();
+            global::Zaltenor.Forms.Context.Init();
             MainForm mainForm = new MainForm();
             mainForm.Load += new EventHandler(OnMainFormLoad);
             viewer = mainForm;

@@ -2,18 +2,18 @@ using System;
 using System.Windows.Forms;
 using Zaltenor.MessageViewer.License;
 using Zaltenor.Toys;
+using Context = Zaltenor.Toys.Context;
 using Zaltenor.MV.Forms;
 using Zaltenor.LP;
 using Zaltenor.LP.Forms;
 using Zaltenor.Forms;
-using Zaltenor.Toys.Components;
 
 namespace Zaltenor.MV.Actions
 {
     /// <summary>
     /// Check all type of licenses and ask user for registration if needed.
     /// </summary>
-    public class ActionCheckLicense : Action
+    public class ActionCheckLicense : Zaltenor.Toys.Action
     {
         public ActionCheckLicense()
             : base(LocalizedStrings.CheckingLicense)

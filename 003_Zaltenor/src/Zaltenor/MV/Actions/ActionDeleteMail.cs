@@ -13,7 +13,7 @@ namespace Zaltenor.MV.Actions
     /// Deletes each linked mail file after one confirmation, either to the recycle bin or
     /// permanently.
     /// </summary>
-    public class ActionDeleteMail : Action
+    public class ActionDeleteMail : Zaltenor.Toys.Action
     {
         ICollection<MailLink> _items;
         private bool _withRecycleBin = true;

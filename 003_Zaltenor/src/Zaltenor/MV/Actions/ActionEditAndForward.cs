@@ -1,7 +1,6 @@
 using Zaltenor.Mail;
 using Zaltenor.Toys;
 using Zaltenor.Forms;
-using Zaltenor.SmartFormats.RichText;
 using Zaltenor.MV.Controls;
 
 namespace Zaltenor.MV.Actions

@@ -9,7 +9,7 @@ namespace Zaltenor.MV.Actions
     /// <summary>
     /// Collects files whose extension maps to a known mail format. Pst files are left out.
     /// </summary>
-    public class ActionEnumFiles: Action
+    public class ActionEnumFiles: Zaltenor.Toys.Action
     {
         private List<string> _files;
         private DirectoryEnumerator _enumerator = new DirectoryEnumerator();

@@ -7,7 +7,6 @@ using Zaltenor.Mail;
 using Zaltenor.Forms;
 using Zaltenor.Toys;
 using Redemption;
-using Zaltenor.MessageViewer.Helpers;
 
 namespace Zaltenor.MV.Actions
 {

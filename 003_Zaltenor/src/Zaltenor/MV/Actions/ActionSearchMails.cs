@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.IO;
 using Zaltenor.Mail;
 using Zaltenor.Toys;
+using Context = Zaltenor.Toys.Context;
 using Zaltenor.MV.Jobs;
 using Zaltenor.MV.Forms;
 using Zaltenor.SmartFormats.Converters;

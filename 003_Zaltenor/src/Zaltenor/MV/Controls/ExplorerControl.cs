@@ -4,7 +4,6 @@ using Zaltenor.MailDex.Lib;
 using Zaltenor.Mail;
 using Zaltenor.Toys;
 using Zaltenor.MV.Actions;
-using Zaltenor.MailDex.Lib.MsOutlook;
 
 namespace Zaltenor.MV.Controls
 {

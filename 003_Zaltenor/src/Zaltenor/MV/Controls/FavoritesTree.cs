@@ -9,6 +9,7 @@ using Zaltenor.Toys;
 using Zaltenor.MV.Actions;
 using Zaltenor.MV.Properties;
 using DevExpress.XtraTreeList.Nodes;
+using TreeDataItem = Dialogs.FolderTreeNode;
 
 namespace Zaltenor.MV.Controls
 {
@@ -336,8 +337,7 @@ namespace Zaltenor.MV.Controls
 					throw new ErrorException("Too long folder path: " + folder);
 
 				path = System.IO.Path.Combine(folder, name + _lnkExtension);
-				Folders utils = new Folders();
-				path = utils.GetUniquePathWithIndex(path);
+				path = Folders.GetUniquePathWithIndex(path);
 			}
 
 			return path;

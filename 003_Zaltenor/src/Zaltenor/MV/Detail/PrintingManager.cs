@@ -14,6 +14,7 @@ namespace Zaltenor.MV.Detail
 	using DevExpress.XtraReports.UI;
 	using Zaltenor.Mail;
 	using Zaltenor.Toys;
+	using Localizer = Zaltenor.MV.Localizer;
 	using Zaltenor.MessageViewer.License;
 	using Zaltenor.Export.Exporters;
 

@@ -74,7 +74,7 @@ namespace Zaltenor.MV.Forms
 			{
 				_form = new SettingsForm();
 			}
-			return _form.ShowDialog(Context.MainForm);
+			return _form.ShowDialog(Toys.Context.MainForm);
 		}
 		protected override void _UpdateLocalization()
 		{
@@ -224,7 +224,7 @@ namespace Zaltenor.MV.Forms
 				xTimeFormat = @"tt";
 			}
 			AppContext.Settings.DateFormat = cbeDateFormat.Text + ' ' + xTimeFormat;
-			Context.DateFormat = AppContext.Settings.DateFormat;
+			Toys.Context.DateFormat = AppContext.Settings.DateFormat;
 
 			// This compares against the old setting before it is overwritten on the next line. It
 			// replaces any earlier flag value, and the font check below can only raise it.

@@ -7,7 +7,6 @@ namespace Zaltenor.MV.Helpers
     using System.Text;
     using Zaltenor.Mail;
     using Zaltenor.Mail.Detail;
-    using Zaltenor.MessageViewer.Helpers;
     using Zaltenor.SmartFormats;
     using Zaltenor.Toys;
     using HtmlAgilityPack;

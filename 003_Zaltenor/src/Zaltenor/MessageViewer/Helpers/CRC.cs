@@ -3,7 +3,7 @@ using System.Text;
 using System.IO;
 using System.Security.Cryptography;
 
-namespace Zaltenor.MessageViewer.Helpers
+namespace Zaltenor.Toys
 {
 	public class CRC
 	{

@@ -1,16 +1,15 @@
 using System;
 using System.Text;
 
-using Zaltenor.MV.Interfaces;
 using System.Diagnostics;
 
-namespace Zaltenor.MessageViewer.Helpers
+namespace Zaltenor.Toys
 {
 	/// <summary>
 	/// Класс предоставляет представление для системы журналирования.
 	/// <remarks>Все методы класса <see cref="Log"/> являются потокобезопасными.</remarks>
 	/// </summary>
-	public class Log : ILogger, IDisposable
+	public class Log : IDisposable
 	{
 #region Delegates
 		/// <summary>

@@ -12,6 +12,7 @@ using DevExpress.XtraEditors;
 using Zaltenor.MV;
 using Zaltenor.MV.Actions;
 using Zaltenor.Toys;
+using Localizer = Zaltenor.MV.Localizer;
 using Zaltenor.MessageViewer.GUI;
 
 namespace Zaltenor.MessageViewer.License

@@ -1,0 +1,11 @@
+namespace Zaltenor.LP
+{
+    public enum LicenseType
+    {
+        Unlicensed,
+        Evaluation,
+        Expired,
+        Personal,
+        Permanent
+    }
+}
