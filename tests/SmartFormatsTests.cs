@@ -4,9 +4,14 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using MimeKit;
+using MsgKit;
+using MsgKit.Enums;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Xunit;
+using Zaltenor.Mail;
+using Zaltenor.MailDex.Lib.Util;
 using Zaltenor.SmartFormats;
 using Zaltenor.SmartFormats.Converters;
 using Zaltenor.SmartFormats.Loader;
@@ -14,8 +19,9 @@ using Zaltenor.Toys;
 
 namespace Tests
 {
-    // The conversion library as search, the exporters and the single-PDF export call it.
-    public class SmartFormatsTests
+    // The conversion library as search, the exporters and the single-PDF export call it, and the
+    // mail reading library as opening a file and the preview call it.
+    public class SmartFormatsTests : IDisposable
     {
         private static readonly string NL = Environment.NewLine;
         private readonly string folder = Path.Combine( Path.GetTempPath(), "smart-" + Guid.NewGuid().ToString( "N" ) );
@@ -23,6 +29,11 @@ namespace Tests
         public SmartFormatsTests()
         {
             Directory.CreateDirectory( folder );
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete( folder, true );
         }
 
         private string Write( string name, string text )
@@ -133,6 +144,31 @@ namespace Tests
         {
             Assert.False( Factory.Activate( "" ) );
             Assert.False( Factory.Activate( "ABCD-1234" ) );
+        }
+
+        [Fact]
+        public void MsgAndEmlFilesAreReadAndWrappedIntoHeaders()
+        {
+            string msg = Path.Combine( folder, "report.msg" );
+            using( var email = new Email( new Sender( "alice@example.com", "Alice" ), "Quarterly report", false, false, false ) )
+            {
+                email.Recipients.AddTo( "bob@example.com", "Bob", AddressType.Smtp, MapiObjectType.MAPI_MAILUSER, RecipientRowDisplayType.MessagingUser );
+                email.BodyText = "Numbers are up.";
+                email.Save( msg );
+            }
+            string eml = Path.Combine( folder, "notes.eml" );
+            var message = new MimeMessage();
+            message.From.Add( new MailboxAddress( "Dan", "dan@example.com" ) );
+            message.To.Add( new MailboxAddress( "Eve", "eve@example.com" ) );
+            message.Subject = "Meeting notes";
+            message.Body = new TextPart( "plain" ) { Text = "See the notes." };
+            message.WriteTo( eml );
+
+            foreach( var file in new[] { new[] { msg, "Quarterly report", "alice@example.com", "bob@example.com" }, new[] { eml, "Meeting notes", "dan@example.com", "eve@example.com" } } )
+            {
+                MailHeader header = MessageToMailHeader.Wrap( MailReaderManager.Instance.ReadMessage( file[0], null ), file[0] );
+                Assert.Equal( new[] { file[1], file[2], file[3], file[0] }, new[] { header.Subject, header.From.Address, header.To[0].Address, header.SourcePath } );
+            }
         }
     }
 }

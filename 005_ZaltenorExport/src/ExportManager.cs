@@ -704,7 +704,7 @@ namespace Zaltenor.Export
         /// </summary>
         /// <param name="mailItems"> Array of emails to be exported </param>
         /// <param name="profile"> Profile to use </param>
-        public void DoExport(System.Collections.Generic.ICollection<MailItem> mailItems, ExportProfile profile)
+        public void DoExport(System.Collections.Generic.ICollection<IMailItem> mailItems, ExportProfile profile)
 		{
 			using (Zaltenor.Toys.Log _log = new Log("DoExport"))
 			{
@@ -758,7 +758,6 @@ namespace Zaltenor.Export
                 // Every non-null item is first queued into accumFilesInfo. The repositories built
                 // with accumFilesInfo get the same instance.
                 var enumerator = mailItems.GetEnumerator();
-				enumerator.Reset();
 
 				_log.Info("Enum input emails");
 
@@ -768,14 +767,13 @@ namespace Zaltenor.Export
 					{
 						AccumulatorTempFileInfo accumTempFileInfo = new AccumulatorTempFileInfo();
 
-						accumTempFileInfo.mailItem = enumerator.Current;
+						accumTempFileInfo.mailItem = (MailItem)enumerator.Current;
 
 						accumFilesInfo.filesList.AddLast(accumTempFileInfo);
 					}
 				}
 
 				currentItemCnt = 0;
-				enumerator.Reset();
 
 				DateTime startTime = DateTime.Now;
 				List<Threading.Task> tasksList = new List<Threading.Task>();
@@ -1043,6 +1041,13 @@ namespace Zaltenor.Export
 					iexp = new Exporters.DocxExporter(profile, Exporters.DocxExporter.Format.Odt, dateFormat);
 					break;
 
+				case ExportFormat.XML:
+					if (profile.Method == ExportProfile.epMethod.SingleFile)
+						iexp = new Exporters.SingleXMLExporter(profile, dateFormat);
+					else
+						iexp = new Exporters.XMLExporter(profile, dateFormat);
+					break;
+
 				default:
 					throw new System.NotImplementedException(profile.Format + " exporter not implemented yet");
 			}
@@ -1084,6 +1089,14 @@ namespace Zaltenor.Export
 				{
 					irep = new Repositories.FolderRepository(profile);
 				}
+				else if ((ExportFormat)fileFormat == ExportFormat.XML)
+				{
+					irep = new Repositories.SingleXmlRepository(profile, exportManager);
+				}
+			}
+			else if (profile.Store == ExportProfile.epStore.Folder && (ExportFormat)fileFormat == ExportFormat.XML)
+			{
+				irep = new Repositories.XmlRepository(profile, exportManager);
 			}
 			else
 			{

@@ -37,7 +37,8 @@ namespace QlmLicenseLib
 		public string ErrorMessage { get; set; } = string.Empty;
 	}
 
-	/// <summary>No key store and no server: keys are never found, no key is valid, every server call fails.</summary>
+	/// <summary>No key store and no server: keys are never found, no key is valid, every server call fails.
+	/// ReadKeys and GetStatus are virtual so that a test can hand the validator a key and status flags.</summary>
 	public class QlmLicense
 	{
 		private const string NoServer = "The licence server cannot be reached.";
@@ -64,7 +65,7 @@ namespace QlmLicenseLib
 			ProductID = productId;
 		}
 
-		public bool ReadKeys(ref string activationKey, ref string computerKey)
+		public virtual bool ReadKeys(ref string activationKey, ref string computerKey)
 		{
 			return false;
 		}
@@ -83,7 +84,7 @@ namespace QlmLicenseLib
 			return "The licence key is not valid.";
 		}
 
-		public ELicenseStatus GetStatus()
+		public virtual ELicenseStatus GetStatus()
 		{
 			return status;
 		}

@@ -145,7 +145,7 @@ namespace Activation
             // Status is set as a raw number, not an enum.
             entry.SetStatus(2);
             entry.SetRecipients(DisplayLabels.FormatField(StringTable.CachedString673()));
-            entry.SetCategory(ItemType.Email);
+            entry.SetCategory(RecurrentType.Email);
 
             return entry;
         }

@@ -99,7 +99,7 @@ namespace Activation
 			}
 			if (plan.GetOwner() == StorageType.EmailRecipient && chance != 7 && GetSelectedRecords().Count > 0)
 			{
-				plan.SetRecord(GetSelectedRecords()[random.Next(GetSelectedRecords().Count)]);
+				plan.SetMeta(GetSelectedRecords()[random.Next(GetSelectedRecords().Count)]);
 			}
 			if (plan.GetStatusValue() == TaskState.Completed)
 			{

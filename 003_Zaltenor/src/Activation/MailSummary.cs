@@ -120,7 +120,7 @@ namespace Activation
     /// </summary>
     public string GetSubjectLine()
     {
-      return mHeaderInfo.Name;
+      return mHeaderInfo.Name();
     }
 
     /// <summary>
@@ -128,7 +128,7 @@ namespace Activation
     /// </summary>
     public string GetSenderAddress()
     {
-      return mHeaderInfo.Code;
+      return mHeaderInfo.Code();
     }
 
     /// <summary>
@@ -136,7 +136,7 @@ namespace Activation
     /// </summary>
     public string GetRecipientLine()
     {
-      return mHeaderInfo.Note;
+      return mHeaderInfo.Note();
     }
 
     /// <summary>
@@ -220,7 +220,7 @@ namespace Activation
     /// </summary>
     public string GetTagSummary()
     {
-      return mTags.Region;
+      return mTags.Region();
     }
 
     /// <summary>
@@ -228,7 +228,7 @@ namespace Activation
     /// </summary>
     public string GetTagDetail()
     {
-      return mTags.Label;
+      return mTags.Label();
     }
 
     /// <summary>
@@ -314,7 +314,7 @@ namespace Activation
     /// </summary>
     public Image GetIcon()
     {
-      PictureType kind = mHeaderInfo.Kind;
+      PictureType kind = (PictureType)mHeaderInfo.Kind();
       // A header kind of 0 on a high-importance mail shows the question icon.
       if ((int)kind == 0 && mImportance == MailPriority.High)
       {

@@ -17,14 +17,14 @@ namespace Activation
         private DateTime? mReminderDate;
         private string mTitle;
         private string mNote;
-        private PreferenceState mState;
-        private Importance mOwner;
+        private TaskState mState;
+        private StorageType mOwner;
         private MailSummary mMeta;
 
         /// <summary>
         /// Constructor.
         /// </summary>
-        internal TaskItem(string title, Importance owner)
+        internal TaskItem(string title, StorageType owner)
             : this(title, owner, DateTime.Now)
         {
         }
@@ -34,7 +34,7 @@ namespace Activation
         /// <summary>
         /// Constructor.
         /// </summary>
-        internal TaskItem(string title, Importance owner, DateTime createdTime)
+        internal TaskItem(string title, StorageType owner, DateTime createdTime)
         {
             mTitle = title;
             mOwner = owner;
@@ -90,11 +90,11 @@ namespace Activation
             // in-progress state.
             if (mProgress == 100)
             {
-                this.SetStatusValue(PreferenceState.Completed);
+                this.SetStatusValue(TaskState.Completed);
             }
             if (mProgress > 0 && mProgress < 100)
             {
-                this.SetStatusValue(PreferenceState.YouAll);
+                this.SetStatusValue(TaskState.InProgress);
             }
         }
 
@@ -189,7 +189,7 @@ namespace Activation
         /// <summary>
         /// Gets the owner.
         /// </summary>
-        internal Importance GetOwner()
+        internal StorageType GetOwner()
         {
             return mOwner;
         }
@@ -197,7 +197,7 @@ namespace Activation
         /// <summary>
         /// Sets the owner.
         /// </summary>
-        internal void SetOwner(Importance value)
+        internal void SetOwner(StorageType value)
         {
             mOwner = value;
         }
@@ -205,7 +205,7 @@ namespace Activation
         /// <summary>
         /// Gets the state.
         /// </summary>
-        internal PreferenceState GetStatusValue()
+        internal TaskState GetStatusValue()
         {
             return mState;
         }
@@ -213,13 +213,13 @@ namespace Activation
         /// <summary>
         /// Sets the state and adjusts the dependent values.
         /// </summary>
-        internal void SetStatusValue(PreferenceState value)
+        internal void SetStatusValue(TaskState value)
         {
             // The state is stored first so that the nested SetProgress calls see the new state.
             mState = value;
 
             //Handle automatically
-            if (mState == PreferenceState.Completed)
+            if (mState == TaskState.Completed)
             {
                 this.SetProgress(100);
                 this.SetReminderDate(DateTime.Now);
@@ -236,14 +236,14 @@ namespace Activation
             }
 
             //Handle automatically
-            if (mState == PreferenceState.YouAll && this.GetProgress() == 100)
+            if (mState == TaskState.InProgress && this.GetProgress() == 100)
             {
                 this.SetProgress(75);
             }
 
             // Tasks on hold or deferred lose their due date.
-            if (mState == PreferenceState.OnHold
-            || mState == PreferenceState.Deferred)
+            if (mState == TaskState.Waiting
+            || mState == TaskState.Deferred)
             {
                 this.SetDueDate(null);
             }
@@ -279,7 +279,7 @@ namespace Activation
         public bool IsOverdue()
         {
             // Completed tasks and tasks without a due date are never overdue.
-            if (this.GetStatusValue() == PreferenceState.Completed
+            if (this.GetStatusValue() == TaskState.Completed
             || !this.GetDueDate().HasValue) return false;
 
             // The cut-off is the start of the day after the due date, so a task due on the 5th at
@@ -298,7 +298,7 @@ namespace Activation
         /// </summary>
         public bool IsCompleted()
         {
-            return this.GetStatusValue() == PreferenceState.Completed;
+            return this.GetStatusValue() == TaskState.Completed;
         }
 
         /// <summary>
@@ -309,12 +309,12 @@ namespace Activation
         {
             if (isComplete)
             {
-                this.SetStatusValue(PreferenceState.Completed);
+                this.SetStatusValue(TaskState.Completed);
                 return;
             }
-            // Unchecking completion moves the task to the Hidden state, which also clears the
+            // Unchecking completion moves the task to NotStarted, which also clears the
             // reminder date.
-            this.SetStatusValue(PreferenceState.Hidden);
+            this.SetStatusValue(TaskState.NotStarted);
         }
 
         /// <summary>
@@ -416,7 +416,7 @@ namespace Activation
                 {
                     SetErrorInfo(info, Strings.UMD_MSG_DUE_AFTER_NEXT, ErrorType.Critical);
                 }
-                if (!this.GetDueDate().HasValue && this.GetStatusValue() == PreferenceState.YouAll)
+                if (!this.GetDueDate().HasValue && this.GetStatusValue() == TaskState.InProgress)
                 {
                     SetErrorInfo(info, Strings.PreferenceEditor_MSG_NEED_DUE, ErrorType.Warning);
                 }

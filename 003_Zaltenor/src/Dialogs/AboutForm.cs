@@ -13,6 +13,7 @@ using Zaltenor.Toys;
 using Zaltenor.MV;
 using Activation;
 using App.Resources;
+using Localizer = Zaltenor.MV.Localizer;
 
 namespace Dialogs
 {

@@ -92,6 +92,11 @@ namespace Dialogs
 		[Option("", "export.pdf.proxy.password")]
 		public string PdfProxyPassword = string.Empty;
 
+		public IList<string> StartUpFileNames => InputFiles;
+
+		public string Edition => RunProfile;
+
+		public IList<string> HiddenFeatures => GuiOptions;
 
 		#endregion
 
@@ -386,8 +391,6 @@ namespace Dialogs
 		private void AssociateExtensions()
 		{
 			var app = UiResources.Label10();
-			// InputFiles is only filled by the parser. With no arguments at all it may be null,
-			// and then this line throws instead of showing the message.
 			if (InputFiles.Count == 0)
 			{
 				throw new ErrorException(StringTable.NoFilesToAssociateMessage());

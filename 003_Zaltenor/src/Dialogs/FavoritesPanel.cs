@@ -19,6 +19,8 @@ using Zaltenor.Mail;
 using Zaltenor.MV;
 using Zaltenor.MV.Mail;
 using Zaltenor.Toys;
+using Helper = Zaltenor.Mail.Helper;
+using Localizer = Zaltenor.MV.Localizer;
 
 using ShellDll;
 
@@ -789,7 +791,7 @@ namespace Dialogs
                 if (pitem == null)
                     return;
 
-                pathFolder = pitem.Content;
+                pathFolder = pitem.Content();
             }
 
             try
@@ -1073,7 +1075,7 @@ namespace Dialogs
             // _MenuCreateFolder
             // 
             this._MenuCreateFolder.Caption = "Create Folder";
-            this._MenuCreateFolder.Glyph = UiResources.Picture19;
+            this._MenuCreateFolder.Glyph = UiResources.Picture19();
             this._MenuCreateFolder.Id = 0;
             this._MenuCreateFolder.Name = "_MenuCreateFolder";
             this._MenuCreateFolder.ItemClick += new ItemClickEventHandler(this._MenuCreateFolder_ItemClick);
@@ -1081,7 +1083,7 @@ namespace Dialogs
             // _MenuRename
             // 
             this._MenuRename.Caption = "Rename";
-            this._MenuRename.Glyph = UiResources.Picture09;
+            this._MenuRename.Glyph = UiResources.Picture09();
             this._MenuRename.Id = 1;
             this._MenuRename.Name = "_MenuRename";
             this._MenuRename.ItemClick += new ItemClickEventHandler(this._MenuRename_ItemClick);
@@ -1089,7 +1091,7 @@ namespace Dialogs
             // _MenuRemove
             // 
             this._MenuRemove.Caption = "Remove";
-            this._MenuRemove.Glyph = UiResources.Picture07;
+            this._MenuRemove.Glyph = UiResources.Picture07();
             this._MenuRemove.Id = 2;
             this._MenuRemove.Name = "_MenuRemove";
             this._MenuRemove.ItemClick += new ItemClickEventHandler(this._MenuRemove_ItemClick);

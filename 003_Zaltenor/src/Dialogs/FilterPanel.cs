@@ -16,6 +16,7 @@ namespace Dialogs
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
     using App.Resources;
+    using Localizer = Zaltenor.MV.Localizer;
 
     internal class FilterPanel : BaseControl
     {

@@ -16,7 +16,7 @@ using Zaltenor.MV;
 using Zaltenor.MV.Jobs;
 using Zaltenor.MV.Mail;
 using Zaltenor.Toys;
-using PSTViewer.Properties;
+using Localizer = Zaltenor.MV.Localizer;
 
 
 namespace Dialogs {
@@ -164,7 +164,7 @@ namespace App.MailTools {
 		}
 
 		void ZoomHostBase.SetZoomFactor(double factor) {
-			pageLoader.CurrentContent.SetZoomFactor(factor);
+			pageLoader.CurrentContent().SetZoomFactor(factor);
 		}
 	}
 }
@@ -224,7 +224,9 @@ namespace Dialogs {
 		}
 
 		private void OnHiddenEditor(object sender, ItemClickEventArgs e) {
-			((DevExpress.XtraEditors.TrackBarControl)GetTrackBar()).ValueChanged -= new System.EventHandler(OnTrackBarValueChanged);
+			if (GetTrackBar() != null) {
+				((DevExpress.XtraEditors.TrackBarControl)GetTrackBar()).ValueChanged -= new System.EventHandler(OnTrackBarValueChanged);
+			}
 			zoomTrackBar = null;
 		}
 
@@ -647,7 +649,7 @@ namespace Zaltenor.MV.Jobs {
 					Zaltenor.Toys.Tracer.TraceException(ex, StringTable.OpenFolderErrorCaption(), true, Zaltenor.Toys.ErrorLevel.Error);
 					result = false;
 				}
-				if (!isDirectory && Zaltenor.Mail.Helper.GetFileTypeByExtension(folderPath) == Zaltenor.Mail.MailFileFormat.ExchangeStore || Zaltenor.Mail.Helper.GetFileTypeByExtension(folderPath) == Zaltenor.Mail.MailFileFormat.PstOutlook13) {
+				if (!isDirectory && (Zaltenor.Mail.Helper.GetFileTypeByExtension(folderPath) == Zaltenor.Mail.MailFileFormat.ExchangeStore || Zaltenor.Mail.Helper.GetFileTypeByExtension(folderPath) == Zaltenor.Mail.MailFileFormat.PstOutlook13)) {
 					HandleMailsST(new Zaltenor.Toys.MailContainerPath(folderPath, StringTable.ExchangeStoreFolder(), recursively_));
 				}
 			}

@@ -8,6 +8,7 @@ namespace Dialogs
     using System.Runtime.InteropServices;
     using App.Explorer;
     using App.Resources;
+    using HtmlContextMenuHandler = Zaltenor.MV.Controls.HTMLViewerElementEventArgs;
 
     /// <summary>
     /// Hosts a WebBrowser that shows one HTML string at a time. Only the navigation made by setting

@@ -10,6 +10,8 @@ using Zaltenor.Forms;
 using Zaltenor.Toys;
 using Zaltenor.MV.Actions;
 using App.Resources;
+using Localizer = Zaltenor.MV.Localizer;
+using HtmlElementActionHandler = Zaltenor.MV.Controls.HTMLViewerElementEventArgs;
 
 namespace Dialogs
 {

@@ -12,6 +12,7 @@ using Zaltenor.Mail;
 using Zaltenor.MV;
 using AppContext = Zaltenor.MV.AppContext;
 using Localizer = Zaltenor.MV.Localizer;
+using Helper = Zaltenor.Mail.Helper;
 
 namespace Dialogs
 {

@@ -83,13 +83,11 @@ namespace Dialogs
             }
         }
 
-        public BackstageViewControl CurrentContent {
-            get {
-                if (_panelControl.Controls.Count == 0)
-                    return null;
-                var control = _panelControl.Controls[0] as BackstageViewControl;
-                return control;
-            }
+        public BackstageViewControl CurrentContent() {
+            if (_panelControl.Controls.Count == 0)
+                return null;
+            var control = _panelControl.Controls[0] as BackstageViewControl;
+            return control;
         }
     }
 

@@ -351,5 +351,161 @@ namespace Dialogs
 		internal static string Text310 { get { return ResourceManager.GetString(StringTable.CachedString1082(), resourceCulture); } }
 		internal static string Text311 { get { return ResourceManager.GetString(StringTable.CachedString1083(), resourceCulture); } }
 		internal static string Text312 { get { return ResourceManager.GetString(StringTable.CachedString1084(), resourceCulture); } }
+			internal static Bitmap aM() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2446(), resourceCulture); }
+		internal static Bitmap aN() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2447(), resourceCulture); }
+		internal static Bitmap aO() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2448(), resourceCulture); }
+		internal static Bitmap aP() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2449(), resourceCulture); }
+		internal static Bitmap al() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2450(), resourceCulture); }
+		internal static Bitmap am() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2451(), resourceCulture); }
+		internal static Bitmap an() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2452(), resourceCulture); }
+		internal static Bitmap ao() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2453(), resourceCulture); }
+		internal static Bitmap ap() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2454(), resourceCulture); }
+		internal static string BI() { return ResourceManager.GetString(StringTable.CachedString2455(), resourceCulture); }
+		internal static string BJ() { return ResourceManager.GetString(StringTable.CachedString2456(), resourceCulture); }
+		internal static string BK() { return ResourceManager.GetString(StringTable.CachedString2457(), resourceCulture); }
+		internal static string BL() { return ResourceManager.GetString(StringTable.CachedString2458(), resourceCulture); }
+		internal static string BZ() { return ResourceManager.GetString(StringTable.CachedString2459(), resourceCulture); }
+		internal static string Ba() { return ResourceManager.GetString(StringTable.CachedString2460(), resourceCulture); }
+		internal static string Bf() { return ResourceManager.GetString(StringTable.CachedString2461(), resourceCulture); }
+		internal static string Bg() { return ResourceManager.GetString(StringTable.CachedString2462(), resourceCulture); }
+		internal static string Bi() { return ResourceManager.GetString(StringTable.CachedString2463(), resourceCulture); }
+		internal static string Bj() { return ResourceManager.GetString(StringTable.CachedString2464(), resourceCulture); }
+		internal static string Bk() { return ResourceManager.GetString(StringTable.CachedString2465(), resourceCulture); }
+		internal static string BodyFormat { get { return ResourceManager.GetString(StringTable.CachedString2466(), resourceCulture); } }
+		internal static string CI() { return ResourceManager.GetString(StringTable.CachedString2467(), resourceCulture); }
+		internal static string CM() { return ResourceManager.GetString(StringTable.CachedString2468(), resourceCulture); }
+		internal static string CR() { return ResourceManager.GetString(StringTable.CachedString2469(), resourceCulture); }
+		internal static string CT() { return ResourceManager.GetString(StringTable.CachedString2470(), resourceCulture); }
+		internal static string CV() { return ResourceManager.GetString(StringTable.CachedString2471(), resourceCulture); }
+		internal static string CZ() { return ResourceManager.GetString(StringTable.CachedString2472(), resourceCulture); }
+		internal static string ColumnMenuCaption() { return ResourceManager.GetString(StringTable.CachedString2473(), resourceCulture); }
+		internal static string ColumnMenuDescription() { return ResourceManager.GetString(StringTable.CachedString2474(), resourceCulture); }
+		internal static string ControlNotExists { get { return ResourceManager.GetString(StringTable.CachedString2475(), resourceCulture); } }
+		internal static string Cs() { return ResourceManager.GetString(StringTable.CachedString2476(), resourceCulture); }
+		internal static string Cu() { return ResourceManager.GetString(StringTable.CachedString2477(), resourceCulture); }
+		internal static string Cz() { return ResourceManager.GetString(StringTable.CachedString2478(), resourceCulture); }
+		internal static string D() { return ResourceManager.GetString(StringTable.CachedString2479(), resourceCulture); }
+		internal static string DA() { return ResourceManager.GetString(StringTable.CachedString2480(), resourceCulture); }
+		internal static Bitmap DefaultImage { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2481(), resourceCulture); } }
+		internal static string DefaultSender { get { return ResourceManager.GetString(StringTable.CachedString2482(), resourceCulture); } }
+		internal static string DefaultSubject { get { return ResourceManager.GetString(StringTable.CachedString2483(), resourceCulture); } }
+		internal static Bitmap DefaultThumbnail { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2484(), resourceCulture); } }
+		internal static string DueDateFormat { get { return ResourceManager.GetString(StringTable.CachedString2485(), resourceCulture); } }
+		internal static string EarlyGroup { get { return ResourceManager.GetString(StringTable.CachedString2486(), resourceCulture); } }
+		internal static Bitmap EmailQuestionImage { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2487(), resourceCulture); } }
+		internal static string EmailRecipientType { get { return ResourceManager.GetString(StringTable.CachedString2488(), resourceCulture); } }
+		internal static Bitmap EmailTileImage { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2489(), resourceCulture); } }
+		internal static string EncryptedAndSignedCaption() { return ResourceManager.GetString(StringTable.CachedString2490(), resourceCulture); }
+		internal static string EncryptedCaption() { return ResourceManager.GetString(StringTable.CachedString2491(), resourceCulture); }
+		internal static string ErrorCaption { get { return ResourceManager.GetString(StringTable.CachedString2492(), resourceCulture); } }
+		internal static Bitmap FemaleImage { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2493(), resourceCulture); } }
+		internal static string FirstGroupCaption() { return ResourceManager.GetString(StringTable.CachedString2494(), resourceCulture); }
+		internal static string FolderFormat { get { return ResourceManager.GetString(StringTable.CachedString2495(), resourceCulture); } }
+		internal static Bitmap GroupImage { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2496(), resourceCulture); } }
+		internal static Bitmap Homepage16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2497(), resourceCulture); } }
+		internal static string Importance { get { return ResourceManager.GetString(StringTable.CachedString2498(), resourceCulture); } }
+		internal static string LastYearGroup { get { return ResourceManager.GetString(StringTable.CachedString2499(), resourceCulture); } }
+		internal static string LowImportance { get { return ResourceManager.GetString(StringTable.CachedString2500(), resourceCulture); } }
+		internal static string MailListCaption() { return ResourceManager.GetString(StringTable.CachedString2501(), resourceCulture); }
+		internal static string MailRespondedGroup { get { return ResourceManager.GetString(StringTable.CachedString2502(), resourceCulture); } }
+		internal static Bitmap MaleImage { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2503(), resourceCulture); } }
+		internal static string MeottingRespondedGroup { get { return ResourceManager.GetString(StringTable.CachedString2504(), resourceCulture); } }
+		internal static string MissingCaption() { return ResourceManager.GetString(StringTable.CachedString2505(), resourceCulture); }
+		internal static string NoRecipientName { get { return ResourceManager.GetString(StringTable.CachedString2506(), resourceCulture); } }
+		internal static string NoSenderName { get { return ResourceManager.GetString(StringTable.CachedString2507(), resourceCulture); } }
+		internal static string Normal { get { return ResourceManager.GetString(StringTable.CachedString2508(), resourceCulture); } }
+		internal static string NotImportantGroup { get { return ResourceManager.GetString(StringTable.CachedString2509(), resourceCulture); } }
+		internal static Bitmap NotImportant_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2510(), resourceCulture); } }
+		internal static string OtherCaption() { return ResourceManager.GetString(StringTable.CachedString2511(), resourceCulture); }
+		internal static string OtherGroup { get { return ResourceManager.GetString(StringTable.CachedString2512(), resourceCulture); } }
+		internal static string Personal { get { return ResourceManager.GetString(StringTable.CachedString2513(), resourceCulture); } }
+		internal static string PlainTextCaption() { return ResourceManager.GetString(StringTable.CachedString2514(), resourceCulture); }
+		internal static string PreferenceEditor_MSG_NEED_DUE { get { return ResourceManager.GetString(StringTable.CachedString2515(), resourceCulture); } }
+		internal static string PrivateLabel { get { return ResourceManager.GetString(StringTable.CachedString2516(), resourceCulture); } }
+		internal static string Q() { return ResourceManager.GetString(StringTable.CachedString2517(), resourceCulture); }
+		internal static string QuestionableCaption() { return ResourceManager.GetString(StringTable.CachedString2518(), resourceCulture); }
+		internal static string QuoteHeaderFormat() { return ResourceManager.GetString(StringTable.CachedString2519(), resourceCulture); }
+		internal static string QuoteSeparator() { return ResourceManager.GetString(StringTable.CachedString2520(), resourceCulture); }
+		internal static string R() { return ResourceManager.GetString(StringTable.CachedString2521(), resourceCulture); }
+		internal static string RecievedStorageType { get { return ResourceManager.GetString(StringTable.CachedString2522(), resourceCulture); } }
+		internal static string SecondGroupCaption() { return ResourceManager.GetString(StringTable.CachedString2523(), resourceCulture); }
+		internal static string SenderTypeEWS { get { return ResourceManager.GetString(StringTable.CachedString2524(), resourceCulture); } }
+		internal static string SenderTypeExchange { get { return ResourceManager.GetString(StringTable.CachedString2525(), resourceCulture); } }
+		internal static string SenderTypeMAPI { get { return ResourceManager.GetString(StringTable.CachedString2526(), resourceCulture); } }
+		internal static string SenderTypeMad { get { return ResourceManager.GetString(StringTable.CachedString2527(), resourceCulture); } }
+		internal static string SenderTypeOLOTTA { get { return ResourceManager.GetString(StringTable.CachedString2528(), resourceCulture); } }
+		internal static string SenderTypeOther { get { return ResourceManager.GetString(StringTable.CachedString2529(), resourceCulture); } }
+		internal static string SentMailStorageType { get { return ResourceManager.GetString(StringTable.CachedString2530(), resourceCulture); } }
+		internal static string SignedCaption() { return ResourceManager.GetString(StringTable.CachedString2531(), resourceCulture); }
+		internal static string TagsFormat { get { return ResourceManager.GetString(StringTable.CachedString2532(), resourceCulture); } }
+		internal static string TaskStateCompleted { get { return ResourceManager.GetString(StringTable.CachedString2533(), resourceCulture); } }
+		internal static string TaskStateDeferred { get { return ResourceManager.GetString(StringTable.CachedString2534(), resourceCulture); } }
+		internal static string TaskStateInProgress { get { return ResourceManager.GetString(StringTable.CachedString2535(), resourceCulture); } }
+		internal static string TaskStateNotStarted { get { return ResourceManager.GetString(StringTable.CachedString2536(), resourceCulture); } }
+		internal static string TaskStateWaiting { get { return ResourceManager.GetString(StringTable.CachedString2537(), resourceCulture); } }
+		internal static string UMD_MSG_DUE_AFTER_NEXT { get { return ResourceManager.GetString(StringTable.CachedString2538(), resourceCulture); } }
+		internal static string UnreadGroup { get { return ResourceManager.GetString(StringTable.CachedString2539(), resourceCulture); } }
+		internal static string ValidCaption() { return ResourceManager.GetString(StringTable.CachedString2540(), resourceCulture); }
+		internal static string aC() { return ResourceManager.GetString(StringTable.CachedString2541(), resourceCulture); }
+		internal static string aG() { return ResourceManager.GetString(StringTable.CachedString2542(), resourceCulture); }
+		internal static string aJ() { return ResourceManager.GetString(StringTable.CachedString2543(), resourceCulture); }
+		internal static string aL() { return ResourceManager.GetString(StringTable.CachedString2544(), resourceCulture); }
+		internal static string aX() { return ResourceManager.GetString(StringTable.CachedString2545(), resourceCulture); }
+		internal static string aY() { return ResourceManager.GetString(StringTable.CachedString2546(), resourceCulture); }
+		internal static string aZ() { return ResourceManager.GetString(StringTable.CachedString2547(), resourceCulture); }
+		internal static string aa() { return ResourceManager.GetString(StringTable.CachedString2548(), resourceCulture); }
+		internal static string ab() { return ResourceManager.GetString(StringTable.CachedString2549(), resourceCulture); }
+		internal static string ac() { return ResourceManager.GetString(StringTable.CachedString2550(), resourceCulture); }
+		internal static string ah() { return ResourceManager.GetString(StringTable.CachedString2551(), resourceCulture); }
+		internal static string ak() { return ResourceManager.GetString(StringTable.CachedString2552(), resourceCulture); }
+		internal static string aw() { return ResourceManager.GetString(StringTable.CachedString2553(), resourceCulture); }
+		internal static string ax() { return ResourceManager.GetString(StringTable.CachedString2554(), resourceCulture); }
+		internal static string ay() { return ResourceManager.GetString(StringTable.CachedString2555(), resourceCulture); }
+		internal static string az() { return ResourceManager.GetString(StringTable.CachedString2556(), resourceCulture); }
+		internal static string bD() { return ResourceManager.GetString(StringTable.CachedString2557(), resourceCulture); }
+		internal static string bG() { return ResourceManager.GetString(StringTable.CachedString2558(), resourceCulture); }
+		internal static string bK() { return ResourceManager.GetString(StringTable.CachedString2559(), resourceCulture); }
+		internal static string be() { return ResourceManager.GetString(StringTable.CachedString2560(), resourceCulture); }
+		internal static string bq() { return ResourceManager.GetString(StringTable.CachedString2561(), resourceCulture); }
+		internal static string cA() { return ResourceManager.GetString(StringTable.CachedString2562(), resourceCulture); }
+		internal static string cB() { return ResourceManager.GetString(StringTable.CachedString2563(), resourceCulture); }
+		internal static string cC() { return ResourceManager.GetString(StringTable.CachedString2564(), resourceCulture); }
+		internal static string cD() { return ResourceManager.GetString(StringTable.CachedString2565(), resourceCulture); }
+		internal static string cE() { return ResourceManager.GetString(StringTable.CachedString2566(), resourceCulture); }
+		internal static string cJ() { return ResourceManager.GetString(StringTable.CachedString2567(), resourceCulture); }
+		internal static string cK() { return ResourceManager.GetString(StringTable.CachedString2568(), resourceCulture); }
+		internal static string cL() { return ResourceManager.GetString(StringTable.CachedString2569(), resourceCulture); }
+		internal static string cP() { return ResourceManager.GetString(StringTable.CachedString2570(), resourceCulture); }
+		internal static string cY() { return ResourceManager.GetString(StringTable.CachedString2571(), resourceCulture); }
+		internal static string ca() { return ResourceManager.GetString(StringTable.CachedString2572(), resourceCulture); }
+		internal static string cb() { return ResourceManager.GetString(StringTable.CachedString2573(), resourceCulture); }
+		internal static string ci() { return ResourceManager.GetString(StringTable.CachedString2574(), resourceCulture); }
+		internal static string cj() { return ResourceManager.GetString(StringTable.CachedString2575(), resourceCulture); }
+		internal static string ck() { return ResourceManager.GetString(StringTable.CachedString2576(), resourceCulture); }
+		internal static Bitmap clear_16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2577(), resourceCulture); } }
+		internal static Bitmap clear_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2578(), resourceCulture); } }
+		internal static string co() { return ResourceManager.GetString(StringTable.CachedString2579(), resourceCulture); }
+		internal static string cq() { return ResourceManager.GetString(StringTable.CachedString2580(), resourceCulture); }
+		internal static string cz() { return ResourceManager.GetString(StringTable.CachedString2581(), resourceCulture); }
+		internal static Bitmap delete16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2582(), resourceCulture); } }
+		internal static Bitmap email16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2583(), resourceCulture); } }
+		internal static Bitmap facebook16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2584(), resourceCulture); } }
+		internal static Bitmap find16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2585(), resourceCulture); } }
+		internal static Bitmap importance_high_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2586(), resourceCulture); } }
+		internal static Bitmap importance_low_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2587(), resourceCulture); } }
+		internal static Bitmap importantmail_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2588(), resourceCulture); } }
+		internal static string k() { return ResourceManager.GetString(StringTable.CachedString2589(), resourceCulture); }
+		internal static Bitmap lastyearmail_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2590(), resourceCulture); } }
+		internal static Bitmap oldmail_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2591(), resourceCulture); } }
+		internal static Bitmap os_linux_icon16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2592(), resourceCulture); } }
+		internal static Bitmap os_windows_icon16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2593(), resourceCulture); } }
+		internal static Bitmap othermail_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2594(), resourceCulture); } }
+		internal static string q() { return ResourceManager.GetString(StringTable.CachedString2595(), resourceCulture); }
+		internal static string r() { return ResourceManager.GetString(StringTable.CachedString2596(), resourceCulture); }
+		internal static Bitmap replytoallmail_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2597(), resourceCulture); } }
+		internal static Bitmap search_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2598(), resourceCulture); } }
+		internal static Bitmap send16x16mail { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2599(), resourceCulture); } }
+		internal static Bitmap sendertype_other_16x16 { get { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2600(), resourceCulture); } }
+		internal static string v() { return ResourceManager.GetString(StringTable.CachedString2601(), resourceCulture); }
 	}
 }

@@ -129,7 +129,7 @@ namespace App.MailTools {
         /// Retrieve data for what the user just hovered over with the mouse pointer.
         /// </summary>
         private MailSummary CurrentSummary() {
-            return base.CurrentObject() as MailSummary;
+            return base.CurrentObject as MailSummary;
         }
 
         /// <summary>

@@ -171,16 +171,13 @@ namespace Zaltenor.Export.Exporters
         }
 
         /// <summary>
-        /// The disposed flag makes repeated calls, including the one from the finalizer, dispose
-        /// Item only once.
+        /// Item is not disposed here: it belongs to the export run (ExportRecursive), which may
+        /// retry it.
         /// </summary>
         void Dispose(bool disposing)
         {
             if (disposed)
                 return;
-
-            if (Item != null)
-                Item.Dispose();
 
             disposed = true;
         }

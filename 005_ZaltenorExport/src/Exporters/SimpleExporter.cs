@@ -66,9 +66,9 @@ namespace Zaltenor.Export.Exporters
         public virtual IExportData ProcessItem(MailItem item, DateTime maxExportTime)
         {
             ExportFormat format = (ExportFormat)EnumHelper.ParseDescription(typeof(ExportFormat), profile.Format);
-            // Any format other than InOneFile or WithoutBody yields null, so subclasses for other
-            // formats must override this method.
-            if (format == ExportFormat.InOneFile)
+            // Any format other than SourceFormat or WithoutBody yields null, so subclasses for
+            // other formats must override this method.
+            if (format == ExportFormat.SourceFormat)
             {
                 return new SimpleExportData(item);
             }

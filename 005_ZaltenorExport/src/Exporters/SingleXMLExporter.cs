@@ -16,7 +16,7 @@ namespace Zaltenor.Export.Exporters
 	/// </summary>
 	public class SingleXMLExporter : XMLExporter, IFinishableDocumentExporter
 	{
-        private TextData m_item = null;
+        private TextExportData m_item = null;
         private XmlExporterWriterHelper m_xmlHelper = null;
         private List<FileData> m_storedFiles = null;
 
@@ -37,7 +37,7 @@ namespace Zaltenor.Export.Exporters
             }
             else
             {
-                result = HandleFileError(path);
+                result = BaseExportData.EnsureDestinationDirectory(path);
                 if(result)
                 {
                     // Profile settings must load before CreateWriter, because the writer takes the
@@ -47,7 +47,7 @@ namespace Zaltenor.Export.Exporters
                     m_xmlHelper = new XmlExporterWriterHelper(writer);
                     m_xmlHelper.StartMailItems();
                 }
-                m_item = new TextData(string.Empty);
+                m_item = new TextExportData(string.Empty);
             }
             return result;
         }
@@ -72,21 +72,25 @@ namespace Zaltenor.Export.Exporters
 
         public override void Commit(string path, MailItem item, List<FileData> storedFiles)
         {
-            m_xmlHelper.StartMailItem();
-            m_xmlHelper.CreateMailItemXMLDocument(item);
-
-            if (storedFiles != null)
+            // The export tasks share the one writer: each mail is written whole before the next.
+            lock (m_xmlHelper)
             {
-                if (this.ExportProfile.AttachmentPolicy == ExportAttachmentAction.XMLInclude)
+                m_xmlHelper.StartMailItem();
+                m_xmlHelper.CreateMailItemXMLDocument(item);
+
+                if (storedFiles != null)
                 {
-                    m_xmlHelper.EmbedAttachments(item, storedFiles);
+                    if (this.ExportProfile.AttachmentPolicy == ExportAttachmentAction.XMLInclude)
+                    {
+                        m_xmlHelper.EmbedAttachments(item, storedFiles);
+                    }
+                    else
+                    {
+                        m_xmlHelper.WriteAttachmentsXML(storedFiles);
+                    }
                 }
-                else
-                {
-                    m_xmlHelper.WriteAttachmentsXML(storedFiles);
-                }
+                m_xmlHelper.EndMailItem();
             }
-            m_xmlHelper.EndMailItem();
         }
 
         /// <summary>

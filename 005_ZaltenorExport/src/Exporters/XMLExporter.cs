@@ -18,7 +18,7 @@ namespace Zaltenor.Export.Exporters
     {
         protected bool _exportBody = false;
         protected Encoding _encoding = Encoding.UTF8;
-        private TextData m_item = null;
+        private TextExportData m_item = null;
         private ExportProfile m_profile = null;
         private XmlRepository m_xmlRepository = null;
 
@@ -77,7 +77,9 @@ namespace Zaltenor.Export.Exporters
 
         public override IExportData ProcessItem(MailItem item, DateTime maxExportTime)
         {
-            m_item = new TextData(string.Empty);
+            // The exporter writes the file itself in Commit, so the repository must not save it.
+            m_item = new TextExportData(string.Empty, ".xml");
+            m_item.SaveFileManually = true;
 
             return m_item;
         }

@@ -58,6 +58,18 @@ namespace Zaltenor.Export.Forms
                 return f.ShowDialog(owner);
             }
         } // ShowUserControl
+
+        /// <summary>
+        /// Modal variant that first gives the hosted control the width and height that are
+        /// positive (-1 keeps its own).
+        /// </summary>
+        public static DialogResult ShowUserControl(UserControl uctrl,
+            string caption, IWin32Window owner, string okString, string cancelString, int width, int height)
+        {
+            if (width > 0) uctrl.Width = width;
+            if (height > 0) uctrl.Height = height;
+            return ShowUserControl(uctrl, caption, owner, okString, cancelString);
+        }
     	
         /// <summary>
         /// Non-modal variant. The form is not disposed here and stays open until the user closes

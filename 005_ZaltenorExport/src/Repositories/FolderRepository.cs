@@ -10,7 +10,6 @@ using Zaltenor.Export.Exporters;
 using Zaltenor.SmartFormats.Converters;
 using Zaltenor.SmartFormats;
 using Zaltenor.SmartFormats.Loader;
-using Zaltenor.Export.Mail;
 using Zaltenor.Forms;
 
 
@@ -22,9 +21,11 @@ namespace Zaltenor.Export.Repositories
         private readonly ExportManager exportManager;
         protected ExportProfile Profile { get { return profile; } }
         private MailItem currentItem = null;
+        protected MailItem CurrentItem { get { return currentItem; } }
         protected IExportData currentData = null;
         protected string currentFileName = null;
         private string currentAttachmentPlace = null;
+        protected string CurrentAttachmentPlace { get { return currentAttachmentPlace; } }
 
         // RootFolder where items will be saved
         protected string rootFolder = null;
@@ -334,7 +335,7 @@ namespace Zaltenor.Export.Repositories
 		}
 
 
-		public string PreStore(string place)
+		public virtual string PreStore(string place)
 		{
 			// in Folders repository there is no need to simulate
 			// so we do not revert and
@@ -1059,6 +1060,27 @@ namespace Zaltenor.Export.Repositories
 				if (cleanUp)
                     CleanUp();
 			}
+		}
+
+		/// <summary>
+		/// Turns the collected paths into zip entry names relative to basePath (the subclasses
+		/// that zip later do this).
+		/// </summary>
+		protected virtual void PrepareZipFiles(List<string> filesToZip, string basePath)
+		{
+		}
+
+		/// <summary>
+		/// Zips the entries (relative to basePath, else to the output's folder) beside the output
+		/// file, as Commit does; no entries, no zip.
+		/// </summary>
+		protected void ZipFiles(List<string> filesToZip, string basePath)
+		{
+			if (filesToZip.Count == 0)
+				return;
+			string zipTarget = Path.ChangeExtension(currentFileName ?? singleFile, ".zip");
+			zipTarget = exportHelper.CheckFileSystemObject(zipTarget, true, ExportHelper.TargetType.File);
+			exportHelper.ZipTarget(profile, zipTarget, String.IsNullOrEmpty(basePath) ? Path.GetDirectoryName(zipTarget) : basePath, filesToZip.ToArray());
 		}
 
 		public virtual void Revert()

@@ -31,6 +31,17 @@ namespace Zaltenor.Export.Repositories
         }
 
         /// <summary>
+        /// Every export task stores through its own clone of this repository: the task's exporter
+        /// is pointed at the clone, so its Commit writes the attachments this clone holds.
+        /// </summary>
+        public override string Store(string place, IExportData data, bool processAttachment = false, IExporter exporter = null)
+        {
+            if (exporter != null)
+                exporter.Init(this);
+            return base.Store(place, data, processAttachment, exporter);
+        }
+
+        /// <summary>
         /// One lock for all instances, so temporary file creation and deletion never overlap across
         /// parallel exports.
         /// </summary>
@@ -52,9 +63,9 @@ namespace Zaltenor.Export.Repositories
         public void ProcessAtts()
         {
             string failureContext = "stash-writing ";
-            // Truncated to at most 242 characters to stay within Windows path limits once the name
-            // is extended.
-            string tempPath = new Folders().TruncateFileName(currentFileName + ".xml", 0, 242);
+            // The marker SaveImpl wrote beside the file (truncated the same way, to 242
+            // characters); it is removed in the finally block.
+            string tempPath = new Folders().TruncateFileName(currentFileName + ".mrk", 0, 242);
             try
             {
                 //clear zip stuff
@@ -85,6 +96,12 @@ namespace Zaltenor.Export.Repositories
                     {
                         failureContext = "original-file-writing ";
                         currentData.Save(currentFileName, m_filesToZipList);
+                        m_storageFolderPathForZipping = Path.GetDirectoryName(currentFileName);
+                    }
+                    else if (m_filesToZipList != null && !string.IsNullOrEmpty(currentFileName))
+                    {
+                        // The exporter writes this file itself, before it calls ZipFiles.
+                        m_filesToZipList.Add(currentFileName);
                         m_storageFolderPathForZipping = Path.GetDirectoryName(currentFileName);
                     }
                 }

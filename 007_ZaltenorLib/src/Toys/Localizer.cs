@@ -20,6 +20,22 @@ namespace Zaltenor.Toys
         public static string ShortMilliseconds = "ms";
     }
 
+    /// <summary>A language file's name (without folder and extension), as a list shows it.</summary>
+    public class LanguageItem
+    {
+        public LanguageItem(string fileName)
+        {
+            FileName = fileName;
+        }
+
+        public string FileName { get; private set; }
+
+        public override string ToString()
+        {
+            return FileName;
+        }
+    }
+
     /// <summary>
     /// Switches the static string fields of the registered Localizer classes to another language.
     /// A language is a file "name.lng" in SourceFolder, laid out as

@@ -29,7 +29,6 @@ namespace DevExpress.LookAndFeel
         public bool CompactUIModeForced => compact;
         public static void ForceCompactUIMode(bool force, bool updateOpenForms) { compact = force; }
         public void SetSkinStyle(SkinSvgPalette palette) { SkinName = palette.SkinName; }
-        public void SetSkinStyle(string skinName) { SkinName = skinName; }
         void OnStyleChanged() => StyleChanged?.Invoke(this, EventArgs.Empty);
     }
 

@@ -16,16 +16,11 @@ namespace DevExpress.Skins
     public class SkinColor
     {
         public Color ForeColor { get; set; } = SystemColors.ControlText;
-        public Color BackColor { get; set; } = SystemColors.Control;
         public Color GetForeColor() => ForeColor;
-        public Color GetBackColor() => BackColor;
     }
 
     public class SkinBorder
     {
-        public Color Left { get; set; } = SystemColors.ControlDark;
-        public Color Top { get; set; } = SystemColors.ControlDark;
-        public Color Right { get; set; } = SystemColors.ControlDark;
         public Color Bottom { get; set; } = SystemColors.ControlDark;
     }
 

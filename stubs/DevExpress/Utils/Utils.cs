@@ -79,7 +79,6 @@ namespace DevExpress.Utils
     {
         readonly Dictionary<int, string> keys = new Dictionary<int, string>();
         public void SetKeyName(int index, string name) { keys[index] = name; }
-        public string GetKeyName(int index) => keys.TryGetValue(index, out var k) ? k : string.Empty;
     }
 
     public class ImageCollection : Component, ISupportInitialize

@@ -93,9 +93,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ImageComboBoxItem
     {
-        public ImageComboBoxItem() { }
         public ImageComboBoxItem(string description, object value, int imageIndex) { Description = description; Value = value; ImageIndex = imageIndex; }
-        public ImageComboBoxItem(object value, int imageIndex) : this(value?.ToString(), value, imageIndex) { }
         public string Description { get; set; }
         public object Value { get; set; }
         public int ImageIndex { get; set; } = -1;

@@ -27,7 +27,7 @@ namespace DevExpress.XtraEditors
         public IDXMenuManager MenuManager { get; set; }
     }
 
-    public class XtraForm : Form
+    public class XtraForm : Form, ISupportLookAndFeel
     {
         public class FormIconOptions
         {
@@ -35,7 +35,6 @@ namespace DevExpress.XtraEditors
             internal FormIconOptions(Form f) { form = f; }
             public Icon Icon { get => form.Icon; set => form.Icon = value; }
             public bool ShowIcon { get => form.ShowIcon; set => form.ShowIcon = value; }
-            public Image Image { get; set; }
         }
         public XtraForm() { IconOptions = new FormIconOptions(this); Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public FormIconOptions IconOptions { get; }
@@ -45,7 +44,7 @@ namespace DevExpress.XtraEditors
         public Image BackgroundImageStore { get => BackgroundImage; set => BackgroundImage = value; }
     }
 
-    public class XtraUserControl : UserControl
+    public class XtraUserControl : UserControl, ISupportLookAndFeel
     {
         public XtraUserControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -55,16 +54,11 @@ namespace DevExpress.XtraEditors
     public static class XtraMessageBox
     {
         public static DialogResult Show(string text) => MessageBox.Show(text);
-        public static DialogResult Show(string text, string caption) => MessageBox.Show(text, caption);
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(text, caption, buttons);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(text, caption, buttons, icon);
-        public static DialogResult Show(IWin32Window owner, string text) => MessageBox.Show(owner, text);
         public static DialogResult Show(IWin32Window owner, string text, string caption) => MessageBox.Show(owner, text, caption);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(owner, text, caption, buttons);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(owner, text, caption, buttons, icon);
     }
 
-    public class LabelControl : Label
+    public class LabelControl : Label, ISupportLookAndFeel
     {
         LabelAutoSizeMode autoSizeMode;
         BorderStyles borderStyle;
@@ -104,9 +98,8 @@ namespace DevExpress.XtraEditors
             }
         }
         BorderStyles buttonStyle;
-        public SimpleButton() { ImageOptions = new ButtonImageOptions(this); Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
+        public SimpleButton() { ImageOptions = new ButtonImageOptions(this); }
         public ButtonImageOptions ImageOptions { get; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public BorderStyles ButtonStyle { get => buttonStyle; set { buttonStyle = value; FlatStyle = value == BorderStyles.UltraFlat || value == BorderStyles.Flat || value == BorderStyles.HotFlat ? FlatStyle.Flat : FlatStyle.Standard; } }
     }
 
@@ -120,7 +113,6 @@ namespace DevExpress.XtraEditors
         public event EventHandler EditValueChanged;
         public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
         public bool ShowToolTips { get; set; } = true;
-        public string ToolTip { get => EditTips.Tips.GetToolTip(this); set => EditTips.Tips.SetToolTip(this, value); }
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); EditValueChanged?.Invoke(this, e); }
         void IEditOwner.PropertiesChanged() => ApplyProperties();
         internal virtual void ApplyProperties() { ReadOnly = properties.ReadOnly; PasswordChar = properties.PasswordChar; }
@@ -181,7 +173,6 @@ namespace DevExpress.XtraEditors
             }
         }
         public event EventHandler EditValueChanged;
-        public string ToolTip { get => EditTips.Tips.GetToolTip(this); set => EditTips.Tips.SetToolTip(this, value); }
         void CheckValue() {
             object v = EditValue;
             if (Equals(v, lastValue)) return;
@@ -227,7 +218,6 @@ namespace DevExpress.XtraEditors
             set { if (value == null) isNull = true; else Value = Convert.ToDateTime(value); }
         }
         public event ChangingEventHandler EditValueChanging;
-        public event EventHandler EditValueChanged;
         protected override void OnValueChanged(EventArgs e) {
             if (reverting) return;
             var args = new ChangingEventArgs(isNull ? null : (object)last, Value);
@@ -235,7 +225,6 @@ namespace DevExpress.XtraEditors
             if (args.Cancel) { reverting = true; Value = last; reverting = false; return; }
             last = Value; isNull = false;
             base.OnValueChanged(e);
-            EditValueChanged?.Invoke(this, e);
         }
     }
 
@@ -245,7 +234,6 @@ namespace DevExpress.XtraEditors
         public CheckEdit() { properties.OwnerEdit = this; Text = properties.Caption; }
         public RepositoryItemCheckEdit Properties => properties;
         public object EditValue { get => Checked; set => Checked = value is bool b ? b : value != null && Convert.ToBoolean(value); }
-        public event EventHandler EditValueChanged;
         public string ToolTip { get => EditTips.Tips.GetToolTip(this); set => EditTips.Tips.SetToolTip(this, value); }
         protected override void OnCheckedChanged(EventArgs e) {
             // Radio style: checking one clears the others of the same group in the same parent.
@@ -255,7 +243,6 @@ namespace DevExpress.XtraEditors
                         o.Checked = false;
             base.OnCheckedChanged(e);
             properties.RaiseCheckedChanged(this, e);
-            EditValueChanged?.Invoke(this, e);
         }
         protected override void OnClick(EventArgs e) {
             // A radio item is not unchecked by clicking it again.
@@ -269,7 +256,9 @@ namespace DevExpress.XtraEditors
     {
         public PictureEdit() { Properties.OwnerEdit = this; }
         public RepositoryItemPictureEdit Properties { get; } = new RepositoryItemPictureEdit();
-        public object EditValue { get => Image; set => Image = value as Image ?? (value is byte[] b ? ByteImageConverter.FromByteArray(b) : null); }
+        // Raised with the editor's Properties as sender once LoadAsync has finished.
+        public new event EventHandler LoadCompleted;
+        protected override void OnLoadCompleted(AsyncCompletedEventArgs e) { base.OnLoadCompleted(e); LoadCompleted?.Invoke(Properties, e); }
     }
 
     public class TrackBarControl : TrackBar, IEditOwner
@@ -303,9 +292,6 @@ namespace DevExpress.XtraEditors
     public class PanelControl : Panel, ISupportInitialize
     {
         BorderStyles borderStyle;
-        public PanelControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public new BorderStyles BorderStyle {
             get => borderStyle;
             set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
@@ -318,20 +304,17 @@ namespace DevExpress.XtraEditors
     {
         string caption;
         bool showCaption = true;
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool ShowCaption { get => showCaption; set { if (!value && showCaption) caption = Text; showCaption = value; base.Text = value ? caption ?? base.Text : string.Empty; } }
         public override string Text { get => showCaption ? base.Text : caption; set { caption = value; if (showCaption) base.Text = value; } }
         public void BeginInit() { }
         public void EndInit() { }
     }
 
-    public class SplitContainerControl : SplitContainer, ISupportInitialize
+    public class SplitContainerControl : SplitContainer
     {
         // Horizontal (the default) places the panels side by side.
         public bool Horizontal { get => Orientation == Orientation.Vertical; set => Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         public int SplitterPosition { get => SplitterDistance; set => SplitterDistance = value; }
-        public new void BeginInit() { }
-        public new void EndInit() { }
     }
 
     public class ListBoxControl : ListBox, ISupportInitialize
@@ -340,18 +323,41 @@ namespace DevExpress.XtraEditors
         public void EndInit() { }
     }
 
-    // A list box that draws each item's image (ImageList index = the item's index when the item has none).
+    public class ImageListBoxItem
+    {
+        public ImageListBoxItem(object value, int imageIndex) { Value = value; ImageIndex = imageIndex; }
+        public object Value { get; set; }
+        public int ImageIndex { get; set; }
+        public override string ToString() => Value?.ToString() ?? string.Empty;
+    }
+
+    public class ImageListBoxItemCollection
+    {
+        readonly ListBox.ObjectCollection items;
+        internal ImageListBoxItemCollection(ListBox.ObjectCollection items) { this.items = items; }
+        public object this[int index] => items[index];
+        public int Count => items.Count;
+        public int Add(object value, int imageIndex) => items.Add(new ImageListBoxItem(value, imageIndex));
+        public void Clear() => items.Clear();
+    }
+
+    // A list box that draws each item's image from ImageList.
     public class ImageListBoxControl : ListBoxControl
     {
         ImageList imageList;
+        public ImageListBoxControl() { Items = new ImageListBoxItemCollection(base.Items); }
+        public new ImageListBoxItemCollection Items { get; }
         public ImageList ImageList { get => imageList; set { imageList = value; DrawMode = value == null ? DrawMode.Normal : DrawMode.OwnerDrawFixed; } }
         protected override void OnDrawItem(DrawItemEventArgs e) {
             base.OnDrawItem(e);
             if (e.Index < 0 || imageList == null) return;
             e.DrawBackground();
             int x = e.Bounds.X;
-            if (e.Index < imageList.Images.Count) { e.Graphics.DrawImage(imageList.Images[e.Index], x, e.Bounds.Y); x += imageList.ImageSize.Width + 2; }
-            TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, new Point(x, e.Bounds.Y), e.ForeColor);
+            if (base.Items[e.Index] is ImageListBoxItem item && item.ImageIndex >= 0 && item.ImageIndex < imageList.Images.Count) {
+                e.Graphics.DrawImage(imageList.Images[item.ImageIndex], x, e.Bounds.Y);
+                x += imageList.ImageSize.Width + 2;
+            }
+            TextRenderer.DrawText(e.Graphics, GetItemText(base.Items[e.Index]), e.Font, new Point(x, e.Bounds.Y), e.ForeColor);
             e.DrawFocusRectangle();
         }
     }

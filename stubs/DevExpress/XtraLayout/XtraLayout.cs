@@ -188,13 +188,14 @@ namespace DevExpress.XtraLayout
             bool h = r.ReadBoolean();
             int n = r.ReadInt32();
             if (n != root.Items.Count) throw new InvalidDataException("The saved layout does not match the items.");
+            SuspendLayout();
             foreach (var i in root.Items) {
                 i.Visibility = (LayoutVisibility)r.ReadInt32();
                 i.Location = new Point(r.ReadInt32(), r.ReadInt32());
                 i.Size = new Size(r.ReadInt32(), r.ReadInt32());
             }
             root.Horizontal = h;
-            PerformLayout();
+            ResumeLayout(true);
         }
     }
 }

@@ -85,10 +85,14 @@ namespace DevExpress.XtraPrinting
             return document;
         }
 
-        internal void Print(bool showDialog)
+        internal void Print(bool showDialog, string printerName = null)
         {
             using (PrintDocument document = CreatePrintDocument())
+            {
+                if (!string.IsNullOrEmpty(printerName))
+                    document.PrinterSettings.PrinterName = printerName;
                 TextPrintDocument.Print(document, showDialog);
+            }
         }
 
         internal void ShowPreview()

@@ -145,7 +145,10 @@ namespace DevExpress.XtraReports.UI
             printingSystem.PagePerRow = true;
         }
 
-        public void Print() { printingSystem.Print(false); }
+        /// <summary>The printer Print sends to; empty means the default printer.</summary>
+        public string PrinterName { get; set; }
+
+        public void Print() { printingSystem.Print(false, PrinterName); }
         public void PrintDialog() { printingSystem.Print(true); }
         public void ShowRibbonPreviewDialog() { printingSystem.ShowPreview(); }
 

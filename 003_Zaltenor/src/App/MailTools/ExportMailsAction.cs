@@ -10,6 +10,7 @@ using Zaltenor.Toys;
 namespace App.MailTools
 {
     using App.Resources;
+    using Localizer = Zaltenor.MV.Localizer;
 
     /// <summary>
     /// Exports messages through a named export profile, printing progress to the console or showing

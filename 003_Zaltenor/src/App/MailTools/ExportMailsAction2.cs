@@ -67,18 +67,18 @@ namespace App.MailTools
 			if (exportProfile == null)
 			{
 				var profile = ExportManager.CreateDefaultProfile();	// Obtain default profile without custom properties.
-				profile.Format = ExportFormat.Pdf.GetDescription();
+				profile.Format = ExportFormat.PDF.GetDescription();
 				var dummyProfile = new ExportProfile();
 				// A fresh ExportProfile is only used to get the default PDF format properties, so
 				// no custom properties come along.
 				profile.FormatProperties = dummyProfile.GetDefaultProperties(profile.Format);
 				// Single-file mode puts every mail into one PDF, whose path DoWork sets before
 				// each export.
-				profile.Method = ExportProfile.epMethod.epmSingleFile;
+				profile.Method = ExportProfile.epMethod.SingleFile;
 				profile.MethodProperties.SetPropertyValue(StringTable.ExportTargetFolderKey(), "");
 				profile.StoreProperties.SetPropertyValue(StringTable.ExportStoreFileNameKey(), Zaltenor.MV.AppContext.GetSettings().LastOpenFolder);
 				profile.MiscProperties.SetPropertyValue(StringTable.ExportMergeTempFolderKey(), "");
-				profile.AttachmentPolicy = ExportAttachmentAction.SaveAttachmentsAsContainedAttachment | ExportAttachmentAction.SaveChildrenAttachments;
+				profile.AttachmentPolicy = ExportAttachmentAction.Embed;
 				exportProfile = profile;
 			}
 		}

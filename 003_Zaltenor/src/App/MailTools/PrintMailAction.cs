@@ -8,6 +8,7 @@ using Zaltenor.Toys;
 namespace App.MailTools
 {
     using Dialogs;
+    using Localizer = Zaltenor.MV.Localizer;
 
     /// <summary>
     /// Prints the given messages through one shared PrintSettings, then sends the result to the

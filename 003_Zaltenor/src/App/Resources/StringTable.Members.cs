@@ -9,7 +9,7 @@ namespace App.Resources
         /// its own in StringCache; their slices are not in the project, so the slots must be filled
         /// before use. SlotCount is the size StringCache needs.
         /// </summary>
-        internal const int SlotCount = 2446;
+        internal const int SlotCount = 2603;
         public static String CachedString400()
         {
             return StringCache[400] ?? Decode(400, 0, 0);
@@ -3469,6 +3469,634 @@ namespace App.Resources
         public static String tm()
         {
             return StringCache[2445] ?? Decode(2445, 0, 0);
+        }
+        public static String CachedString2446()
+        {
+            return StringCache[2446] ?? Decode(2446, 0, 0);
+        }
+        public static String CachedString2447()
+        {
+            return StringCache[2447] ?? Decode(2447, 0, 0);
+        }
+        public static String CachedString2448()
+        {
+            return StringCache[2448] ?? Decode(2448, 0, 0);
+        }
+        public static String CachedString2449()
+        {
+            return StringCache[2449] ?? Decode(2449, 0, 0);
+        }
+        public static String CachedString2450()
+        {
+            return StringCache[2450] ?? Decode(2450, 0, 0);
+        }
+        public static String CachedString2451()
+        {
+            return StringCache[2451] ?? Decode(2451, 0, 0);
+        }
+        public static String CachedString2452()
+        {
+            return StringCache[2452] ?? Decode(2452, 0, 0);
+        }
+        public static String CachedString2453()
+        {
+            return StringCache[2453] ?? Decode(2453, 0, 0);
+        }
+        public static String CachedString2454()
+        {
+            return StringCache[2454] ?? Decode(2454, 0, 0);
+        }
+        public static String CachedString2455()
+        {
+            return StringCache[2455] ?? Decode(2455, 0, 0);
+        }
+        public static String CachedString2456()
+        {
+            return StringCache[2456] ?? Decode(2456, 0, 0);
+        }
+        public static String CachedString2457()
+        {
+            return StringCache[2457] ?? Decode(2457, 0, 0);
+        }
+        public static String CachedString2458()
+        {
+            return StringCache[2458] ?? Decode(2458, 0, 0);
+        }
+        public static String CachedString2459()
+        {
+            return StringCache[2459] ?? Decode(2459, 0, 0);
+        }
+        public static String CachedString2460()
+        {
+            return StringCache[2460] ?? Decode(2460, 0, 0);
+        }
+        public static String CachedString2461()
+        {
+            return StringCache[2461] ?? Decode(2461, 0, 0);
+        }
+        public static String CachedString2462()
+        {
+            return StringCache[2462] ?? Decode(2462, 0, 0);
+        }
+        public static String CachedString2463()
+        {
+            return StringCache[2463] ?? Decode(2463, 0, 0);
+        }
+        public static String CachedString2464()
+        {
+            return StringCache[2464] ?? Decode(2464, 0, 0);
+        }
+        public static String CachedString2465()
+        {
+            return StringCache[2465] ?? Decode(2465, 0, 0);
+        }
+        public static String CachedString2466()
+        {
+            return StringCache[2466] ?? Decode(2466, 0, 0);
+        }
+        public static String CachedString2467()
+        {
+            return StringCache[2467] ?? Decode(2467, 0, 0);
+        }
+        public static String CachedString2468()
+        {
+            return StringCache[2468] ?? Decode(2468, 0, 0);
+        }
+        public static String CachedString2469()
+        {
+            return StringCache[2469] ?? Decode(2469, 0, 0);
+        }
+        public static String CachedString2470()
+        {
+            return StringCache[2470] ?? Decode(2470, 0, 0);
+        }
+        public static String CachedString2471()
+        {
+            return StringCache[2471] ?? Decode(2471, 0, 0);
+        }
+        public static String CachedString2472()
+        {
+            return StringCache[2472] ?? Decode(2472, 0, 0);
+        }
+        public static String CachedString2473()
+        {
+            return StringCache[2473] ?? Decode(2473, 0, 0);
+        }
+        public static String CachedString2474()
+        {
+            return StringCache[2474] ?? Decode(2474, 0, 0);
+        }
+        public static String CachedString2475()
+        {
+            return StringCache[2475] ?? Decode(2475, 0, 0);
+        }
+        public static String CachedString2476()
+        {
+            return StringCache[2476] ?? Decode(2476, 0, 0);
+        }
+        public static String CachedString2477()
+        {
+            return StringCache[2477] ?? Decode(2477, 0, 0);
+        }
+        public static String CachedString2478()
+        {
+            return StringCache[2478] ?? Decode(2478, 0, 0);
+        }
+        public static String CachedString2479()
+        {
+            return StringCache[2479] ?? Decode(2479, 0, 0);
+        }
+        public static String CachedString2480()
+        {
+            return StringCache[2480] ?? Decode(2480, 0, 0);
+        }
+        public static String CachedString2481()
+        {
+            return StringCache[2481] ?? Decode(2481, 0, 0);
+        }
+        public static String CachedString2482()
+        {
+            return StringCache[2482] ?? Decode(2482, 0, 0);
+        }
+        public static String CachedString2483()
+        {
+            return StringCache[2483] ?? Decode(2483, 0, 0);
+        }
+        public static String CachedString2484()
+        {
+            return StringCache[2484] ?? Decode(2484, 0, 0);
+        }
+        public static String CachedString2485()
+        {
+            return StringCache[2485] ?? Decode(2485, 0, 0);
+        }
+        public static String CachedString2486()
+        {
+            return StringCache[2486] ?? Decode(2486, 0, 0);
+        }
+        public static String CachedString2487()
+        {
+            return StringCache[2487] ?? Decode(2487, 0, 0);
+        }
+        public static String CachedString2488()
+        {
+            return StringCache[2488] ?? Decode(2488, 0, 0);
+        }
+        public static String CachedString2489()
+        {
+            return StringCache[2489] ?? Decode(2489, 0, 0);
+        }
+        public static String CachedString2490()
+        {
+            return StringCache[2490] ?? Decode(2490, 0, 0);
+        }
+        public static String CachedString2491()
+        {
+            return StringCache[2491] ?? Decode(2491, 0, 0);
+        }
+        public static String CachedString2492()
+        {
+            return StringCache[2492] ?? Decode(2492, 0, 0);
+        }
+        public static String CachedString2493()
+        {
+            return StringCache[2493] ?? Decode(2493, 0, 0);
+        }
+        public static String CachedString2494()
+        {
+            return StringCache[2494] ?? Decode(2494, 0, 0);
+        }
+        public static String CachedString2495()
+        {
+            return StringCache[2495] ?? Decode(2495, 0, 0);
+        }
+        public static String CachedString2496()
+        {
+            return StringCache[2496] ?? Decode(2496, 0, 0);
+        }
+        public static String CachedString2497()
+        {
+            return StringCache[2497] ?? Decode(2497, 0, 0);
+        }
+        public static String CachedString2498()
+        {
+            return StringCache[2498] ?? Decode(2498, 0, 0);
+        }
+        public static String CachedString2499()
+        {
+            return StringCache[2499] ?? Decode(2499, 0, 0);
+        }
+        public static String CachedString2500()
+        {
+            return StringCache[2500] ?? Decode(2500, 0, 0);
+        }
+        public static String CachedString2501()
+        {
+            return StringCache[2501] ?? Decode(2501, 0, 0);
+        }
+        public static String CachedString2502()
+        {
+            return StringCache[2502] ?? Decode(2502, 0, 0);
+        }
+        public static String CachedString2503()
+        {
+            return StringCache[2503] ?? Decode(2503, 0, 0);
+        }
+        public static String CachedString2504()
+        {
+            return StringCache[2504] ?? Decode(2504, 0, 0);
+        }
+        public static String CachedString2505()
+        {
+            return StringCache[2505] ?? Decode(2505, 0, 0);
+        }
+        public static String CachedString2506()
+        {
+            return StringCache[2506] ?? Decode(2506, 0, 0);
+        }
+        public static String CachedString2507()
+        {
+            return StringCache[2507] ?? Decode(2507, 0, 0);
+        }
+        public static String CachedString2508()
+        {
+            return StringCache[2508] ?? Decode(2508, 0, 0);
+        }
+        public static String CachedString2509()
+        {
+            return StringCache[2509] ?? Decode(2509, 0, 0);
+        }
+        public static String CachedString2510()
+        {
+            return StringCache[2510] ?? Decode(2510, 0, 0);
+        }
+        public static String CachedString2511()
+        {
+            return StringCache[2511] ?? Decode(2511, 0, 0);
+        }
+        public static String CachedString2512()
+        {
+            return StringCache[2512] ?? Decode(2512, 0, 0);
+        }
+        public static String CachedString2513()
+        {
+            return StringCache[2513] ?? Decode(2513, 0, 0);
+        }
+        public static String CachedString2514()
+        {
+            return StringCache[2514] ?? Decode(2514, 0, 0);
+        }
+        public static String CachedString2515()
+        {
+            return StringCache[2515] ?? Decode(2515, 0, 0);
+        }
+        public static String CachedString2516()
+        {
+            return StringCache[2516] ?? Decode(2516, 0, 0);
+        }
+        public static String CachedString2517()
+        {
+            return StringCache[2517] ?? Decode(2517, 0, 0);
+        }
+        public static String CachedString2518()
+        {
+            return StringCache[2518] ?? Decode(2518, 0, 0);
+        }
+        public static String CachedString2519()
+        {
+            return StringCache[2519] ?? Decode(2519, 0, 0);
+        }
+        public static String CachedString2520()
+        {
+            return StringCache[2520] ?? Decode(2520, 0, 0);
+        }
+        public static String CachedString2521()
+        {
+            return StringCache[2521] ?? Decode(2521, 0, 0);
+        }
+        public static String CachedString2522()
+        {
+            return StringCache[2522] ?? Decode(2522, 0, 0);
+        }
+        public static String CachedString2523()
+        {
+            return StringCache[2523] ?? Decode(2523, 0, 0);
+        }
+        public static String CachedString2524()
+        {
+            return StringCache[2524] ?? Decode(2524, 0, 0);
+        }
+        public static String CachedString2525()
+        {
+            return StringCache[2525] ?? Decode(2525, 0, 0);
+        }
+        public static String CachedString2526()
+        {
+            return StringCache[2526] ?? Decode(2526, 0, 0);
+        }
+        public static String CachedString2527()
+        {
+            return StringCache[2527] ?? Decode(2527, 0, 0);
+        }
+        public static String CachedString2528()
+        {
+            return StringCache[2528] ?? Decode(2528, 0, 0);
+        }
+        public static String CachedString2529()
+        {
+            return StringCache[2529] ?? Decode(2529, 0, 0);
+        }
+        public static String CachedString2530()
+        {
+            return StringCache[2530] ?? Decode(2530, 0, 0);
+        }
+        public static String CachedString2531()
+        {
+            return StringCache[2531] ?? Decode(2531, 0, 0);
+        }
+        public static String CachedString2532()
+        {
+            return StringCache[2532] ?? Decode(2532, 0, 0);
+        }
+        public static String CachedString2533()
+        {
+            return StringCache[2533] ?? Decode(2533, 0, 0);
+        }
+        public static String CachedString2534()
+        {
+            return StringCache[2534] ?? Decode(2534, 0, 0);
+        }
+        public static String CachedString2535()
+        {
+            return StringCache[2535] ?? Decode(2535, 0, 0);
+        }
+        public static String CachedString2536()
+        {
+            return StringCache[2536] ?? Decode(2536, 0, 0);
+        }
+        public static String CachedString2537()
+        {
+            return StringCache[2537] ?? Decode(2537, 0, 0);
+        }
+        public static String CachedString2538()
+        {
+            return StringCache[2538] ?? Decode(2538, 0, 0);
+        }
+        public static String CachedString2539()
+        {
+            return StringCache[2539] ?? Decode(2539, 0, 0);
+        }
+        public static String CachedString2540()
+        {
+            return StringCache[2540] ?? Decode(2540, 0, 0);
+        }
+        public static String CachedString2541()
+        {
+            return StringCache[2541] ?? Decode(2541, 0, 0);
+        }
+        public static String CachedString2542()
+        {
+            return StringCache[2542] ?? Decode(2542, 0, 0);
+        }
+        public static String CachedString2543()
+        {
+            return StringCache[2543] ?? Decode(2543, 0, 0);
+        }
+        public static String CachedString2544()
+        {
+            return StringCache[2544] ?? Decode(2544, 0, 0);
+        }
+        public static String CachedString2545()
+        {
+            return StringCache[2545] ?? Decode(2545, 0, 0);
+        }
+        public static String CachedString2546()
+        {
+            return StringCache[2546] ?? Decode(2546, 0, 0);
+        }
+        public static String CachedString2547()
+        {
+            return StringCache[2547] ?? Decode(2547, 0, 0);
+        }
+        public static String CachedString2548()
+        {
+            return StringCache[2548] ?? Decode(2548, 0, 0);
+        }
+        public static String CachedString2549()
+        {
+            return StringCache[2549] ?? Decode(2549, 0, 0);
+        }
+        public static String CachedString2550()
+        {
+            return StringCache[2550] ?? Decode(2550, 0, 0);
+        }
+        public static String CachedString2551()
+        {
+            return StringCache[2551] ?? Decode(2551, 0, 0);
+        }
+        public static String CachedString2552()
+        {
+            return StringCache[2552] ?? Decode(2552, 0, 0);
+        }
+        public static String CachedString2553()
+        {
+            return StringCache[2553] ?? Decode(2553, 0, 0);
+        }
+        public static String CachedString2554()
+        {
+            return StringCache[2554] ?? Decode(2554, 0, 0);
+        }
+        public static String CachedString2555()
+        {
+            return StringCache[2555] ?? Decode(2555, 0, 0);
+        }
+        public static String CachedString2556()
+        {
+            return StringCache[2556] ?? Decode(2556, 0, 0);
+        }
+        public static String CachedString2557()
+        {
+            return StringCache[2557] ?? Decode(2557, 0, 0);
+        }
+        public static String CachedString2558()
+        {
+            return StringCache[2558] ?? Decode(2558, 0, 0);
+        }
+        public static String CachedString2559()
+        {
+            return StringCache[2559] ?? Decode(2559, 0, 0);
+        }
+        public static String CachedString2560()
+        {
+            return StringCache[2560] ?? Decode(2560, 0, 0);
+        }
+        public static String CachedString2561()
+        {
+            return StringCache[2561] ?? Decode(2561, 0, 0);
+        }
+        public static String CachedString2562()
+        {
+            return StringCache[2562] ?? Decode(2562, 0, 0);
+        }
+        public static String CachedString2563()
+        {
+            return StringCache[2563] ?? Decode(2563, 0, 0);
+        }
+        public static String CachedString2564()
+        {
+            return StringCache[2564] ?? Decode(2564, 0, 0);
+        }
+        public static String CachedString2565()
+        {
+            return StringCache[2565] ?? Decode(2565, 0, 0);
+        }
+        public static String CachedString2566()
+        {
+            return StringCache[2566] ?? Decode(2566, 0, 0);
+        }
+        public static String CachedString2567()
+        {
+            return StringCache[2567] ?? Decode(2567, 0, 0);
+        }
+        public static String CachedString2568()
+        {
+            return StringCache[2568] ?? Decode(2568, 0, 0);
+        }
+        public static String CachedString2569()
+        {
+            return StringCache[2569] ?? Decode(2569, 0, 0);
+        }
+        public static String CachedString2570()
+        {
+            return StringCache[2570] ?? Decode(2570, 0, 0);
+        }
+        public static String CachedString2571()
+        {
+            return StringCache[2571] ?? Decode(2571, 0, 0);
+        }
+        public static String CachedString2572()
+        {
+            return StringCache[2572] ?? Decode(2572, 0, 0);
+        }
+        public static String CachedString2573()
+        {
+            return StringCache[2573] ?? Decode(2573, 0, 0);
+        }
+        public static String CachedString2574()
+        {
+            return StringCache[2574] ?? Decode(2574, 0, 0);
+        }
+        public static String CachedString2575()
+        {
+            return StringCache[2575] ?? Decode(2575, 0, 0);
+        }
+        public static String CachedString2576()
+        {
+            return StringCache[2576] ?? Decode(2576, 0, 0);
+        }
+        public static String CachedString2577()
+        {
+            return StringCache[2577] ?? Decode(2577, 0, 0);
+        }
+        public static String CachedString2578()
+        {
+            return StringCache[2578] ?? Decode(2578, 0, 0);
+        }
+        public static String CachedString2579()
+        {
+            return StringCache[2579] ?? Decode(2579, 0, 0);
+        }
+        public static String CachedString2580()
+        {
+            return StringCache[2580] ?? Decode(2580, 0, 0);
+        }
+        public static String CachedString2581()
+        {
+            return StringCache[2581] ?? Decode(2581, 0, 0);
+        }
+        public static String CachedString2582()
+        {
+            return StringCache[2582] ?? Decode(2582, 0, 0);
+        }
+        public static String CachedString2583()
+        {
+            return StringCache[2583] ?? Decode(2583, 0, 0);
+        }
+        public static String CachedString2584()
+        {
+            return StringCache[2584] ?? Decode(2584, 0, 0);
+        }
+        public static String CachedString2585()
+        {
+            return StringCache[2585] ?? Decode(2585, 0, 0);
+        }
+        public static String CachedString2586()
+        {
+            return StringCache[2586] ?? Decode(2586, 0, 0);
+        }
+        public static String CachedString2587()
+        {
+            return StringCache[2587] ?? Decode(2587, 0, 0);
+        }
+        public static String CachedString2588()
+        {
+            return StringCache[2588] ?? Decode(2588, 0, 0);
+        }
+        public static String CachedString2589()
+        {
+            return StringCache[2589] ?? Decode(2589, 0, 0);
+        }
+        public static String CachedString2590()
+        {
+            return StringCache[2590] ?? Decode(2590, 0, 0);
+        }
+        public static String CachedString2591()
+        {
+            return StringCache[2591] ?? Decode(2591, 0, 0);
+        }
+        public static String CachedString2592()
+        {
+            return StringCache[2592] ?? Decode(2592, 0, 0);
+        }
+        public static String CachedString2593()
+        {
+            return StringCache[2593] ?? Decode(2593, 0, 0);
+        }
+        public static String CachedString2594()
+        {
+            return StringCache[2594] ?? Decode(2594, 0, 0);
+        }
+        public static String CachedString2595()
+        {
+            return StringCache[2595] ?? Decode(2595, 0, 0);
+        }
+        public static String CachedString2596()
+        {
+            return StringCache[2596] ?? Decode(2596, 0, 0);
+        }
+        public static String CachedString2597()
+        {
+            return StringCache[2597] ?? Decode(2597, 0, 0);
+        }
+        public static String CachedString2598()
+        {
+            return StringCache[2598] ?? Decode(2598, 0, 0);
+        }
+        public static String CachedString2599()
+        {
+            return StringCache[2599] ?? Decode(2599, 0, 0);
+        }
+        public static String CachedString2600()
+        {
+            return StringCache[2600] ?? Decode(2600, 0, 0);
+        }
+        public static String CachedString2601()
+        {
+            return StringCache[2601] ?? Decode(2601, 0, 0);
+        }
+        public static String CachedString2602()
+        {
+            return StringCache[2602] ?? Decode(2602, 0, 0);
         }
     }
 }

@@ -2,6 +2,7 @@ namespace Zaltenor.MV
 {
     using Activation;
     using App.MailTools;
+    using MainForm = App.MailTools.MainForm2;
     using App.Resources;
     using DevExpress.Data.Filtering;
     using DevExpress.XtraEditors;

@@ -18,6 +18,7 @@ namespace Zaltenor.MV
         public static string Action_EnumMails_Progress = "Mails processed";
         public static string Action_EnumMails_ProgressElapsedTime = "Elapsed time";
         public static string Action_EnumMails_ProgressRemainingTime = "Remaining time";
+        public static string Action_ExportMails_Description = "Exports the mails by an export profile";
         public static string Action_ExportMails_Name = "Export mails";
         public static string Action_ExportMails_Only50 = "The unregistered version exports only the first 50 mails.";
         public static string Action_ExportMails_Progress = "Exporting mails...";
@@ -39,6 +40,8 @@ namespace Zaltenor.MV
         public static string Action_OpenMail_Name = "Open mail";
         public static string Action_PrepareDragDrop_Name = "Preparing drag and drop";
         public static string Action_PrintMail_DefaultPrinterIsAbsent = "No default printer is installed.";
+        public static string Action_PrintMail_Description = "Prints the mails";
+        public static string Action_PrintMail_Name = "Print mails";
         public static string Action_Registration_Description = "Registers the application";
         public static string Action_Registration_Name = "Registration";
         public static string Action_Registration_Success = "Registration succeeded. Thank you!";
@@ -165,7 +168,14 @@ namespace Zaltenor.MV
         public static string ExportProfile_Profile = "profile";
         public static string ExportProfile_RestoreDefaults = "Restore default profiles";
         public static string Form_About_ConnectWithUs = "Connect with us";
+        public static string Form_About_ContactSupport = "Contact support";
+        public static string Form_About_License = "License:";
+        public static string Form_About_LicExpired = "The license has expired";
         public static string Form_About_LicTrial = "Trial version of ";
+        public static string Form_About_ProductDescription = "{0} opens, searches, prints and exports e-mail files.";
+        public static string Form_About_Thanks = "Thank you for using {0}!";
+        public static string Form_About_Version = "Version:";
+        public static string Form_About_VisitSite = "Visit ";
         public static string Form_ExplorerTree_Caption = "Folders";
         public static string Form_Favorites_AskRemove = "Do you want to remove the selected favorites?";
         public static string Form_Favorites_Caption = "Favorites";
@@ -186,7 +196,14 @@ namespace Zaltenor.MV
         public static string Form_FileAssoc_OST = "OST files";
         public static string Form_FileAssoc_PST = "PST files";
         public static string Form_FileAssoc_Show = "Do not show again";
+        public static string Form_Filter_AddToList = "Add to list";
+        public static string Form_Filter_barEditText = "Saved filters";
+        public static string Form_Filter_barToolsText = "Tools";
+        public static string Form_Filter_bbRemoveFromList = "Remove from list";
         public static string Form_Filter_Caption = "Filter";
+        public static string Form_Filter_FilterApply = "Apply";
+        public static string Form_Filter_FilterReset = "Reset";
+        public static string Form_Filter_FiltersList = "Filters:";
         public static string Form_MailList_FavoritesFolder = "Favorites";
         public static string Form_MailList_IconColumn = "Icon";
         public static string Form_MailList_ReportItems = "Items";
@@ -237,7 +254,10 @@ namespace Zaltenor.MV
         public static string Mail_ShowGridPrintPreview_The__DevExpress_XtraPrinting__library_is_not_found = "The printing library is not found.";
         public static string Mail_UpdateStatusMessage_Displaying__0__search_results = "Displaying {0} search results";
         public static string Mail_UpdateStatusMessage_Nothing_found = "Nothing found";
+        public static string Message_ManyItemsWasSelected = "Selected mails";
+        public static string Message_Untitled = "Untitled";
         public static string Message_WatermarkDemo = " - demo version";
         public static string Saving_MutlipleMessageFormats = "Mails of several formats cannot be saved into one file.";
+        public static string Toys_ErrPathLengthLimit = "The path is too long: ";
     }
 }

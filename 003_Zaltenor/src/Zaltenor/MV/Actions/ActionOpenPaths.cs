@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Zaltenor.MV.Jobs;
 using Zaltenor.Toys;
 using Zaltenor.Mail;
-using Zaltenor.Mail.Const;
+using static Zaltenor.Mail.Const;
 using Zaltenor.Forms;
 using Zaltenor.MV.Mail;
 using Zaltenor.MV.Forms;

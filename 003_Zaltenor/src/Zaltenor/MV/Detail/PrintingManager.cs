@@ -15,7 +15,6 @@ namespace Zaltenor.MV.Detail
 	using Zaltenor.Mail;
 	using Zaltenor.Toys;
 	using Localizer = Zaltenor.MV.Localizer;
-	using Zaltenor.MessageViewer.License;
 	using Zaltenor.Export.Exporters;
 
 	#endregion Usings...
@@ -69,9 +68,9 @@ namespace Zaltenor.MV.Detail
 			this.PrintingSystem.SetCommandVisibility(
 				PrintingSystemCommand.FillBackground, CommandVisibility.None );
 
-			// Only a FREE license prints without the demo watermark; any other license type also
+			// Only a full licence prints without the demo watermark; any other licence level also
 			// loses the export-file command.
-			if( LicManager.License == LicType.FREE )
+			if( Activation.LicenseService.GetLicenseLevel() == Activation.LicenseStatus.Full )
 				this.Watermark.Text = string.Empty;
 			else
 			{
@@ -202,7 +201,7 @@ namespace Zaltenor.MV.Detail
 				// Mails are accepted only between Begin and End.
 				if( !_allowChange )
 					return;
-				using( MailItem mail = AppContext.MailManager.LoadMail( header ) )
+				using( MailItem mail = new Zaltenor.Mail.MailManager( dateFormat ).LoadMail( header ) )
 					AddMail( mail );
 			}
 		}
@@ -227,8 +226,8 @@ namespace Zaltenor.MV.Detail
 				try
 				{
 					var attachmentCount = mail.AttachmentCount;
-					bool isMHT = mail.IsMHT();
-					if( ( AppContext.Settings.UsePlainTextBody ||
+					bool isMHT = Helper.IsMHT( mail );
+					if( ( Zaltenor.MV.AppContext.GetSettings().UsePlainTextBody ||
 						( mail.BodyType == BodyType.PlainText ) ) && !isMHT )
 					{
 						// Print Plain Text body without attachments.
@@ -278,7 +277,7 @@ namespace Zaltenor.MV.Detail
 							_docName = Path.GetFileName( mail.Header.SourcePath );
 					}
 					else
-						_docName = Resource.Message_ManyItemsWasSelected;
+						_docName = Localizer.Message_ManyItemsWasSelected;
 
 					this.mailCounter++;
 				}
@@ -310,7 +309,7 @@ namespace Zaltenor.MV.Detail
 				{
 					// An empty or null name falls back to the untitled text.
 					if( string.IsNullOrEmpty( _docName ) )
-						this.PrintingSystem.Document.Name = Zaltenor.MacController.Resource.Message_Untitled;
+						this.PrintingSystem.Document.Name = Localizer.Message_Untitled;
 					else
 						this.PrintingSystem.Document.Name = _docName;
 
@@ -334,7 +333,7 @@ namespace Zaltenor.MV.Detail
 				try
 				{
 					if( string.IsNullOrEmpty( _docName ) )
-						this.PrintingSystem.Document.Name = Zaltenor.MacController.Resource.Message_Untitled;
+						this.PrintingSystem.Document.Name = Localizer.Message_Untitled;
 					else
 						this.PrintingSystem.Document.Name = _docName;
 
