@@ -24,8 +24,8 @@ namespace Zaltenor.Mail
         FromDisplayName = 0x1000,
 
         // Names other parts of the program use for the same options.
-        Header = LookInHeader, SearchTextNotCC = LookInHeader,
-        Body = LookInBody, SearchBody = LookInBody,
+        Header = LookInHeader, SearchBody = LookInHeader,
+        Body = LookInBody, SearchTextNotCC = LookInBody,
         Recursive = FindRecursively, SearchSubFolders = FindRecursively,
         SearchEml = NotIncludeEml, SearchMSG = NotIncludeMsg, SearchPST = NotIncludePst,
         UseRegularExpress = UseRegExp,

@@ -434,7 +434,8 @@ namespace App.MailTools
 			SubscribeEvents();
 			SubscribeVisibilityChanged();
 			ReloadExportProfiles();
-			explorerPanel.A(GetMailListView().aoa);
+			explorerPanel.BindGridView(GetMailListView().GetGridView());
+			mailController.SetGridView(GetMailListView().GetGridView());
 		}
 
 		private void UpdateWindowTitle()
@@ -751,7 +752,7 @@ namespace App.MailTools
 		{
 		}
 
-		private void OnFolderSelected(object sender, SelectionChangedArgs e)
+		private void OnFolderSelected(object sender, PathChangedEventArgs e)
 		{
 			// The row kind is stored before forwarding, for use by SetSelectionItemsEnabled.
 			settingsStore = e.a();

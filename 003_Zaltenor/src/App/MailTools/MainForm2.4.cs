@@ -28,6 +28,9 @@ using Dialogs;
 using AppContext = Zaltenor.MV.AppContext;
 using Action = System.Action;
 using Context = Zaltenor.Toys.Context;
+using Localizer = Zaltenor.MV.Localizer;
+using MailListControl = App.Explorer.MailListControl;
+using SettingsForm = Dialogs.SettingsForm;
 
 namespace App.MailTools
 {
@@ -86,7 +89,7 @@ namespace App.MailTools
 
 		private void HandleSearchPanelChoice(object sender, EventArgs e)
 		{
-			favoritesView.AddSelectionRequested(new EventHandler<SelectionChangedArgs>(this.OnFoldersOpenRequested));
+			favoritesView.SelectionRequested += new EventHandler<SelectionChangedArgs>(this.OnFoldersOpenRequested);
 		}
 
 		#region Viewer

@@ -220,7 +220,7 @@ namespace App.MailTools
         BarEditItem searchEdit;
         RepositoryItemComboBox searchCombo;
         BarButtonItem cancelItem;
-        Dialogs.MailListModel mailListModelField;
+        Dialogs.SearchForm mailListModelField;
         MailHeader currentMail;
         IJob currentJob;
         Zaltenor.Export.ExportProfile exportProfile;

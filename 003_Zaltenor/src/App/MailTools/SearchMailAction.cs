@@ -12,6 +12,8 @@ namespace App.MailTools {
     using System.ComponentModel;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
+    using Localizer = Zaltenor.MV.Localizer;
+    using MainForm = App.MailTools.MainForm2;
 
     /// <summary>
     /// Searches folders of mail files on a background worker, adding matches to the mail table

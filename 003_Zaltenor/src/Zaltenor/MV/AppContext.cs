@@ -2,7 +2,6 @@ namespace Zaltenor.MV
 {
     using Activation;
     using App.MailTools;
-    using MainForm = App.MailTools.MainForm2;
     using App.Resources;
     using DevExpress.Data.Filtering;
     using DevExpress.XtraEditors;
@@ -179,9 +178,11 @@ namespace Zaltenor.MV
                 throw new CriticalException(StringTable.CachedString201());
             }
             global::Zaltenor.Forms.Context.Init();
-            MainForm mainForm = new MainForm();
+            // MainForm is the class written as MainForm2 (MainForm2*.cs), which is not in the build
+            // yet, so it is created by that name.
+            Form mainForm = (Form)Activator.CreateInstance(typeof(AppContext).Assembly.GetType("App.MailTools.MainForm2", true));
             mainForm.Load += new EventHandler(OnMainFormLoad);
-            viewer = mainForm;
+            viewer = (IViewer)mainForm;
             viewer.Init();
 
             if (string.IsNullOrEmpty(GetSettings().Language))

@@ -59,7 +59,7 @@ namespace Zaltenor.MV.Jobs
         private bool Canceled => stopped || (bgWorker != null && bgWorker.CancellationPending);
 
         /// <summary>The header of a single-message file; null when it cannot be read.</summary>
-        public MailHeader MailHeaderFromFile(string path)
+        public virtual MailHeader MailHeaderFromFile(string path)
         {
             try
             {
@@ -128,7 +128,7 @@ namespace Zaltenor.MV.Jobs
             List<MailHeader> headers = new List<MailHeader>();
             try
             {
-                new MailManager(AppContext.DateFormat).CollectHeaders(new[] { MailContainerPath.MakeString(reader.FilePath, folderPath, recursive) }, headers);
+                new MailManager(Context.DateFormat).CollectHeaders(new[] { MailContainerPath.MakeString(reader.FilePath, folderPath, recursive) }, headers);
             }
             catch (Exception ex)
             {

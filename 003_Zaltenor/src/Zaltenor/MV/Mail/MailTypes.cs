@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Net;
 using System.Windows.Forms;
-using App.MailTools;
 using Zaltenor.Forms;
 using Zaltenor.Mail;
 using Zaltenor.MailDex.Lib.Util;
+using Zaltenor.Toys;
 
 namespace Zaltenor.MV.Mail
 {
@@ -32,33 +33,34 @@ namespace Zaltenor.MV.Mail
     {
         public static long CollectHeaders(IEnumerable<string> paths, ICollection<MailHeader> to)
         {
-            return new MailManager(AppContext.DateFormat).CollectHeaders(paths, to);
+            return new MailManager(Context.DateFormat).CollectHeaders(paths, to);
         }
 
         public static long CollectHeaders(IEnumerable<MailLink> links, ICollection<MailHeader> to)
         {
-            return new MailManager(AppContext.DateFormat).CollectHeaders(links, to);
+            return new MailManager(Context.DateFormat).CollectHeaders(links, to);
         }
     }
 
     /// <summary>
-    /// Shows one mail in a window of its own, with the preview the mail list uses.
+    /// Shows one mail in a window of its own: its header as the mail list prints it and its body.
     /// </summary>
     public static class MailFormInNewWindowEx
     {
         public static void DisplayEmail(IMailItem mail, Form owner)
         {
+            string body = mail.BodyType == BodyType.HTML ? mail.Body : "<pre>" + WebUtility.HtmlEncode(mail.BodyAsPlainText) + "</pre>";
             BaseForm form = new BaseForm();
             form.CloseByEscape = true;
             form.Text = mail.Header.Subject;
             form.Size = new Size(800, 600);
             form.StartPosition = FormStartPosition.CenterParent;
-            MailDisplayForm view = new MailDisplayForm();
+            HTMLViewerControl view = new HTMLViewerControl();
             view.Dock = DockStyle.Fill;
             form.Controls.Add(view);
             form.FormClosed += (s, e) => mail.Dispose();
             form.Show(owner);
-            view.ShowMailItem(mail);
+            view.Deploy(MailHTMLHeader.Generate(mail, MailHTMLConfiguration.Visible, Context.DateFormat) + body);
         }
     }
 
