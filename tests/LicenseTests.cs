@@ -13,7 +13,9 @@ using Zaltenor.Toys;
 namespace Tests
 {
     // The licence check as the start and the console run it, registration through its form, and the
-    // export limit, over the licence library's stand-in, which refuses every key.
+    // export limit, over the licence library's stand-in, which refuses every key. Console mode is
+    // process-wide, so the class shares a collection with other tests that switch it.
+    [Collection( "Context.ConsoleMode" )]
     public class LicenseTests : IDisposable
     {
         public LicenseTests()

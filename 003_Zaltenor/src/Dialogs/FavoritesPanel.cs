@@ -877,7 +877,7 @@ namespace Dialogs
                                     links.Add(entry);
                                 }
                                     
-                            });
+                            }).Wait();
                         }
                         catch (Exception exception) {
                             Tracer.TraceException(exception, true, ErrorLevel.High);

@@ -462,7 +462,7 @@ namespace Dialogs
                 if (!pstCheckEdit.Checked)
                     options |= SearchOptions.SearchPST;
             }
-            if (regexCheckEdit.Checked)
+            if (xtraTabPage1.Visible ? simpleRegexCheckEdit.Checked : regexCheckEdit.Checked)
                 options |= SearchOptions.UseRegularExpress;
             if (matchCaseCheckEdit.Checked)
                 options |= SearchOptions.InvariantCase;

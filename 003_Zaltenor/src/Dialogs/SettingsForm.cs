@@ -576,7 +576,7 @@ namespace Dialogs
             comboBoxEdit2.Margin = new Padding(4);
             comboBoxEdit2.Name = "comboBoxEdit2";
             comboBoxEdit2.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
-            comboBoxEdit2.Properties.Items.AddRange(new object[] { "mm/dd/yy", "dd/mm/yy", "yy/mm/dd"});
+            comboBoxEdit2.Properties.Items.AddRange(new object[] { "MM/dd/yy", "dd/MM/yy", "yy/MM/dd"});
             comboBoxEdit2.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             comboBoxEdit2.Size = new System.Drawing.Size(173, 22);
             comboBoxEdit2.TabIndex = 19;

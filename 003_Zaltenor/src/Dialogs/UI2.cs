@@ -229,9 +229,8 @@ namespace App.Explorer {
         private System.Windows.Forms.SaveFileDialog saveFileDialog;
         private LabelControl separatorLabel;
         /// <summary>
-        /// The index into this list is the dialog's FilterIndex, which is 1-based for
-        /// SaveFileDialog, so entry 0 is reached only if FilterIndex is left at 0. The order must
-        /// match the order of entries in the image filter string.
+        /// Entry i is the format of the dialog's filter entry i + 1 (FilterIndex is 1-based). The
+        /// order must match the order of entries in the image filter string.
         /// </summary>
         private List<ImageFormat> imageFormats = new List<ImageFormat>() {
             ImageFormat.Bmp,
@@ -266,7 +265,7 @@ namespace App.Explorer {
             }
 
             // Tags are matched by substring and the first match wins, so a tag that contains
-            // another tag, such as xlsx containing xls, must be tested after the tag it contains.
+            // another tag, such as xlsx containing xls, must be tested before the tag it contains.
             if (fileType.Contains(StringTable.tA())) // pdf
             {
                 saveFileDialog.Filter = Strings.CI();
@@ -283,13 +282,13 @@ namespace App.Explorer {
             {
                 saveFileDialog.Filter = Strings.CV();
             }
-            else if (fileType.Contains(StringTable.tC())) // xls
-            {
-                saveFileDialog.Filter = Strings.cz();
-            }
             else if (fileType.Contains(StringTable.tc())) // xlsx
             {
                 saveFileDialog.Filter = Strings.DA();
+            }
+            else if (fileType.Contains(StringTable.tC())) // xls
+            {
+                saveFileDialog.Filter = Strings.cz();
             }
             else if (fileType.Contains(StringTable.tD())) // csv
             {
@@ -356,11 +355,11 @@ namespace App.Explorer {
                     else if (fileType.Contains(StringTable.tb())) {
                         printingSystem.ExportToRtf(fileName);
                     }
-                    else if (fileType.Contains(StringTable.tC())) {
-                        printingSystem.ExportToXls(fileName);
-                    }
                     else if (fileType.Contains(StringTable.tc())) {
                         printingSystem.ExportToXlsx(fileName);
+                    }
+                    else if (fileType.Contains(StringTable.tC())) {
+                        printingSystem.ExportToXls(fileName);
                     }
                     else if (fileType.Contains(StringTable.tD())) {
                         printingSystem.ExportToCsv(fileName);
@@ -371,7 +370,7 @@ namespace App.Explorer {
                     else if (fileType.Contains(StringTable.td())) {
                         // Uses FilterIndex as the user left it in the dialog, so the chosen filter
                         // entry selects the image format through the list above.
-                        printingSystem.ExportToImage(fileName, (DXImageFormat)imageFormats[saveFileDialog.FilterIndex]);
+                        printingSystem.ExportToImage(fileName, (DXImageFormat)imageFormats[saveFileDialog.FilterIndex - 1]);
                     }
 
                     Cursor.Current = System.Windows.Forms.Cursors.Default;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using HtmlAgilityPack;
 using PdfSharp.Pdf;
@@ -28,10 +29,10 @@ namespace Zaltenor.SmartFormats.Mergers
             HtmlDocument a = Load(first), b = Load(second);
             HtmlNode headA = a.DocumentNode.SelectSingleNode("//head"), headB = b.DocumentNode.SelectSingleNode("//head");
             if (headA != null && headB != null)
-                headA.AppendChildren(headB.ChildNodes);
+                foreach (HtmlNode n in headB.ChildNodes.ToArray()) headA.AppendChild(n);
             HtmlNode bodyA = a.DocumentNode.SelectSingleNode("//body") ?? a.DocumentNode;
             HtmlNode bodyB = b.DocumentNode.SelectSingleNode("//body") ?? b.DocumentNode;
-            bodyA.AppendChildren(bodyB.ChildNodes);
+            foreach (HtmlNode n in bodyB.ChildNodes.ToArray()) bodyA.AppendChild(n);
             return Converter.Html(a.DocumentNode.OuterHtml);
         }
 

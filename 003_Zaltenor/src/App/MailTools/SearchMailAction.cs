@@ -13,7 +13,7 @@ namespace App.MailTools {
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using Localizer = Zaltenor.MV.Localizer;
-    using MainForm = App.MailTools.MainForm2;
+    using MainForm = Zaltenor.MV.Interfaces.IViewerStatus;
 
     /// <summary>
     /// Searches folders of mail files on a background worker, adding matches to the mail table

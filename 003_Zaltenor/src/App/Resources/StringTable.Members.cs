@@ -9,7 +9,7 @@ namespace App.Resources
         /// its own in StringCache; their slices are not in the project, so the slots must be filled
         /// before use. SlotCount is the size StringCache needs.
         /// </summary>
-        internal const int SlotCount = 2603;
+        internal const int SlotCount = 2607;
         public static String CachedString400()
         {
             return StringCache[400] ?? Decode(400, 0, 0);
@@ -4097,6 +4097,22 @@ namespace App.Resources
         public static String CachedString2602()
         {
             return StringCache[2602] ?? Decode(2602, 0, 0);
+        }
+        public static String CachedString2603()
+        {
+            return StringCache[2603] ?? Decode(2603, 0, 0);
+        }
+        public static String CachedString2604()
+        {
+            return StringCache[2604] ?? Decode(2604, 0, 0);
+        }
+        public static String CachedString2605()
+        {
+            return StringCache[2605] ?? Decode(2605, 0, 0);
+        }
+        public static String CachedString2606()
+        {
+            return StringCache[2606] ?? Decode(2606, 0, 0);
         }
     }
 }

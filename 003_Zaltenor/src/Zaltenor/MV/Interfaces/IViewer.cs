@@ -28,5 +28,6 @@ namespace Zaltenor.MV.Interfaces
         void SetProgressStatus(long total, long step);
         void SetProgressStatus(ProgressStatus status);
         void SetActionStatus(Action action);
+        void UpdateStatusForm();
     }
 }
