@@ -232,7 +232,7 @@ namespace Zaltenor.Export.Forms {
             } finally {
                 imageListBoxControlStore.EndUpdate();
             }
-            imageListBoxControlFormat.SelectedIndex = 0;
+            imageListBoxControlStore.SelectedIndex = 0;
         }
 
         /// <summary>
