@@ -968,8 +968,8 @@ namespace Zaltenor.Export
         {
             IExporter iexp;
 
-            // Maps the profile's format description to an exporter. CSV output depends on the
-            // method: single file or one file per message.
+            // Maps the profile's format description to an exporter. CSV and XML output depend on
+            // the method: single file or one file per message.
             var e = (ExportFormat)EnumHelper.ParseDescription(typeof(ExportFormat), profile.Format);
             switch (e)
 			{

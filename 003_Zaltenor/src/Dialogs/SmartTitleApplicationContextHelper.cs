@@ -6,6 +6,7 @@ using App.Resources;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
+using BackstageViewControl = App.MailTools.u;
 
 namespace Dialogs
 {
@@ -53,7 +54,7 @@ namespace Dialogs
                 var c = sGroup.PageType.GetConstructor(Type.EmptyTypes);
                 if (c != null) {
                     sGroup.Content = c.Invoke(null) as BackstageViewControl;
-                    sGroup.Content.Go(_ribbon, profile);
+                    sGroup.Content.AttachMenuManager(_ribbon, profile);
                 }
             }
             foreach (RibbonPage page in pagesToUnExpanded) {
@@ -71,7 +72,7 @@ namespace Dialogs
                 if (_panelControl.Controls.Count > 0) {
                     var control = _panelControl.Controls[0] as BackstageViewControl;
                     if (control != null) {
-                        control.Unload();
+                        control.SaveSelectionState();
                     }
                 }
                 _panelControl.Controls.Clear();
@@ -79,7 +80,7 @@ namespace Dialogs
                 sGroup.Content.Dock = DockStyle.Fill;
                 // The flag tells the content whether this is its first load or a return to cached
                 // content.
-                sGroup.Content.Load(bFirstLoad);
+                sGroup.Content.SetActive(bFirstLoad);
             }
         }
 

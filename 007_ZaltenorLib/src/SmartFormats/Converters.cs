@@ -199,6 +199,7 @@ namespace Zaltenor.SmartFormats.Converters
     internal class HtmlToImage : Converter
     {
         private const int Width = 800, Margin = 20;
+        private static readonly object drawing = new object();
         private readonly ImageFormat format;
 
         public HtmlToImage(string format)
@@ -220,6 +221,9 @@ namespace Zaltenor.SmartFormats.Converters
         public override IConvData Convert(IConvData data, DateTime deadline)
         {
             string text = PageText(data);
+            // One drawing at a time: the export converts on parallel threads, and libgdiplus'
+            // text drawing is not safe across threads.
+            lock (drawing)
             using (Font font = new Font(FontFamily.GenericSansSerif, 10))
             {
                 SizeF size;

@@ -211,7 +211,8 @@ namespace DevExpress.XtraEditors
         bool isNull, reverting;
         public DateEdit() { last = Value; }
         public RepositoryItemDateEdit Properties { get; } = new RepositoryItemDateEdit();
-        public DateTime DateTime { get => Value; set => Value = value; }
+        // MinValue while no date is set.
+        public DateTime DateTime { get => isNull ? DateTime.MinValue : Value; set => Value = value; }
         // Null until a date is set or picked.
         public object EditValue {
             get => isNull ? null : (object)Value;

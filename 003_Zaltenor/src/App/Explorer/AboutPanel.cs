@@ -4,6 +4,7 @@ using Activation;
 using App.MailTools;
 using App.Resources;
 using DevExpress.XtraBars.Ribbon;
+using ProductResources = global::AppResources;
 
 namespace App.Explorer {
     partial class AboutPanel : BackstagePanel {

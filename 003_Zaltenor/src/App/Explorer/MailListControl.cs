@@ -189,11 +189,11 @@ namespace App.Explorer
 				StartDragging += OnStartDragging;
 				AppContext.SettingsChanged += OnSettingsChanged;
 				mailTable.DataUpdated += OnMailTableDataUpdated;
-				mailDisplay.AddZoomChanged(OnZoomChanged);
+				mailDisplay.ZoomChanged += OnZoomChanged;
 			}
 		}
 
-		public void ActivatePreview()
+		internal override void Initialize()
 		{
 			mailDisplay.InitializeAsync();
 		}
@@ -272,7 +272,7 @@ namespace App.Explorer
 			{
 				filterManager = new ColumnFilterManager(View);
 				AttachColumnMenu();
-				GetExplorerHost()?.FilterBar.Attach(View);
+				GetExplorerHost()?.mailController.SetGridView(View);
 				OnListLoaded(this, null);
 			}
 			else
@@ -293,30 +293,30 @@ namespace App.Explorer
 			savedFocusedRow = View.FocusedRowHandle;
 		}
 
-		protected override void ApplyThemeIcons()
+		protected override void RefreshAppearance()
 		{
-			base.ApplyThemeIcons();
+			base.RefreshAppearance();
 			SkinColors.RecolorImages(imageList, MailGrid.LookAndFeel);
 		}
 
 		private void RefreshFlags()
 		{
-			GetExplorerHost().RefreshFlags();
+			GetExplorerHost().RefreshExplorer();
 		}
 
 		private void UpdateSelectionState(bool hasSelection)
 		{
-			GetExplorerHost().SetSelectionAvailable(hasSelection);
+			GetExplorerHost().SetMailItemsEnabled(hasSelection);
 		}
 
 		private void UpdateFocusState(bool hasFocus)
 		{
-			GetExplorerHost().SetFocusState(hasFocus, hasFocus && GetCurrentMailItem() != null && GetCurrentMailItem().IsUnread);
+			GetExplorerHost().SetSelectionItemsEnabled(hasFocus, hasFocus && GetCurrentMailItem() != null && GetCurrentMailItem().IsUnread);
 		}
 
 		private void AttachColumnMenu()
 		{
-			GetExplorerHost()?.SetColumnMenu(GetColumnPopupMenu());
+			GetExplorerHost()?.SetMoreDropDown(GetColumnPopupMenu());
 		}
 
 		public void ResetPreview()
@@ -439,7 +439,7 @@ namespace App.Explorer
 					}
 				}
 				View.LayoutChanged();
-				GetExplorerHost().RefreshCounters();
+				GetExplorerHost().RefreshExplorerTree();
 			}
 			else if (command == StringTable.CachedString1526())
 			{
@@ -447,7 +447,7 @@ namespace App.Explorer
 			}
 			else if (command == StringTable.CachedString1527())
 			{
-				GetExplorerHost().FilterBar.Show();
+				GetExplorerHost().mailController.SyncButtonStates();
 			}
 			else if (command == StringTable.CachedString1528())
 			{

@@ -22,6 +22,7 @@ using Zaltenor.Toys;
 using App.MailTools;
 using App.Resources;
 using AppContext = Zaltenor.MV.AppContext;
+using Localizer = Zaltenor.MV.Localizer;
 
 
 namespace App.Explorer

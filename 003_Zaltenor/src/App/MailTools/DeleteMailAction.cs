@@ -7,6 +7,7 @@ using Zaltenor.Mail;
 using Zaltenor.MailDex.Lib.Util;
 using Zaltenor.MV;
 using Zaltenor.Toys;
+using Localizer = Zaltenor.MV.Localizer;
 
 namespace App.MailTools
 {

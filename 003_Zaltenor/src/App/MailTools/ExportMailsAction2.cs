@@ -121,7 +121,7 @@ namespace App.MailTools
 			// replacing it.
 			d.OverwritePrompt = false;
 
-			if (d.ShowDialog(Zaltenor.Toys.Context.MainForm) != DialogResult.OK) return;
+			if (d.ShowDialog(Zaltenor.Toys.Context.MainForm) != DialogResult.OK) { if (Completed != null) Completed(); return; }
 			Zaltenor.MV.AppContext.GetSettings().LastOpenFolder = Path.GetDirectoryName(d.FileName);
 
 			// Create new temp pdf.

@@ -12,11 +12,14 @@ namespace App.MailTools
     using DevExpress.XtraPrinting;
     using DevExpress.XtraRichEdit;
 
-    internal class GridHost : ThemeAwareControl
+    /// <summary>
+    /// The base of a content module that the main form swaps into its panel (callers name it u).
+    /// </summary>
+    internal class u : ThemeAwareControl
     {
         protected string Caption = string.Empty;
 
-        public GridHost()
+        public u()
         {
         }
 
@@ -29,7 +32,7 @@ namespace App.MailTools
             get { return FindForm() as MainForm2; }
         }
 
-        internal virtual void Refresh(bool force)
+        internal virtual void SetActive(bool force)
         {
             MainForm2 mainForm = ParentForm;
             if (mainForm == null)
@@ -40,7 +43,7 @@ namespace App.MailTools
             UpdateRowCount();
             // Percent is truncated toward zero: a factor of 0.755 gives 75, and the default of 1
             // gives 100.
-            mainForm.GetMailController().SetZoomPercent((int)(ProgressFactor * 100));
+            mainForm.GetMailController().SetZoomPercent((int)(GetSplitterPosition() * 100));
             OnRefreshed();
             // Read after OnRefreshed, so an override can change ShouldRefresh there and it still
             // applies here.
@@ -135,11 +138,14 @@ namespace App.MailTools
         {
         }
 
-        public virtual double ProgressFactor
+        public virtual double GetSplitterPosition()
         {
-            get { return 1; }
-            // The base ignores the value. Overrides decide whether to store it.
-            set { }
+            return 1;
+        }
+
+        // The base ignores the value. Overrides decide whether to store it.
+        public virtual void ApplySplitterPosition(double value)
+        {
         }
 
         public virtual IPrintable Printable
@@ -152,10 +158,15 @@ namespace App.MailTools
             get { return MainGrid; }
         }
 
-        public virtual GridControl MainGrid
+        public GridControl MainGrid
         {
             // With no grid, Printable and PrintTarget are null and the count caption is cleared.
-            get { return null; }
+            get { return GetMailGrid(); }
+        }
+
+        public virtual GridControl GetMailGrid()
+        {
+            return null;
         }
 
         protected virtual bool IsLocked
@@ -173,14 +184,10 @@ namespace App.MailTools
             get { return false; }
         }
 
-        protected internal virtual void ProcessInput(string input)
+        protected internal virtual void ExecuteCommand(string input)
         {
         }
-        protected internal virtual void ProcessInput(RecordTypes input)
-        {
-        }
-
-        protected internal virtual void ProcessInput(KeyEventArgs input)
+        protected internal virtual void HandleFindShortcut(KeyEventArgs input)
         {
         }
         protected internal virtual RichEditControl RichEditor
@@ -197,6 +204,32 @@ namespace App.MailTools
         public string Title
         {
             get { return Caption; }
+        }
+
+        public virtual string GetCaption()
+        {
+            return Caption;
+        }
+
+        /// <summary>Text the main form shows after the folder name; none by default.</summary>
+        internal virtual string GetStatusText()
+        {
+            return null;
+        }
+
+        internal virtual void SaveSelectionState()
+        {
+        }
+
+        internal MainForm2 GetExplorerHost()
+        {
+            return ParentForm;
+        }
+
+        // The name the main form's zoom bar calls.
+        internal void SetZoomFactor(double factor)
+        {
+            ApplySplitterPosition(factor);
         }
 
     }

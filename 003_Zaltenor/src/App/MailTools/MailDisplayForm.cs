@@ -15,6 +15,7 @@ using Zaltenor.MV.Actions.Commands;
 using log4net;
 using Actions = Zaltenor.MV.Actions;
 using Preferences = Zaltenor.MV.Preferences;
+using Localizer = Zaltenor.MV.Localizer;
 
 namespace App.MailTools
 {

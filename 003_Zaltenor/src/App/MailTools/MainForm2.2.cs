@@ -29,7 +29,7 @@ using System.Windows.Forms;
 using Windows.Foundation.Metadata;
 namespace App.MailTools
 {
-	internal partial class MainForm2 : RibbonBaseForm, IViewerStatus, IViewer, Zaltenor.Mail.IAppModule
+	internal partial class MainForm2 : RibbonBaseForm, IViewerStatus, IViewer, Zaltenor.Mail.IAppModule, ProductMarker
 	{
 		private Timer statusTimer = new Timer();
 
@@ -221,6 +221,8 @@ namespace App.MailTools
 		{
 			return null;
 		}
+
+		public IOpenFileFromWindowsHandler Outlook => FileOpenHandler();
 
 		public MainForm2()
 		{
@@ -415,13 +417,13 @@ namespace App.MailTools
 
 		public void SetExplorerFolderPosition(string folder, bool showItem)
 		{
-			favoritesStore.a(showItem);
-			favoritesStore.a(folder);
+			favoritesStore.ShowDefaultItem = showItem;
+			favoritesStore.NavigateTo(folder);
 		}
 
 		public void RestoreLastFolderPosition()
 		{
-			favoritesStore.F();
+			favoritesStore.LoadStartFolder();
 		}
 
 		public void Init()
@@ -478,9 +480,9 @@ namespace App.MailTools
 
 		private void InitializeRibbonItems()
 		{
-			ConfigureButtonItem(abs, StringTable.og(), Strings.Cu());
+			ConfigureButtonItem(defaultLayoutItem, StringTable.og(), Strings.Cu());
 			ConfigureButtonItem(flipLayoutItem, StringTable.oH(), Strings.az());
-			ConfigureButtonItem(showIndicatorItem, StringTable.oh(), Strings.cE());
+			ConfigureCheckItem(showIndicatorItem, StringTable.oh(), Strings.cE());
 			ConfigureButtonItem(sendItem, StringTable.oI(), Strings.aC());
 			ConfigureButtonItem(replyButton, StringTable.CachedString235(), Strings.CT());
 			ConfigureButtonItem(replyAllButton, StringTable.jp(), Strings.Cs());
@@ -491,7 +493,7 @@ namespace App.MailTools
 			SetItemTag(contextCopyItem, StringTable.CachedString348());
 			SetItemTag(contextMoveItem, StringTable.kA());
 			SetItemTag(contextPrintItem, StringTable.CachedString341());
-			SetItemTag(act, StringTable.kC());
+			SetItemTag(contextMarkItem, StringTable.kC());
 			SetItemTag(contextSelectAllItem, StringTable.kD());
 			SetItemTag(contextPropertiesItem, StringTable.oj());
 			SetItemTag(contextRefreshItem, StringTable.kE());
@@ -543,14 +545,14 @@ namespace App.MailTools
 			list.Add(contextCopyItem);
 			list.Add(contextMoveItem);
 			list.Add(contextPrintItem);
-			list.Add(act);
+			list.Add(contextMarkItem);
 			list.Add(contextSelectAllItem);
 			list.Add(contextRefreshItem);
 			mailController = new FindFilterButtons(list);
 			// Only these items keep the first customization menu entry; see
 			// OnCustomizationMenuOpening.
 			toolbarItems.Add(flipLayoutItem);
-			toolbarItems.Add(abs);
+			toolbarItems.Add(defaultLayoutItem);
 			toolbarItems.Add(showIndicatorItem);
 			toolbarItems.Add(navigationMenuItem);
 			toolbarItems.Add(viewGallery);
@@ -642,8 +644,8 @@ namespace App.MailTools
 
 		internal void SetSelectionItemsEnabled(bool saveExplorerPosition, bool needTryToRestoreExplorerPosition)
 		{
-			// These buttons are enabled only for a selection whose kind, stored by
-			// OnFolderSelected, is RowKind.A.
+			// These buttons are enabled only while the stored row kind is RowKind.A, its
+			// default.
 			replyButton.Enabled = saveExplorerPosition && settingsStore == RowKind.A;
 			replyAllButton.Enabled = saveExplorerPosition && settingsStore == RowKind.A;
 			forwardButton.Enabled = saveExplorerPosition && settingsStore == RowKind.A;
@@ -665,7 +667,7 @@ namespace App.MailTools
 
 		internal void SetFolderItemsEnabled(bool enabled)
 		{
-			abs.Enabled = enabled;
+			defaultLayoutItem.Enabled = enabled;
 			flipLayoutItem.Enabled = enabled;
 		}
 
@@ -726,7 +728,7 @@ namespace App.MailTools
 
 		private string GetHtmlFolderText()
 		{
-			if (string.IsNullOrEmpty(viewerHost.CurrentContent().I()))
+			if (string.IsNullOrEmpty(viewerHost.CurrentContent().GetStatusText()))
 			{
 				return GetCurrentFolderName();
 			}
@@ -735,11 +737,11 @@ namespace App.MailTools
 
 		private string GetHtmlStatusText()
 		{
-			if (string.IsNullOrEmpty(viewerHost.CurrentContent().I()))
+			if (string.IsNullOrEmpty(viewerHost.CurrentContent().GetStatusText()))
 			{
 				return null;
 			}
-			return string.Format(StringTable.oW(), viewerHost.CurrentContent().I());
+			return string.Format(StringTable.oW(), viewerHost.CurrentContent().GetStatusText());
 		}
 
 		private void OnNavGroupChanged(object sender, NavBarGroupEventArgs e)
@@ -750,14 +752,6 @@ namespace App.MailTools
 
 		private void OnEmptyItemClick2(object sender, ItemClickEventArgs e)
 		{
-		}
-
-		private void OnFolderSelected(object sender, PathChangedEventArgs e)
-		{
-			// The row kind is stored before forwarding, for use by SetSelectionItemsEnabled.
-			settingsStore = e.a();
-			viewerHost.CurrentContent().A(e);
-			UpdateCountCaption(e.A().Count);
 		}
 
 		private void OnExplorerRightClick(object sender, MouseEventArgs e)
@@ -787,7 +781,7 @@ namespace App.MailTools
 
 		private void OnKeyDownInExplorer(object sender, KeyEventArgs e)
 		{
-			viewerHost.CurrentContent().A(e);
+			viewerHost.CurrentContent().HandleFindShortcut(e);
 		}
 
 		protected object GetNodeData(NavGroupInfo info)
@@ -802,14 +796,14 @@ namespace App.MailTools
 
 		private void OnCheckEditClick(object sender, EventArgs e)
 		{
-			viewerHost.CurrentContent().A(string.Format(StringTable.Gk(), ((CheckEdit)sender).Tag));
+			viewerHost.CurrentContent().ExecuteCommand(string.Format(StringTable.Gk(), ((CheckEdit)sender).Tag));
 		}
 
 		private void OnBackstageItemClick(object sender, BackstageViewItemEventArgs e)
 		{
 			if (viewerHost.CurrentContent() != null)
 			{
-				viewerHost.CurrentContent().A(string.Format(StringTable.Gk(), e.Item.Tag));
+				viewerHost.CurrentContent().ExecuteCommand(string.Format(StringTable.Gk(), e.Item.Tag));
 			}
 		}
 
@@ -857,7 +851,7 @@ namespace App.MailTools
 
 		private void OnGalleryItemClick(object sender, GalleryItemClickEventArgs e)
 		{
-			viewerHost.CurrentContent().A(string.Format(StringTable.Gk(), e.Item.Tag));
+			viewerHost.CurrentContent().ExecuteCommand(string.Format(StringTable.Gk(), e.Item.Tag));
 		}
 
 		private void OnBackstageItemSelected(object sender, BackstageViewItemEventArgs e)
@@ -872,22 +866,22 @@ namespace App.MailTools
 
 		public IPrintable GetPrintableDocument()
 		{
-			return viewerHost.CurrentContent().F();
+			return viewerHost.CurrentContent().Printable;
 		}
 
 		public IPrintable GetPrintablePreview()
 		{
-			return viewerHost.CurrentContent().f();
+			return viewerHost.CurrentContent().PrintTarget;
 		}
 
 		public RichEditControl GetRichEditor()
 		{
-			return viewerHost.CurrentContent().h();
+			return viewerHost.CurrentContent().RichEditor;
 		}
 
 		public string GetCurrentFolderName()
 		{
-			return viewerHost.CurrentContent().c();
+			return viewerHost.CurrentContent().GetCaption();
 		}
 
 		private void OnCustomizationMenuOpening(object sender, RibbonCustomizationMenuEventArgs e)

@@ -1722,10 +1722,9 @@ namespace App.MailTools
             this.favoritesStore.AllowDrop = true;
             resources.ApplyResources(this.favoritesStore, "abn");
             this.favoritesStore.Name = "abn";
-            this.favoritesStore.SetSelectedFolder(global::App.Resources.StringTable.CachedString46());
-            this.favoritesStore.SetShowDefaultItem(true);
-            this.favoritesStore.AddPathChanged(new global::Dialogs.PathChangedHandler(this.OnFolderSelected));
-            this.favoritesStore.AddMouseHandler(new System.Windows.Forms.MouseEventHandler(this.OnExplorerRightClick));
+            this.favoritesStore.SelectedFolder = global::App.Resources.StringTable.CachedString46();
+            this.favoritesStore.ShowDefaultItem = true;
+            this.favoritesStore.MouseHandler += new System.Windows.Forms.MouseEventHandler(this.OnExplorerRightClick);
             this.favoritesStore.Load += new System.EventHandler(this.HandleFolderChoice);
             // 
             // explorerContainer

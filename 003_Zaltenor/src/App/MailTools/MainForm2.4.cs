@@ -31,6 +31,7 @@ using Context = Zaltenor.Toys.Context;
 using Localizer = Zaltenor.MV.Localizer;
 using MailListControl = App.Explorer.MailListControl;
 using SettingsForm = Dialogs.SettingsForm;
+using Helper = Zaltenor.Mail.Helper;
 
 namespace App.MailTools
 {
@@ -84,7 +85,7 @@ namespace App.MailTools
 
 		private void HandleFolderChoice(object sender, EventArgs e)
 		{
-			favoritesStore.AddFolderChanged(new EventHandler<FolderSelectedArgs>(this.OnFolderSelected));
+			favoritesStore.FolderChanged += new EventHandler<FolderSelectedArgs>(this.OnFolderSelected);
 		}
 
 		private void HandleSearchPanelChoice(object sender, EventArgs e)
@@ -274,7 +275,7 @@ namespace App.MailTools
 
 		private void OnFolderPathClick(object sender, ItemClickEventArgs e)
 		{
-			string filePath = favoritesStore.GetSelectedFolder();
+			string filePath = favoritesStore.SelectedFolder;
 			// An empty folder path is not added to the favorites.
 			if(!String.IsNullOrEmpty(filePath))
 			{
@@ -350,7 +351,7 @@ namespace App.MailTools
 			// mail group, otherwise the focused shortcut target.
 			if (navBar.ActiveGroup == mailGroup)
 			{
-				path = favoritesStore.GetSelectedFolder();
+				path = favoritesStore.SelectedFolder;
 			}
 			else
 			{
@@ -373,7 +374,7 @@ namespace App.MailTools
 					// search.
 					if (!this.Presenter().Visible)
 					{
-						this.Presenter().SetSearchFolder(favoritesStore.GetSelectedFolder());
+						this.Presenter().SetSearchFolder(favoritesStore.SelectedFolder);
 						this.Presenter().StartSearch(searchText);
 						this.Presenter().StartPosition = FormStartPosition.Manual;
 						this.Presenter().Location = AppContext.GetSettings().SearchFormLocation;
@@ -421,7 +422,7 @@ namespace App.MailTools
 
 		#region Utils
 
-		public void ShowSearchItems()
+		public void UpdateStatusForm()
 		{
 			// The sequence always leaves the item visible and enabled, whatever its state was
 			// before.
@@ -755,7 +756,8 @@ namespace App.MailTools
 
 		public static void ReportError(string message, Exception exception, bool isFatal, ErrorLevel level)
 		{
-			ReportError(message, exception, isFatal, level);
+			MainForm2 form = (MainForm2)Context.MainForm;
+			form.Invoke(new ErrorCallback(form.ReportErrorInfo), new ErrorInfo { Message = message, Exception = exception, IsFatal = isFatal, Level = level });
 		}
 
 		private void ReportErrorInfo(ErrorInfo info)

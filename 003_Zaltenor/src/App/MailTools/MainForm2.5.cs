@@ -118,7 +118,7 @@ namespace App.MailTools
 			// The setting is stored before the reload so the shown mail is rendered in the new
 			// body mode.
 			Zaltenor.MV.AppContext.GetSettings().UsePlainTextBody = plainTextBodyItem.Down;
-			GetMailListView().LoadMailToBrowser();
+			GetMailListView().RefreshCurrentPreview();
 		}
 
 

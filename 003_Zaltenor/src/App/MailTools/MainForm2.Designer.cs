@@ -365,11 +365,11 @@ namespace App.MailTools
         }
         private void HandleRefreshClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            GetMailListView().RefreshList();
+            GetMailListView().RotateAndSaveLayout();
         }
         private void HandleSaveHistoryClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            GetMailListView().SaveHistory();
+            GetMailListView().FlipAndSaveLayout();
         }
         private void HandleShowIndicatorClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {

@@ -63,7 +63,7 @@ namespace App.MailTools
         RibbonGalleryBarItem viewGallery;
         RibbonPageGroup navigationGroup;
         RibbonPageGroup appearanceGroup;
-        BarButtonItem rotateLayoutItem;
+        BarButtonItem defaultLayoutItem;
         BarButtonItem flipLayoutItem;
         BarCheckItem showIndicatorItem;
         RibbonPageGroup viewLayoutGroup;
@@ -90,7 +90,7 @@ namespace App.MailTools
         BarButtonItem contextCopyItem;
         BarButtonItem contextMoveItem;
         BarButtonItem contextPrintItem;
-        BarButtonItem contextPreviewItem;
+        BarButtonItem contextMarkItem;
         BarButtonItem contextSelectAllItem;
         BarButtonItem contextRefreshItem;
         BarButtonItem contextCloseItem;
@@ -550,7 +550,7 @@ namespace App.MailTools
                 Zaltenor.MV.Localizer.BarItemLoc_PlainTextBody,
                 Zaltenor.MV.Localizer.BarItemLoc_PlainTextBody_Desc);
 
-            SetItemCaptionAndTip(this.rotateLayoutItem,
+            SetItemCaptionAndTip(this.defaultLayoutItem,
                 Zaltenor.MV.Localizer.BarItemLoc_RotateLayout,
                 Zaltenor.MV.Localizer.BarItemLoc_RotateLayout_Desc);
 
