@@ -20,7 +20,7 @@ namespace App.MailTools
         /// </summary>
         public static string FormatMessage(IMailItem mail, bool plainText, string dateFormat, string fontFamily, bool includeAttachments)
         {
-            string body = plainText || mail.BodyType != BodyType.Html
+            string body = plainText || mail.BodyType != BodyType.HTML
                 ? "<pre>" + MailHTMLHeader.EscapeString(mail.BodyAsPlainText ?? string.Empty) + "</pre>"
                 : mail.Body;
             return "<html><body style=\"font-family:" + fontFamily + "\">"
