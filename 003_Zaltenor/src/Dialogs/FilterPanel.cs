@@ -8,7 +8,6 @@ namespace Dialogs
     using Zaltenor.Forms;
     using DevExpress.XtraGrid.Views.Grid;
     using Zaltenor.MV;
-    using DevExpress.XtraEditors.ViewInfo;
     using DevExpress.XtraFilterEditor;
     using DevExpress.XtraBars;
     using DevExpress.XtraGrid;

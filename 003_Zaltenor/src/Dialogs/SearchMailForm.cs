@@ -284,8 +284,9 @@ namespace Dialogs
 
         internal void InitializeDefaults()
         {
-            // The default path is the root of the system drive, for example "C:\".
-            SetPath(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System)));
+            // The default path is the root of the drive of the user's profile, for example "C:\"
+            // (Mono has no system folder to take it from).
+            SetPath(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile)));
             LoadSettings();
             ApplyOptionsToControls();
         }

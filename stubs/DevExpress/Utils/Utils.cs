@@ -206,13 +206,13 @@ namespace DevExpress.Utils.UI
     }
 }
 
-// Namespaces that callers name only in using directives.
-namespace DevExpress.Utils.Drawing { }
-namespace DevExpress.Utils.Frames { }
-namespace DevExpress.Utils.Gesture { }
-namespace DevExpress.Utils.IoC { }
-namespace DevExpress.Utils.Paint { }
-namespace DevExpress.Data.Filtering { }
-namespace DevExpress.XtraEditors.Drawing { }
-namespace DevExpress.XtraEditors.Filtering { }
-namespace DevExpress.XtraEditors.ViewInfo { }
+// Namespaces that callers name only in using directives; an empty namespace is not seen from another assembly, so each holds an internal marker.
+namespace DevExpress.Utils.Drawing { internal static class Marker { } }
+namespace DevExpress.Utils.Frames { internal static class Marker { } }
+namespace DevExpress.Utils.Gesture { internal static class Marker { } }
+namespace DevExpress.Utils.IoC { internal static class Marker { } }
+namespace DevExpress.Utils.Paint { internal static class Marker { } }
+namespace DevExpress.Data.Filtering { internal static class Marker { } }
+namespace DevExpress.XtraEditors.Drawing { internal static class Marker { } }
+namespace DevExpress.XtraEditors.Filtering { internal static class Marker { } }
+namespace DevExpress.XtraEditors.ViewInfo { internal static class Marker { } }

@@ -268,6 +268,8 @@ namespace DevExpress.XtraEditors
         public TrackBarControl() : this(new RepositoryItemTrackBar()) { }
         internal TrackBarControl(RepositoryItemTrackBar properties) { this.properties = properties; properties.OwnerEdit = this; }
         public RepositoryItemTrackBar Properties => properties;
+        // Takes the range of Properties first (also inside BeginInit), and keeps the value in it.
+        public new int Value { get => base.Value; set { ((IEditOwner)this).PropertiesChanged(); base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
         public object EditValue { get => Value; set => Value = Math.Max(Minimum, Math.Min(Maximum, Convert.ToInt32(value))); }
         public event EventHandler EditValueChanged;
         protected override void OnValueChanged(EventArgs e) { base.OnValueChanged(e); EditValueChanged?.Invoke(this, e); }

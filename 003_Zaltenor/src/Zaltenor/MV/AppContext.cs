@@ -177,7 +177,7 @@ namespace Zaltenor.MV
             {
                 throw new CriticalException(StringTable.CachedString201());
             }
-            global::Zaltenor.Forms.Context.Init();
+            Forms.Context.Init();
             // MainForm is the class written as MainForm2 (MainForm2*.cs), which is not in the build
             // yet, so it is created by that name.
             Form mainForm = (Form)Activator.CreateInstance(typeof(AppContext).Assembly.GetType("App.MailTools.MainForm2", true));

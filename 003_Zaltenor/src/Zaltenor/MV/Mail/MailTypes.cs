@@ -43,7 +43,7 @@ namespace Zaltenor.MV.Mail
     }
 
     /// <summary>
-    /// Shows one mail in a window of its own: its header as the mail list prints it and its body.
+    /// Shows one mail in a window of its own: its header (the viewer's header layout) and its body.
     /// </summary>
     public static class MailFormInNewWindowEx
     {

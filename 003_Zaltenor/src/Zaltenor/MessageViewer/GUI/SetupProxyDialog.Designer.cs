@@ -23,10 +23,10 @@ namespace Zaltenor.MessageViewer.GUI
 
         private void SetupProxyDialog_Activated(object sender, EventArgs e)
         {
-            textEditProxyServer.Text = MV.AppContext.Settings.ActivationProxyHost;
-            textEditProxyUser.Text = MV.AppContext.Settings.ActivationProxyUser;
-            textEditProxyPassword.Text = MV.AppContext.Settings.ActivationProxyPassword;
-            checkEditUseProxy.Checked = MV.AppContext.Settings.ActivationProxyEnabled;
+            textEditProxyServer.Text = MV.AppContext.GetSettings().ActivationProxyHost;
+            textEditProxyUser.Text = MV.AppContext.GetSettings().ActivationProxyUser;
+            textEditProxyPassword.Text = MV.AppContext.GetSettings().ActivationProxyPassword;
+            checkEditUseProxy.Checked = MV.AppContext.GetSettings().ActivationProxyEnabled;
             checkEditUseProxy_CheckedChanged(this, null);
         }
 
