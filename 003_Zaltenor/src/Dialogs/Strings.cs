@@ -378,8 +378,8 @@ namespace Dialogs
 		internal static string CT() { return ResourceManager.GetString(StringTable.CachedString2470(), resourceCulture); }
 		internal static string CV() { return ResourceManager.GetString(StringTable.CachedString2471(), resourceCulture); }
 		internal static string CZ() { return ResourceManager.GetString(StringTable.CachedString2472(), resourceCulture); }
-		internal static string ColumnMenuCaption() { return ResourceManager.GetString(StringTable.CachedString2473(), resourceCulture); }
-		internal static string ColumnMenuDescription() { return ResourceManager.GetString(StringTable.CachedString2474(), resourceCulture); }
+		internal static Bitmap ColumnMenuCaption() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2473(), resourceCulture); }
+		internal static Bitmap ColumnMenuDescription() { return (Bitmap)ResourceManager.GetObject(StringTable.CachedString2474(), resourceCulture); }
 		internal static string ControlNotExists { get { return ResourceManager.GetString(StringTable.CachedString2475(), resourceCulture); } }
 		internal static string Cs() { return ResourceManager.GetString(StringTable.CachedString2476(), resourceCulture); }
 		internal static string Cu() { return ResourceManager.GetString(StringTable.CachedString2477(), resourceCulture); }

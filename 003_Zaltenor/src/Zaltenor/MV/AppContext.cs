@@ -2,6 +2,7 @@ namespace Zaltenor.MV
 {
     using Activation;
     using App.MailTools;
+    using MainForm = App.MailTools.MainForm2;
     using App.Resources;
     using DevExpress.Data.Filtering;
     using DevExpress.XtraEditors;
@@ -178,11 +179,9 @@ namespace Zaltenor.MV
                 throw new CriticalException(StringTable.CachedString201());
             }
             Forms.Context.Init();
-            // MainForm is the class written as MainForm2 (MainForm2*.cs), which is not in the build
-            // yet, so it is created by that name.
-            Form mainForm = (Form)Activator.CreateInstance(typeof(AppContext).Assembly.GetType("App.MailTools.MainForm2", true));
+            MainForm mainForm = new MainForm();
             mainForm.Load += new EventHandler(OnMainFormLoad);
-            viewer = (IViewer)mainForm;
+            viewer = mainForm;
             viewer.Init();
 
             if (string.IsNullOrEmpty(GetSettings().Language))
