@@ -120,6 +120,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public class ColumnViewOptionsView
     {
         public bool ShowAutoFilterRow { get; set; }
+        public bool ShowGroupPanel { get; set; }
         public bool ShowIndicator { get; set; } = true;
         public ShowButtonModeEnum ShowButtonMode { get; set; }
     }

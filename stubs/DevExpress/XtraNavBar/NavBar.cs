@@ -89,6 +89,9 @@ namespace DevExpress.XtraNavBar
 
         public void AddRange(NavBarGroup[] groups) { foreach (NavBarGroup g in groups) Add(g); }
 
+        /// <summary>The group of that name, or null.</summary>
+        public NavBarGroup this[string name] { get { foreach (NavBarGroup g in this) if (g.Name == name) return g; return null; } }
+
         protected override void InsertItem(int index, NavBarGroup item) { base.InsertItem(index, item); item.NavBar = navBar; navBar.Rebuild(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); navBar.Rebuild(); }
     }

@@ -162,6 +162,7 @@ namespace Zaltenor.MV
         public static string DefaultErrorCaption = "Error";
         public static string Error_CantStartOutlook = "Unable to start Outlook.";
         public static string ExportProfile_ConfirmDeleteProfile = "Do you want to delete the profile";
+        public static string ExportProfile_ConfirmRestoreDefaults = "Do you want to restore the default profiles?";
         public static string ExportProfile_Delete_ToolTip = "Delete profile";
         public static string ExportProfile_Edit_ToolTip = "Edit profile";
         public static string ExportProfile_New_ToolTip = "New profile";
@@ -208,6 +209,7 @@ namespace Zaltenor.MV
         public static string Form_MailList_IconColumn = "Icon";
         public static string Form_MailList_ReportItems = "Items";
         public static string Form_MailList_SelectColumn = "Select";
+        public static string Form_MainForm_Exit = "Do you want to exit?";
         public static string Form_SearchMail_AdvancedSearchTab = "Advanced";
         public static string Form_SearchMail_Body = "Body:";
         public static string Form_SearchMail_CC = "CC:";

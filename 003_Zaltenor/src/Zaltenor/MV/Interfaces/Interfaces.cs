@@ -15,7 +15,7 @@ namespace Zaltenor.MV.Interfaces
         /// <summary>
         /// Adds the chosen headers to the caller's collection rather than returning a new one.
         /// </summary>
-        void SelectionCollect(ICollection<Mail.MailHeader> mails);
+        void SelectionCollect(ICollection<Zaltenor.Mail.MailHeader> mails);
     };
 
 
