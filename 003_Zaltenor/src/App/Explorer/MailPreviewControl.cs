@@ -47,7 +47,7 @@ internal class MailPreviewControl : ThemeAwareControl, Zaltenor.Forms.INotifiedC
 
             // Header size is recomputed once the header browser reports its content, because the
             // content size is not known before then.
-            _HeaderInspector1.GetHtmlBrowser().AddDataReadyHandler(_HeaderInspector1_DataReady);
+            _HeaderInspector1.GetHtmlBrowser().AddHtmlElementHandler(new System.EventHandler(_HeaderInspector1_DataReady));
         }
     }
 
@@ -85,14 +85,14 @@ internal class MailPreviewControl : ThemeAwareControl, Zaltenor.Forms.INotifiedC
 
     private void SetOptimalHeaderViewerSize()
     {
-        int iHeaderViewerHeaderHeight = _HeaderInspector1.GetHtmlBrowser().GetContentSize().Height;
+        int iHeaderViewerHeaderHeight = _HeaderInspector1.GetHtmlBrowser().ContentSize().Height;
 
         int iClientHeight = ClientSize.Height;
         // header viewer can take not more that 50 percent of client height
         int iMaxHeaderViewerHeaderHeight = iClientHeight * 50 / 100;
 
         // if horizontal scroll bar is visible then add its height
-        if (_HeaderInspector1.GetHtmlBrowser().GetContentSize().Width > _HeaderInspector1.Width)
+        if (_HeaderInspector1.GetHtmlBrowser().ContentSize().Width > _HeaderInspector1.Width)
             iHeaderViewerHeaderHeight += SystemInformation.HorizontalScrollBarHeight;
 
         // The cap is applied after the scroll bar height is added, so the bar counts against the
