@@ -11,6 +11,19 @@ namespace Zaltenor.MV.Properties
 
         public static Settings Default => defaultInstance;
 
+        /// <summary>
+        /// Mono's settings provider writes a value that was never assigned as empty, so each value
+        /// is assigned before saving.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("True")]
         public bool UpgradeRequired
