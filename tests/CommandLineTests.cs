@@ -1,4 +1,3 @@
-#if START_JOINED // Remove this line and the #endif at the end once Program.cs, AppContext and CommandLineOptions leave PSTViewer.csproj's Compile Remove list (they join with the main form).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -164,4 +163,3 @@ namespace Tests
         }
     }
 }
-#endif

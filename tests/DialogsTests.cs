@@ -1,4 +1,3 @@
-#if DIALOGS_JOINED // Remove this line and the #endif at the end once the Dialogs files leave PSTViewer.csproj's Compile Remove list (they join with AppContext and the main form).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -313,4 +312,3 @@ namespace Tests
         }
     }
 }
-#endif

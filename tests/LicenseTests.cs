@@ -1,4 +1,3 @@
-#if LICENCE_CHAIN_JOINED // Remove this line and the #endif at the end once the chain files leave PSTViewer.csproj's Compile Remove list.
 using System;
 using System.IO;
 using System.Linq;
@@ -138,4 +137,3 @@ namespace Tests
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if LICENCE_CHAIN_JOINED // Needs Activation.cs (SecureFileStore) in the build; remove this line and the #endif when LicenseValidator joins.
 using Activation;
 using System;
 using System.Collections.Generic;
@@ -52,4 +51,3 @@ namespace QLM
     }
 }
 
-#endif
