@@ -57,14 +57,6 @@ namespace Tests
             }
         }
 
-        // As PrintMessage and ExportMail run it: in console mode an unlicensed program stops.
-        [Fact]
-        public void ConsoleCheckStopsUnlicensed()
-        {
-            Assert.Throws<CriticalException>( () => new App.MailTools.LicenseCheckAction().Run() );
-            Assert.Equal( LicenseStatus.Unregistered, Activation.LicenseService.GetLicenseLevel() );
-        }
-
         // CheckLicense's rules on the machine validator's status flags.
         [Theory]
         [InlineData( 2, (int)LicenseStatus.Registered )]

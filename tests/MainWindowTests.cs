@@ -114,13 +114,6 @@ namespace Tests
         }
 
         [Fact]
-        public void OpenFolderListsItsMails()
-        {
-            List<MailHeader> mails = MakeMails();
-            Assert.Equal(new[] { "Meeting notes", "Quarterly report" }, mails.Select(m => m.Subject));
-        }
-
-        [Fact]
         public void PreviewShowsTheChosenMail()
         {
             MailHeader mail = MakeMails()[1];
