@@ -203,7 +203,6 @@ namespace Tests
                 form.ShowForm(null);
                 Pump();
                 Field<ComboBoxEdit>(form, "searchComboBox").Text = "zebra";
-                Field<CheckEdit>(form, "simpleRegexCheckEdit").Checked = true;
                 Field<SimpleButton>(form, "simpleButton1").PerformClick();
                 form.Close();
                 main.Dispose();

@@ -509,9 +509,9 @@ namespace Dialogs
         }
 
         /// <summary>
-        /// Without the regex option, special characters are escaped and the text is wrapped in '*'
-        /// (substring match) or in double quotes (whole word). Example: "a.b" gives "*a\.b*", or
-        /// "\"a\.b\"" with whole word. Empty text always stays empty, so IsSearchEmpty can test for
+        /// Without the regex option, special characters are escaped and the text becomes a regular
+        /// expression for a substring match, or for a whole word. Example: "a.b" gives ".*a\.b.*", or
+        /// "\ba\.b\b" with whole word. Empty text always stays empty, so IsSearchEmpty can test for
         /// it.
         /// </summary>
         string BuildSearchPattern(string text)
@@ -521,9 +521,9 @@ namespace Dialogs
             {
                 res = EscapeSpecialChars(res);
                 if ((options & SearchOptions.WholeWorldOnly) == 0)
-                    res = res.Length > 0 ? '*' + res + '*' : string.Empty;
+                    res = res.Length > 0 ? ".*" + res + ".*" : string.Empty;
                 else
-                    res = res.Length > 0 ? '"' + res + '"' : string.Empty;
+                    res = res.Length > 0 ? @"\b" + res + @"\b" : string.Empty;
             }
             else
             {
