@@ -30,6 +30,8 @@ using AppContext = Zaltenor.MV.AppContext;
 
 namespace Tests
 {
+    using static Ui;
+
     // The dialogs of part 003 as the main window opens them, shown non-modally on a UI thread of
     // their own. The search's wait window closes itself; a timer answers the attachment's folder
     // dialog.
@@ -40,7 +42,7 @@ namespace Tests
 
         public DialogsTests()
         {
-            App.Resources.StringTable.StringCache = Enumerable.Repeat(string.Empty, App.Resources.StringTable.SlotCount).ToArray();
+            Zaltenor.MV.Program.InitStringTable();
             Context.ConsoleMode = true;
             AppContext.InitSettings();
             Directory.CreateDirectory(dir);
@@ -50,21 +52,6 @@ namespace Tests
         {
             Context.MainForm = null;
             Directory.Delete(dir, true);
-        }
-
-        private static void OnUiThread(System.Action body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
         }
 
         private static void Pump()

@@ -23,6 +23,8 @@ using ZipFile = ICSharpCode.SharpZipLib.Zip.ZipFile;
 
 namespace Tests
 {
+    using static Ui;
+
     // Export (part 005) as the ribbon's Export job runs it: the mails by their headers, a profile
     // of the shipped list, the output folder given as the console's "-o" gives it.
     public class ExportTests : IDisposable
@@ -173,21 +175,6 @@ namespace Tests
             string[] zips = Export(profile);
             Assert.Equal(new[] { "notes.zip", "report.zip" }, zips.Select(Path.GetFileName).OrderBy(f => f));
             Assert.Equal("q1;q2", Entry(Path.Combine(output, "report.zip"), "report/figures.csv"));
-        }
-
-        private static void OnUiThread(System.Action body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
         }
 
         [Fact]

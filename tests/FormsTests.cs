@@ -13,25 +13,12 @@ using Zaltenor.Toys;
 
 namespace Tests
 {
+    using static Ui;
+
     // Zaltenor.Forms windows (part 006) and the licence reminder of part 001, shown non-modally
     // on a UI thread of their own and driven through their buttons.
     public class FormsTests
     {
-        private static void OnUiThread(System.Action body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
         private static void PumpUntil(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(10);

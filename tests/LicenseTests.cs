@@ -19,7 +19,7 @@ namespace Tests
     {
         public LicenseTests()
         {
-            App.Resources.StringTable.StringCache = Enumerable.Repeat( string.Empty, App.Resources.StringTable.SlotCount ).ToArray();
+            Zaltenor.MV.Program.InitStringTable();
             Context.ConsoleMode = true;
             SetField( typeof( Activation.LicenseService ), null, "service", null );
         }

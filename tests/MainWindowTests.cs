@@ -20,6 +20,8 @@ using AppContext = Zaltenor.MV.AppContext;
 
 namespace Tests
 {
+    using static Ui;
+
     // The main window's jobs (MainForm2 and the classes its handlers call), on mails the tests
     // make. The window itself stops on a hidden string while it is built (the mail group's name,
     // MainForm2.2.cs:244), and so does its mail list (MailListControl.cs:1581), so each job is
@@ -32,7 +34,7 @@ namespace Tests
 
         public MainWindowTests()
         {
-            App.Resources.StringTable.StringCache = Enumerable.Repeat(string.Empty, App.Resources.StringTable.SlotCount).ToArray();
+            Zaltenor.MV.Program.InitStringTable();
             AppContext.InitContext();
             if (AppContext.GetCommandLineProcessor() == null)
                 AppContext.InitCommandLineProcessor();
@@ -79,21 +81,6 @@ namespace Tests
             Assert.True(job.Run(worker));
             table.Add(job.pendingHeaders.ToArray());
             return table.OrderBy(h => h.Subject).ToList();
-        }
-
-        private static void OnUiThread(System.Action body)
-        {
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
         }
 
         // Answers the next modal dialog: OK (after typing a file name into a file dialog) or Cancel.
