@@ -123,6 +123,18 @@ namespace Tests
             string text = string.Join("\n", Export(ExportManager.GetProfile(format)).Select(Text));
             Assert.Contains("Quarterly report", text);
             Assert.Contains("Meeting notes", text);
+            if (format == "CSV")
+                return; // the CSV profile leaves the body out unless its ExportBody is set
+            Assert.Contains("Numbers are up.", text);
+            Assert.Contains("See the notes.", text);
+        }
+
+        [Fact]
+        public void TheExportedMboxReadsBackAsEveryMail()
+        {
+            List<MailItem> items;
+            new MailManager().GetMailItemsFromFile(Export(ExportManager.GetProfile("MBOX")).Single(), out items);
+            Assert.Equal(new[] { "Meeting notes", "Quarterly report" }, items.Select(i => i.Header.Subject).OrderBy(s => s));
         }
 
         [Theory]

@@ -112,7 +112,7 @@ namespace Zaltenor.Export.Exporters
                 {
                     // The writer is made on the first message; if Init did not open a file,
                     // nothing is written.
-                    _CreateStream(Encoding.Default);
+                    _CreateStream(Encoding.GetEncoding(1252));
                 }
 
                 if (stream_writer != null)
@@ -122,8 +122,7 @@ namespace Zaltenor.Export.Exporters
                     item.SaveToEML(emlpath);
                     using (FileStream body = new FileStream(emlpath, FileMode.Open))
                     {
-                        // The EML is read as code page 1252 but written with the system default
-                        // encoding.
+                        // The EML is read and written as code page 1252, which writes no byte-order mark.
                         using (StreamReader sr = new StreamReader(body, Encoding.GetEncoding(1252))) //body
                         {
                             String inputStr;

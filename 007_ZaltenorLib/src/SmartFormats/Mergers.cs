@@ -28,10 +28,10 @@ namespace Zaltenor.SmartFormats.Mergers
                 return ConvData.Failed(false);
             HtmlDocument a = Load(first), b = Load(second);
             HtmlNode headA = a.DocumentNode.SelectSingleNode("//head"), headB = b.DocumentNode.SelectSingleNode("//head");
-            if (headA != null && headB != null)
-                foreach (HtmlNode n in headB.ChildNodes.ToArray()) headA.AppendChild(n);
             HtmlNode bodyA = a.DocumentNode.SelectSingleNode("//body") ?? a.DocumentNode;
             HtmlNode bodyB = b.DocumentNode.SelectSingleNode("//body") ?? b.DocumentNode;
+            if (headA != null && headB != null)
+                foreach (HtmlNode n in headB.ChildNodes.ToArray()) headA.AppendChild(n);
             foreach (HtmlNode n in bodyB.ChildNodes.ToArray()) bodyA.AppendChild(n);
             return Converter.Html(a.DocumentNode.OuterHtml);
         }
