@@ -125,6 +125,9 @@ namespace Tests
             {
                 new ActionOpenSeparate(mail).Run();
                 Form window = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Meeting notes");
+                string page = window.Controls.OfType<MailDisplayForm>().Single().WebView2.CoreWebView2.Source;
+                Assert.Contains("dan@example.com", page);
+                Assert.Contains("See the notes.", page);
                 window.Close();
             });
         }

@@ -46,7 +46,8 @@ namespace Microsoft.Web.WebView2.Core
 
 namespace Microsoft.Web.WebView2.WinForms
 {
-	public class WebView2 : Control, ISupportInitialize
+	// A Panel: under Mono a plain Control does not lay out its docked text box when it is sized, which left it one line high.
+	public class WebView2 : Panel, ISupportInitialize
 	{
 		private readonly TextBox view = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill };
 		private readonly float baseFontSize;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.Net;
 using System.Windows.Forms;
+using App.MailTools;
 using Zaltenor.Forms;
 using Zaltenor.Mail;
 using Zaltenor.MailDex.Lib.Util;
@@ -43,24 +43,24 @@ namespace Zaltenor.MV.Mail
     }
 
     /// <summary>
-    /// Shows one mail in a window of its own: its header (the viewer's header layout) and its body.
+    /// Shows one mail in a window of its own, in the viewer's mail view as the preview pane shows it.
     /// </summary>
     public static class MailFormInNewWindowEx
     {
         public static void DisplayEmail(IMailItem mail, Form owner)
         {
-            string body = mail.BodyType == BodyType.HTML ? mail.Body : "<pre>" + WebUtility.HtmlEncode(mail.BodyAsPlainText) + "</pre>";
             BaseForm form = new BaseForm();
             form.CloseByEscape = true;
             form.Text = mail.Header.Subject;
             form.Size = new Size(800, 600);
             form.StartPosition = FormStartPosition.CenterParent;
-            HTMLViewerControl view = new HTMLViewerControl();
+            MailDisplayForm view = new MailDisplayForm();
             view.Dock = DockStyle.Fill;
             form.Controls.Add(view);
             form.FormClosed += (s, e) => mail.Dispose();
             form.Show(owner);
-            view.Deploy(MailHTMLHeader.Generate(mail, MailHTMLConfiguration.Visible, Context.DateFormat) + body);
+            view.WebView2.CoreWebView2InitializationCompleted += (s, e) => view.ShowMailItem(mail);
+            view.InitializeAsync();
         }
     }
 
