@@ -147,7 +147,7 @@ namespace Tests
         }
 
         // Behind the licence check: the print job is built (with the demo watermark of an unlicensed
-        // program); no printer exists, so it ends with the warning and nothing is sent.
+        // program); where no printer is installed (as under CI) it ends with the warning and nothing is sent.
         [Fact]
         public void PrintActionBuildsJob()
         {
@@ -159,7 +159,8 @@ namespace Tests
             ( (PrintingSystem)Print.Settings.PrintingSystem ).ExportToText( text );
             Assert.Contains( "Text of Printed", File.ReadAllText( text ) );
             Assert.Contains( Zaltenor.MV.Localizer.Message_WatermarkDemo, File.ReadAllText( text ) );
-            Assert.Contains( Zaltenor.MV.Localizer.Action_PrintMail_DefaultPrinterIsAbsent, output.ToString() );
+            if( System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0 )
+                Assert.Contains( Zaltenor.MV.Localizer.Action_PrintMail_DefaultPrinterIsAbsent, output.ToString() );
         }
     }
 }

@@ -243,7 +243,7 @@ namespace DevExpress.XtraPrinting
                 format.SetTabStops(0, new[] { 120f });
                 while (next < lines.Count && y + height <= e.MarginBounds.Bottom)
                 {
-                    e.Graphics.DrawString(lines[next], font, Brushes.Black, new RectangleF(e.MarginBounds.Left, y, e.MarginBounds.Width, height), format);
+                    e.Graphics.DrawString(lines[next], font, Brushes.Black, e.MarginBounds.Left, y, format);
                     y += height;
                     if (breaks[next++])
                         break;
