@@ -294,12 +294,12 @@ namespace Zaltenor.Mail
         {
             try
             {
-                // A file name with a PST extension forces PST handling whatever FileType says. The
-                // message is then saved out of the store, because the whole container cannot be
-                // copied as a single message.
+                // A file name with a PST extension, or an MBOX item, forces PST handling whatever
+                // FileType says. The message is then saved out of its container, because the whole
+                // container cannot be copied as a single message.
                 MVCOM_FileType mvcomType = (MVCOM_FileType)ItemHandler.FileType;
                 MailFileFormat type = Helper.GetFileTypeByExtension(ItemHandler.FileName);
-                if (type == MailFileFormat.PST)
+                if (type == MailFileFormat.PST || (int)MVCOM.FileType.ftMBOX == ItemHandler.FileType)
                 {
                     mvcomType = MVCOM_FileType.FilePST;
                 }
