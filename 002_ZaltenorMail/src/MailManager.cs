@@ -529,6 +529,7 @@ namespace Zaltenor.Mail
                     {
                         if (reader != null)
                             reader.Close();
+                        reader = null;
 
                         // With no ProgressException subscriber the error is rethrown and stops all
                         // remaining paths. With one, its Canceled decides whether to go on.
@@ -538,6 +539,11 @@ namespace Zaltenor.Mail
                         ProgressExceptionEventArgs exArgs = new ProgressExceptionEventArgs(cpath.Path, ex);
                         ProgressExceptionEvent(this, exArgs);
                         cancel = exArgs.Canceled;
+                    }
+                    finally
+                    {
+                        if (reader != null)
+                            reader.Close();
                     }
                 }
                 else
