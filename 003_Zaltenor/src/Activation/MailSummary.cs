@@ -98,9 +98,10 @@ namespace Activation
         .Replace(StringTable.BodySearchText(), StringTable.BodyReplaceText());
       // A DBNull in the importance column makes this cast throw.
       mImportance = (MailPriority)headerRow[StringTable.ImportanceColumn()];
-      // The due-date cast accepts DBNull only as null through the nullable unboxing; a DBNull
-      // value makes it throw.
-      mDueDate = (DateTime?)headerRow[StringTable.DueDateColumn()];
+      // A DBNull in the due-date column is taken as no due date.
+      mDueDate = headerRow[StringTable.DueDateColumn()] is DBNull
+        ? (DateTime?)null
+        : (DateTime)headerRow[StringTable.DueDateColumn()];
       mFolder = string.Format(Strings.STR_NULL_CHECK, mailRow[StringTable.FolderColumn()]);
       mTags = new CodedEntry(string.Format(Strings.STR_NULL_CHECK, mailRow[StringTable.TagsColumn()]));
     }
