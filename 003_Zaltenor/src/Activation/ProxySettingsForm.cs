@@ -18,6 +18,7 @@ namespace Activation
         private DevExpress.XtraEditors.LabelControl proxyPasswordLabel;
         internal DevExpress.XtraEditors.TextEdit proxyUserEdit;
         internal DevExpress.XtraEditors.TextEdit proxyPasswordEdit;
+        private bool settingsLoaded;
 
         #region Program
         public ProxySettingsForm()
@@ -168,11 +169,14 @@ namespace Activation
         #endregion
 
         /// <summary>
-        /// Fields are reloaded from settings every time the form is activated. Any unsaved edits
-        /// are replaced whenever the dialog regains focus.
+        /// Fields are loaded from settings on the first activation after the form is shown.
+        /// Later activations keep the edits made in the dialog.
         /// </summary>
         private void ProxySettingsForm_Activated(object sender, EventArgs e)
         {
+            if (settingsLoaded)
+                return;
+            settingsLoaded = true;
             proxyServerEdit.Text = Zaltenor.MV.AppContext.GetSettings().ActivationProxyHost;
             proxyUserEdit.Text = Zaltenor.MV.AppContext.GetSettings().ActivationProxyUser;
             proxyPasswordEdit.Text = Zaltenor.MV.AppContext.GetSettings().ActivationProxyPassword;
@@ -182,6 +186,13 @@ namespace Activation
             // handler is called directly to match the enabled state of the edit boxes. It passes
             // null event args, which the handler never reads.
             proxyEnableCheck_CheckedChanged(this, null);
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (!Visible)
+                settingsLoaded = false;
+            base.OnVisibleChanged(e);
         }
 
         /// <summary>
