@@ -19,13 +19,13 @@ namespace Activation
         }
 
         /// <summary>
-        /// The skin colour is used only under the WindowsXP style; any other style gives the system
+        /// The skin colour is used only under the Skin style; any other style gives the system
         /// control text colour.
         /// </summary>
         public static Color GetHeaderForeColor(UserLookAndFeel lookAndFeel)
         {
             Color result = SystemColors.ControlText;
-            if (lookAndFeel.ActiveStyle != ActiveLookAndFeelStyle.WindowsXP)
+            if (lookAndFeel.ActiveStyle != ActiveLookAndFeelStyle.Skin)
                 return result;
 
             return GridSkins.GetSkin(lookAndFeel)[GridSkins.SkinHeader].Color.GetForeColor();
