@@ -52,9 +52,11 @@ namespace App.Explorer {
                 // the source column must always carry a bool.
                 bool isActive = (bool)View.GetRowCellValue(e.RowHandle, StringTable.TX());
                 MailFileFormat fileFormat = (MailFileFormat)Enum.Parse(typeof(MailFileFormat), format);
-                // Parsed for every row, not only message containers, so the additional format must
-                // also name a valid MailFileFormat member or Enum.Parse throws.
-                MailFileFormat itemFormat = (MailFileFormat)Enum.Parse(typeof(MailFileFormat), additionalFormat);
+                // Parsed only for message containers, where the additional format must name a
+                // valid MailFileFormat member or Enum.Parse throws.
+                MailFileFormat itemFormat = fileFormat == MailFileFormat.MSG_CONTAINER
+                    ? (MailFileFormat)Enum.Parse(typeof(MailFileFormat), additionalFormat)
+                    : default(MailFileFormat);
 
                 Image image;
 
