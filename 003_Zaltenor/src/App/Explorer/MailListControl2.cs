@@ -840,16 +840,14 @@ namespace App.Explorer
 		private void DataTable_DataUpdated(object sender, System.EventArgs e)
 		{
 			int count = this.GetMailTable().Count;
-			if (count == 0)
+			if (count == 0 || !m_IsMailListLoared)
 			{
 				//Process focused message if assigned at first start
 				if (!m_IsMailListLoared)
 				{
 					var messages = this.GetMailTable().GetEnumerator();
-					messages.MoveNext();
-					// If the enumerator yields nothing, Current is treated as a null header and no
-					// event is raised.
-					MailHeader header = messages.Current;
+					// If the enumerator yields nothing, the header is null and no event is raised.
+					MailHeader header = messages.MoveNext() ? messages.Current : null;
 					if (header != null && this.m_SelectedMailChanged != null)
 					{
 						this.m_SelectedMailChanged(this, new MailListChoseArgs(header));
