@@ -82,8 +82,8 @@ namespace App.MailTools
         }
 
         /// <summary>
-        /// Returns true only when the export ran to the end; cancel and other errors give false,
-        /// other errors also being traced.
+        /// Returns true only when the export ran to the end; cancel gives false, other errors are
+        /// traced and raised as ErrorException.
         /// </summary>
         private bool ExportInConsole(ExportProfile P)
         {
@@ -104,6 +104,7 @@ namespace App.MailTools
             catch (Exception ex)
             {
                 Tracer.TraceException(ex);
+                throw new ErrorException(ex.Message);
             }
             finally
             {
@@ -138,6 +139,7 @@ namespace App.MailTools
                 catch (Exception ex)
                 {
                     Tracer.TraceException(ex);
+                    NotifyBox.ShowError(ex.Message);
                 }
                 finally
                 {
