@@ -229,7 +229,7 @@ namespace App.MailTools
 				}
 			
 				progressForm.Cancel -= exportManager.StopExport;
-				exportManager.ExportProgress -= progressForm.Progress;
+				exportManager.ExportProgress -= progressForm__exportManager_ExportProgress;
 				progressForm.Close();
 			}
 		}
