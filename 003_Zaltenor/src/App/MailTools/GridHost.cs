@@ -117,13 +117,13 @@ namespace App.MailTools
                 if (control is GridControl)
                 {
                     ((EditorContainer) control).MenuManager = menuManager;
-                    return;
+                    continue;
                 }
 
                 if (control is BaseEdit)
                 {
                     ((BaseEdit) control).MenuManager = menuManager;
-                    return;
+                    continue;
                 }
                 AssignMenuManager(control.Controls, menuManager);
             }
