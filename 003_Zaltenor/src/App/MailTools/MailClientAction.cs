@@ -262,7 +262,7 @@ namespace App.MailTools
             {
                 mailToProgId = rk.GetValue(String.Empty).ToString();
             }
-            else if (rk.GetValue("(Default)") != null)
+            else
             {
                 mailToProgId = MailToMSIEName;
             }
