@@ -1,8 +1,7 @@
-// Stand-in for Microsoft.Web.WebView2 (WinForms control and Core; the Edge renderer): keeps the page or address given to it and shows it as plain text.
+// Stand-in for Microsoft.Web.WebView2 (WinForms control and Core; the Edge renderer): keeps the page given to it and shows it as plain text.
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
@@ -20,12 +19,11 @@ namespace Microsoft.Web.WebView2.Core
 
 		public string Source { get; private set; }
 
-		/// <summary>Takes an address (a file is read and its text shown) or, as the project passes it, the page itself.</summary>
-		public void Navigate(string uri)
+		/// <summary>Keeps the page in Source and shows its text.</summary>
+		public void NavigateToString(string htmlContent)
 		{
-			Source = uri;
-			string path = uri.StartsWith("file:", StringComparison.OrdinalIgnoreCase) ? new Uri(uri).LocalPath : uri;
-			owner.ShowText(File.Exists(path) ? File.ReadAllText(path) : uri);
+			Source = htmlContent;
+			owner.ShowText(htmlContent);
 			owner.OnNavigationCompleted(new CoreWebView2NavigationCompletedEventArgs());
 		}
 	}

@@ -257,7 +257,7 @@ namespace App.MailTools
       // message is not shown; it is not queued for later.
       if (webView2.CoreWebView2 != null)
       {
-         webView2.CoreWebView2.Navigate(html);
+         webView2.CoreWebView2.NavigateToString(html);
       }
     }
 
