@@ -54,7 +54,7 @@ namespace App.MailTools
 			{
 				ExportProfile profile = frm.CurrentProfile;
 				int ix = this.ExportProfileCombo().Items.Add(profile.Name);
-				if (ix > 0)
+				if (ix >= 0)
 				{
 					this.exportProfileEdit.EditValue = this.ExportProfileCombo().Items[ix];
 				}
