@@ -356,7 +356,7 @@ namespace Dialogs {
 		private void OnDocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
 			if (firstLoad) {
 				firstLoad = false;
-				((System.Windows.Forms.WebBrowser)sender).Document.GetElementById(StringTable.BrowserButtonId()).InvokeMember(StringTable.BrowserButtonAction());
+				((System.Windows.Forms.WebBrowser)sender).Document?.GetElementById(StringTable.BrowserButtonId())?.InvokeMember(StringTable.BrowserButtonAction());
 			}
 			else {
 				loadTimer.Stop();
