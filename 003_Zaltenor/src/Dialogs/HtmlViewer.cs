@@ -209,14 +209,15 @@ namespace Dialogs
         {
             webBrowser.Stop();
             allowNavigation = true;
+            handlersAttached = false;
             webBrowser.DocumentText = html;
         }
 
         private void OnDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // The context-menu hook and sink are attached only for the first completed document,
-            // and later documents keep the first document's subscription. The event handler from
-            // StringTable, by contrast, is attached on every completion.
+            // The context-menu hook and sink are attached once for each document set through
+            // SetDocumentText. The event handler from StringTable, by contrast, is attached on every
+            // completion.
             if (!handlersAttached)
             {
                 webBrowser.Document.ContextMenuShowing += new HtmlElementEventHandler(OnContextMenuShowing);
