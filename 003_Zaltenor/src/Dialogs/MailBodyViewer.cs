@@ -99,6 +99,7 @@ namespace Dialogs
                             // Each load creates a fresh temporary folder, so the saved body file
                             // never collides with a previous one.
                             String sTempDir = TempFolder.CreateFolder();
+                            tempFolder = sTempDir;
                             String sExt = StringTable.PlainTextExtension();
                             DevExpress.XtraRichEdit.DocumentFormat enumFormat = DevExpress.XtraRichEdit.DocumentFormat.PlainText;
                             // Extension and load format must agree; a rich text body saved with
@@ -127,8 +128,8 @@ namespace Dialogs
         /// <param name="e">not used</param>
         private void OnDocumentLoaded(Object sender, EventArgs e)
         {
-            // Only cleans up when tempFolder holds a path; ShowMail never assigns it, so this
-            // branch runs only if it is set elsewhere.
+            // Only cleans up when tempFolder holds a path; ShowMail assigns it for plain and rich
+            // text bodies.
             if (!String.IsNullOrEmpty(tempFolder))
             {
                 TempFolder.CleanUp(tempFolder);
