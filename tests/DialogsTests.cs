@@ -190,7 +190,12 @@ namespace Tests
                 form.ShowForm(null);
                 Pump();
                 Field<ComboBoxEdit>(form, "searchComboBox").Text = "zebra";
+                Field<CheckEdit>(form, "wholeWordCheckEdit").Checked = true;
                 Field<SimpleButton>(form, "simpleButton1").PerformClick();
+                form.Close();
+                // The options of the last search stay chosen when the dialog comes back.
+                form.ShowForm(null);
+                Assert.True(Field<CheckEdit>(form, "wholeWordCheckEdit").Checked);
                 form.Close();
                 main.Dispose();
             });

@@ -401,7 +401,9 @@ namespace Dialogs
                 Visible = false;
             }
 
+            CollectOptions();
             ExecuteSearch();
+            SetAdvancedSearch(false);
         }
 
         void OnPathButtonPressed(object sender, ButtonPressedEventArgs e)
