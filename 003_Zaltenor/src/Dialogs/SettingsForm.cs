@@ -249,7 +249,7 @@ namespace Dialogs
             AppContext.GetSettings().DisplayRemoteImages = checkEdit5.Checked;
             AppContext.GetSettings().AddSignature = checkEdit4.Checked;
 
-            string sFont = fontEdit1.EditValue.ToString();
+            string sFont = Convert.ToString(fontEdit1.EditValue);
             // The font is saved and a restart is flagged only when the chosen family differs from
             // the current default.
             if (!string.IsNullOrEmpty(sFont) && sFont != AppearanceObject.DefaultFont.FontFamily.Name)
