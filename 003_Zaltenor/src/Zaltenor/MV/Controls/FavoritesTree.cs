@@ -528,6 +528,8 @@ namespace Zaltenor.MV.Controls
             {
                 Tracer.TraceException(ex, true, ErrorLevel.Warning);
             }
+			if (_root != null)
+				return;
 			// The root stands for the favourites folder on disk and is always a folder item.
 			_root = treeControl1.AppendTreeNode(null, new TreeDataItem(Localizer.Form_Favorites_TopLevelItem, FavoritesFolder, true));
 			_root.Expanded = true;
