@@ -116,7 +116,7 @@ namespace Zaltenor.MV.Controls
                 System.Text.RegularExpressions.Match m = regex.Match(s);
                 if (m.Success)
                 {
-                    index = _WithdrawAttachment(m.Groups[1].Value);
+                    index = _WithdrawAttachment(GenericConsts.ObjectHRef + m.Groups[1].Value);
                 }
             }
             return index;
