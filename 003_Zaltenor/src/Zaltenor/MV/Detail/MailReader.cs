@@ -218,6 +218,7 @@ namespace Zaltenor.MV.Detail
 
             try
             {
+                item = this._mailContainer.ReadHeader();
                 if (item != null)
                 {
                     mail = new Zaltenor.Mail.Detail.MailItem(item);
