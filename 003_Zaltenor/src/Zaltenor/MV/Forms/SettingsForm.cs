@@ -153,9 +153,9 @@ namespace Zaltenor.MV.Forms
 			cbeDateFormat.Text = AppContext.Settings.DateFormat.Substring(0, i);
 			String xTimeFormat = AppContext.Settings.DateFormat.Substring(i + 1,
 			                                                              AppContext.Settings.DateFormat.Length - i - 1);
-			// Only the exact time part "tt" selects the 12-hour entry; every other time part shows
-			// as "hh:mm".
-			if (xTimeFormat == @"tt")
+			// Only the exact time parts "tt" and "hh:mm tt" select the 12-hour entry; every other
+			// time part shows as "hh:mm".
+			if (xTimeFormat == @"tt" || xTimeFormat == @"hh:mm tt")
 			{
 				cbeTimeFormat.Text = @"hh:mm tt";
 			}
@@ -214,14 +214,14 @@ namespace Zaltenor.MV.Forms
 			}
 			String xTimeFormat = String.Empty;
 			// This inverts the mapping in _Retrieve: "hh:mm" is saved as "HH:mm", and anything
-			// else is saved as "tt".
+			// else is saved as "hh:mm tt".
 			if (cbeTimeFormat.Text == @"hh:mm")
 			{
 				xTimeFormat = @"HH:mm";
 			}
 			else
 			{
-				xTimeFormat = @"tt";
+				xTimeFormat = @"hh:mm tt";
 			}
 			AppContext.Settings.DateFormat = cbeDateFormat.Text + ' ' + xTimeFormat;
 			Toys.Context.DateFormat = AppContext.Settings.DateFormat;
