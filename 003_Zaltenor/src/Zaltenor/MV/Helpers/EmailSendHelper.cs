@@ -60,6 +60,7 @@ namespace Zaltenor.MV.Helpers
             {
                 // Any failure while creating the session or logging on surfaces as a
                 // WarningException, with the original as the inner exception.
+                rdo = null;
                 throw new WarningException(Localizer.Error_CantStartOutlook, ex);
             }
         }
@@ -681,7 +682,7 @@ namespace Zaltenor.MV.Helpers
                         continue;
                     }
 
-                    to.Attachments.Add(attachment, attachment.GetType(), attachment.Position, attachment.DisplayName);
+                    to.Attachments.Add(attachment, attachment.Type, attachment.Position, attachment.DisplayName);
                 }
             }
         }
