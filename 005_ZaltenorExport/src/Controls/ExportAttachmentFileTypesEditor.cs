@@ -29,7 +29,7 @@ namespace Zaltenor.Export.Controls
                 string filtername = exportHelper.GetAttachmentFilterName(filter);
                 string filtervalue = exportHelper.GetAttachmentFilterValue(filter);
 
-                ret.Add(filtername, filtervalue);
+                ret[filtername] = filtervalue;
             }
 
             return ret;
