@@ -33,6 +33,7 @@ namespace Zaltenor.Export.Controls
         public void AcceptChanges()
         {
             CompressOutputSave();
+            compressionLevel.AcceptChanges();
         }
         public void RejectChanges()
         {
