@@ -31,7 +31,7 @@ namespace Zaltenor.Export.Controls
 		}
 		/// <summary>
 		/// UpdateGroupCombo sets this and OnUpdateGroupComboValue reads it, so the grouping rule
-		/// follows the format last passed to UpdateGroupCombo.
+		/// follows the last recognised format passed to UpdateGroupCombo.
 		/// </summary>
 		private ExportFormat frm;
 		private System.ComponentModel.IContainer components = null;
@@ -325,9 +325,10 @@ namespace Zaltenor.Export.Controls
                 if (editorRowStore.Properties.Value != null)
                 {
                     string value_string = (editorRowStore.Properties.Value??string.Empty).ToString();
+                    int store_index = repositoryItemComboBoxStore.Items.IndexOf(value_string);
                     try
                     {
-                        st = (ExportProfile.epStore)Enum.Parse(typeof(ExportProfile.epStore), value_string);
+                        st = store_index >= 0 ? (ExportProfile.epStore)store_index : (ExportProfile.epStore)Enum.Parse(typeof(ExportProfile.epStore), value_string);
                     }
                     catch { }
                 }
@@ -799,7 +800,12 @@ namespace Zaltenor.Export.Controls
         /// </summary>
         private void UpdateGroupCombo(string format)
         {
-            frm = (ExportFormat)EnumHelper.ParseDescription(typeof(ExportFormat), format);
+            Enum parsed = EnumHelper.ParseDescription(typeof(ExportFormat), format);
+            if (null == parsed)
+            {
+                return;
+            }
+            frm = (ExportFormat)parsed;
             // IndexOf returns -1 when the row text is not one of the localized items.
             int index = repositoryItemComboBoxGroup.Items.IndexOf(editorRowGroup.Properties.Value.ToString());
             // For these four formats the value always goes through OnUpdateGroupComboValue, which
