@@ -404,6 +404,7 @@ namespace Zaltenor.Export
 									// be exported again.
 									irep.Revert();
 									tryAnotherTime = true;
+									maxExportTime = DateTime.Now + new TimeSpan(0, 0, this.exportTimeout);
 								}
 							}
 						}
@@ -462,6 +463,15 @@ namespace Zaltenor.Export
 					// User abort: cancels the shared token so no more tasks are scheduled.
 					// Progress is still counted for this item.
 					cts.Cancel();
+				}
+				catch (Exception ex)
+				{
+					string message = Localizer.EM_ErrorDuringExport + ": " + Environment.NewLine + ex.Message;
+
+					if (ex.InnerException != null)
+						message += Environment.NewLine + ex.InnerException.Message;
+
+					NotifyBox.ShowError(message);
 				}
 
 				lock (lockerProgress)
