@@ -41,6 +41,7 @@ namespace Zaltenor.Export.Exporters
             var document = wb.Document.DomDocument;
             SmartFormats.Converters.Html2Txt conv = new SmartFormats.Converters.Html2Txt();
             text = conv.ExtractTextFromObject(document);
+            wb.Dispose();
             return text;
         }
         public void MHT2HTML(string from, string to)
@@ -67,6 +68,7 @@ namespace Zaltenor.Export.Exporters
             // document's current file.
             System.Runtime.InteropServices.ComTypes.IPersistFile p = (System.Runtime.InteropServices.ComTypes.IPersistFile)document;
             p.Save(to, false);
+            wb.Dispose();
         }
     }
 
