@@ -243,7 +243,7 @@ namespace Zaltenor.Export.Exporters
                                     }
                                     // The token is replaced everywhere in the body, e.g.
                                     // "t_file_at3.png" becomes "message.files\report.pdf".
-                                    body = body.Replace(match.Groups[1].Value, subDirName + Path.DirectorySeparatorChar + fileNameInt);
+                                    body = body.Replace(match.Groups[1].Value, subDirName + Path.DirectorySeparatorChar + Path.GetFileName(subPath));
                                     // Indexes are unique, so the search stops after the first
                                     // match.
                                     break;
