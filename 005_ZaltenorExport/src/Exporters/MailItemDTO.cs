@@ -92,9 +92,9 @@ namespace Zaltenor.Export.Exporters
                     }
                     else if (setter.Name == "BodyAsPlainText" || setter.Name == "TransportHeader")
                     {
-                        // Calls ToString on the value, so a null BodyAsPlainText or
-                        // TransportHeader throws here.
-                        setter.SetValue(dto, CleanValue(value.ToString()));
+                        // Calls ToString on the value; a null BodyAsPlainText or
+                        // TransportHeader is copied as null.
+                        setter.SetValue(dto, value == null ? null : CleanValue(value.ToString()));
                     }
                     else
                     {
