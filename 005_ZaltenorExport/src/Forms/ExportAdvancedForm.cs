@@ -272,10 +272,11 @@ namespace Zaltenor.Export.Forms
 
         private void SavePosition()
         {
-            PositionX = Left;
-            PositionY = Top;
-            FormWidth = Width;
-            FormHeight = Height;
+            Rectangle bounds = WindowState == FormWindowState.Minimized ? RestoreBounds : Bounds;
+            PositionX = bounds.Left;
+            PositionY = bounds.Top;
+            FormWidth = bounds.Width;
+            FormHeight = bounds.Height;
         }
 
         private void ExportAdvancedForm_ResizeEnd(object sender, EventArgs e)
