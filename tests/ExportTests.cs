@@ -155,8 +155,14 @@ namespace Tests
         [Fact]
         public void OnlyAttachmentsWritesTheAttachmentsAlone()
         {
-            string[] files = Export(ExportManager.GetProfile("Only Attachments"));
+            ExportProfile profile = ExportManager.GetProfile("Only Attachments");
+            string[] files = Export(profile);
             Assert.Equal("q1;q2", File.ReadAllText(files.Single()));
+
+            // A filter takes the attachments whose whole name it matches: "*.cs" leaves figures.csv out.
+            File.Delete(files.Single());
+            profile.AttachmentProperties.SetPropertyValue("AttachmentFileTypes", "Code(*.cs)");
+            Assert.Empty(Export(profile));
         }
 
         [Fact]

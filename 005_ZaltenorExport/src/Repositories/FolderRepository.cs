@@ -510,7 +510,7 @@ namespace Zaltenor.Export.Repositories
 						dlg.Title = Localizer.Folder_OverwriteExistingFile;
 						dlg.Filter = String.Format("(*{0})|*{0}|All files (*.*)|*.*", Path.GetExtension(fileName));
 
-						if(DialogResult.OK == dlg.ShowDialog(Context.MainForm))
+						if(DialogResult.OK == ShowModalDialog(dlg))
 						{
 							currentFileName = dlg.FileName;
 						}
@@ -618,8 +618,8 @@ namespace Zaltenor.Export.Repositories
                             // Wildcard filters are turned into regular expressions: "." becomes
                             // literal, "*" becomes ".*" and "?" becomes ".". A match sets Export
                             // to false, and only matching attachments go on to be saved below. The
-                            // pattern is not anchored, so "*.pdf" also matches "a.pdf.txt".
-                            Regex regex = new Regex(valFilter.Replace(".", "[.]").Replace("*", ".*").Replace("?", "."), RegexOptions.IgnoreCase);
+                            // pattern is anchored, so "*.pdf" does not match "a.pdf.txt".
+                            Regex regex = new Regex("^" + valFilter.Replace(".", "[.]").Replace("*", ".*").Replace("?", ".") + "$", RegexOptions.IgnoreCase);
                             bool bMatch = regex.IsMatch(attachmentFilename);
                             if (bMatch)
                             {
