@@ -87,9 +87,14 @@ namespace Zaltenor.Export.Repositories
             if (!m_processAttachment && currentData != null && !currentData.SaveFileManually && !string.IsNullOrEmpty(currentFileName))
             {
                 // When attachments are processed, this save is skipped and parentPathForZipping
-                // stays null.
+                // is taken from the attachment base path.
                 currentData.Save(currentFileName, m_filesToZipList);
                 parentPathForZipping = Path.GetDirectoryName(currentFileName);
+                PrepareZipFiles(m_filesToZipList, parentPathForZipping);
+            }
+            else if (m_processAttachment && !string.IsNullOrEmpty(m_basePathForZipping))
+            {
+                parentPathForZipping = m_basePathForZipping;
                 PrepareZipFiles(m_filesToZipList, parentPathForZipping);
             }
 
