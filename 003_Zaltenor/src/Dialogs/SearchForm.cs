@@ -9,7 +9,7 @@ using Zaltenor.Toys;
 namespace Dialogs
 {
     /// <summary>
-    /// The search dialog under the names its callers use: the main window's and SearchMailAction's.
+    /// The search dialog under the names the main window uses.
     /// </summary>
     internal class SearchForm : SearchMailForm
     {
@@ -24,45 +24,24 @@ namespace Dialogs
         public void AddHistoryItem(string text) { AddToSearchHistory(text); }
         public SearchOptions GetSearchOptions() { return GetOptions(); }
         public void SetSearchOptions(SearchOptions value) { SetOptions(value); }
-
-        public void B(string path) { SetPath(path); }
-        public string b() { return GetPath(); }
-        public SearchOptions K() { return GetOptions(); }
-        public void A(Form owner) { ShowForm(owner); }
-        public bool j() { return IsSearchEmpty(); }
-        public bool i() { return IsAdvancedSearch(); }
-        public bool J() { return IsAdvancedTabSelected(); }
-        public string D() { return GetFromFilter(); }
-        public string E() { return GetToFilter(); }
-        public string d() { return GetCcFilter(); }
-        public string e() { return GetSubjectFilter(); }
-        public string c() { return GetHeaderFilter(); }
-        public string g() { return GetSearchText(); }
-        public string F() { return GetBodyFilter(); }
-        public DateTime f() { return GetStartDate(); }
-        public DateTime G() { return GetEndDate(); }
-        public bool H() { return IncludesMsg(); }
-        public bool h() { return IncludesEml(); }
-        public bool I() { return IncludesPst(); }
     }
 
     /// <summary>
-    /// The patterns of one search (null: any text) under SearchMailAction's names: a from, B to,
-    /// b CC, C subject, c transport header, D the general text, A body; axs the options, axt/axu
-    /// advanced search and advanced page (both set: every pattern must match).
+    /// The patterns of one search (null: any text): Header is the transport header's, Text the
+    /// general text's; with AdvancedSearch and AdvancedPage both set every pattern must match.
     /// </summary>
     internal class SearchCriteria
     {
-        public Regex a;
-        public Regex B;
-        public Regex b;
-        public Regex C;
-        public Regex c;
-        public Regex D;
-        public Regex A;
-        public SearchOptions axs;
-        public bool axt;
-        public bool axu;
+        public Regex From;
+        public Regex To;
+        public Regex Cc;
+        public Regex Subject;
+        public Regex Header;
+        public Regex Text;
+        public Regex Body;
+        public SearchOptions Options;
+        public bool AdvancedSearch;
+        public bool AdvancedPage;
     }
 }
 

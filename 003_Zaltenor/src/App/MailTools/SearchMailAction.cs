@@ -43,7 +43,7 @@ namespace App.MailTools {
         {
             this.searchForm = searchForm;
             // The folder is handed to the search form before the form is shown.
-            this.searchForm.B(folder);
+            this.searchForm.SetPath(folder);
             this.Initialize(mailTable);
         }
 
@@ -123,12 +123,12 @@ namespace App.MailTools {
                 return false;
             bool headerMatched = false;
             bool bodyMatched = false;
-            // Bit 1 of the scope turns on header search, bit 2 body search.
-            bool searchHeader = ((int)searchCriteria.axs & 1) != 0;
-            bool searchBody = ((int)searchCriteria.axs & 2) != 0;
+            // LookInHeader in the scope turns on header search, LookInBody body search.
+            bool searchHeader = (searchCriteria.Options & SearchOptions.LookInHeader) != 0;
+            bool searchBody = (searchCriteria.Options & SearchOptions.LookInBody) != 0;
             if (searchHeader)
                 headerMatched = this.MatchesHeader(header, searchCriteria);
-            bool matchAll = searchCriteria.axt && searchCriteria.axu;
+            bool matchAll = searchCriteria.AdvancedSearch && searchCriteria.AdvancedPage;
             // In match-all mode the body is read only when the header search is off or has
             // matched; otherwise only when the header did not match, because one hit is enough.
             if (matchAll ? searchBody && (!searchHeader || searchHeader & headerMatched) : !headerMatched && searchBody)
@@ -144,7 +144,7 @@ namespace App.MailTools {
                 }
             }
             // A general pattern without match-all accepts a hit in either header or body.
-            if (searchCriteria.D != null && !matchAll)
+            if (searchCriteria.Text != null && !matchAll)
                 return bodyMatched | headerMatched;
             // Otherwise every enabled part has to match.
             if (searchHeader && !headerMatched || searchBody && !bodyMatched)
@@ -155,23 +155,23 @@ namespace App.MailTools {
         private void PrepareCriteria()
         {
             RegexOptions options = RegexOptions.Singleline;
-            // Bit 128 of the scope means case-sensitive; without it patterns ignore case.
-            if (((int)this.searchForm.K() & 128) == 0)
+            // CaseSens in the scope means case-sensitive; without it patterns ignore case.
+            if ((this.searchForm.GetOptions() & SearchOptions.CaseSens) == 0)
                 options |= RegexOptions.IgnoreCase;
-            this.criteria.a = this.CreateRegex(options, this.searchForm.D());
-            this.criteria.B = this.CreateRegex(options, this.searchForm.E());
-            this.criteria.b = this.CreateRegex(options, this.searchForm.d());
-            this.criteria.C = this.CreateRegex(options, this.searchForm.e());
-            this.criteria.c = this.CreateRegex(options, this.searchForm.c());
-            this.criteria.D = this.CreateRegex(options, this.searchForm.g());
+            this.criteria.From = this.CreateRegex(options, this.searchForm.GetFromFilter());
+            this.criteria.To = this.CreateRegex(options, this.searchForm.GetToFilter());
+            this.criteria.Cc = this.CreateRegex(options, this.searchForm.GetCcFilter());
+            this.criteria.Subject = this.CreateRegex(options, this.searchForm.GetSubjectFilter());
+            this.criteria.Header = this.CreateRegex(options, this.searchForm.GetHeaderFilter());
+            this.criteria.Text = this.CreateRegex(options, this.searchForm.GetSearchText());
             // A general pattern also becomes the body pattern, replacing the separate body field.
-            if (this.criteria.D != null)
-                this.criteria.A = this.CreateRegex(options, this.searchForm.g());
+            if (this.criteria.Text != null)
+                this.criteria.Body = this.CreateRegex(options, this.searchForm.GetSearchText());
             else
-                this.criteria.A = this.CreateRegex(options, this.searchForm.F());
-            this.criteria.axs = this.searchForm.K();
-            this.criteria.axt = this.searchForm.i();
-            this.criteria.axu = this.searchForm.J();
+                this.criteria.Body = this.CreateRegex(options, this.searchForm.GetBodyFilter());
+            this.criteria.Options = this.searchForm.GetOptions();
+            this.criteria.AdvancedSearch = this.searchForm.IsAdvancedSearch();
+            this.criteria.AdvancedPage = this.searchForm.IsAdvancedTabSelected();
         }
 
         protected override void DoWork()
@@ -181,12 +181,12 @@ namespace App.MailTools {
             {
                 ((Form)this.searchForm).StartPosition = FormStartPosition.Manual;
                 ((Form)this.searchForm).Location = Zaltenor.MV.AppContext.GetSettings().SearchFormLocation;
-                this.searchForm.A((Form)null);
+                this.searchForm.ShowForm(null);
             }
             else
                 result = DialogResult.OK;
             // The action returns here when the form reports true from j(), with no search started.
-            if (this.searchForm.j())
+            if (this.searchForm.IsSearchEmpty())
                 return;
             if (DialogResult.OK == result)
             {
@@ -202,8 +202,8 @@ namespace App.MailTools {
                 backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.OnCompleted);
                 this.worker = backgroundWorker;
                 // Bit 4 of the scope includes subfolders.
-                bool includeSubfolders = ((int)this.searchForm.K() & 4) != 0;
-                IJob job = (IJob)new SearchFolderJob(this.searchForm.b(), includeSubfolders, new Func<MailHeader, IMailItem, SearchCriteria, bool>(this.Matches), this.criteria);
+                bool includeSubfolders = (this.searchForm.GetOptions() & SearchOptions.FindRecursively) != 0;
+                IJob job = new SearchFolderJob(this.searchForm.GetPath(), includeSubfolders, new Func<MailHeader, IMailItem, SearchCriteria, bool>(this.Matches), this.criteria);
                 this.worker.RunWorkerAsync((object)job);
                 try
                 {
@@ -272,7 +272,7 @@ namespace App.MailTools {
 
         private bool IsFormatSelected(MailFileFormat format)
         {
-            if (format == MailFileFormat.MSG && this.searchForm.H() || format == MailFileFormat.EML && this.searchForm.h() || format == MailFileFormat.PST && this.searchForm.I())
+            if (format == MailFileFormat.MSG && this.searchForm.IncludesMsg() || format == MailFileFormat.EML && this.searchForm.IncludesEml() || format == MailFileFormat.PST && this.searchForm.IncludesPst())
                 return true;
             return false;
         }
@@ -282,11 +282,11 @@ namespace App.MailTools {
             // Only the calendar day counts; both ends of the range are inclusive.
             DateTime date = new DateTime(time.Year, time.Month, time.Day);
             // DateTime.MinValue marks an unset bound, so either side may be open.
-            bool noStartDate = this.searchForm.f().Equals(DateTime.MinValue);
-            bool noEndDate = this.searchForm.G().Equals(DateTime.MinValue);
-            if (noStartDate & noEndDate || noStartDate && date <= this.searchForm.G() || noEndDate && date >= this.searchForm.f())
+            bool noStartDate = this.searchForm.GetStartDate().Equals(DateTime.MinValue);
+            bool noEndDate = this.searchForm.GetEndDate().Equals(DateTime.MinValue);
+            if (noStartDate & noEndDate || noStartDate && date <= this.searchForm.GetEndDate() || noEndDate && date >= this.searchForm.GetStartDate())
                 return true;
-            return date >= this.searchForm.f() && date <= this.searchForm.G();
+            return date >= this.searchForm.GetStartDate() && date <= this.searchForm.GetEndDate();
         }
 
         private bool MatchesHeader(MailHeader header, SearchCriteria searchCriteria)
@@ -296,15 +296,15 @@ namespace App.MailTools {
             string to = header.To != null ? header.To.ToString() : string.Empty;
             string cc = header.CC != null ? header.CC.ToString() : string.Empty;
             string bcc = header.BCC != null ? header.BCC.ToString() : string.Empty;
-            if (searchCriteria.D != null)
+            if (searchCriteria.Text != null)
             {
                 bool flag = false;
-                if (searchCriteria.D.IsMatch(subject) || searchCriteria.D.IsMatch(from) || searchCriteria.D.IsMatch(to) || searchCriteria.D.IsMatch(cc) || searchCriteria.D.IsMatch(bcc))
+                if (searchCriteria.Text.IsMatch(subject) || searchCriteria.Text.IsMatch(from) || searchCriteria.Text.IsMatch(to) || searchCriteria.Text.IsMatch(cc) || searchCriteria.Text.IsMatch(bcc))
                     flag = true;
                 return flag;
             }
             // Field patterns must all match; BCC is searched only by the general pattern.
-            return this.IsMatch(searchCriteria.a, from) && this.IsMatch(searchCriteria.B, to) && this.IsMatch(searchCriteria.b, cc) && this.IsMatch(searchCriteria.C, subject);
+            return this.IsMatch(searchCriteria.From, from) && this.IsMatch(searchCriteria.To, to) && this.IsMatch(searchCriteria.Cc, cc) && this.IsMatch(searchCriteria.Subject, subject);
         }
 
         private bool IsMatch(Regex regex, string text)
@@ -364,7 +364,7 @@ namespace App.MailTools {
             }
             if (string.IsNullOrEmpty(bodyText))
                 bodyText = mailItem.BodyAsPlainText;
-            return this.IsMatch(searchCriteria.A, bodyText) && this.IsMatch(searchCriteria.c, mailItem.TransportHeader);
+            return this.IsMatch(searchCriteria.Body, bodyText) && this.IsMatch(searchCriteria.Header, mailItem.TransportHeader);
         }
 
         private void ReportSearchProgress()
