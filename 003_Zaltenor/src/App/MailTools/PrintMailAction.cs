@@ -103,8 +103,8 @@ namespace App.MailTools
                     // Only an already created instance gets this call; a fresh one is created and
                     // used by the next line.
                     if (printSettings != null)
-                        printSettings.a();
-                    PrintMailAction.GetPrintSettings().B();
+                        printSettings.Clear();
+                    PrintMailAction.GetPrintSettings().Begin();
                     ProgressForm progressForm1 = pleaseWaitForm;
                     if (progressForm1 != null)
                     {
@@ -124,12 +124,12 @@ namespace App.MailTools
                         // before each item.
                         if (this.Canceled)
                             break;
-                        PrintMailAction.GetPrintSettings().A(mailItem);
+                        PrintMailAction.GetPrintSettings().AddMail(mailItem);
                         // Each message is disposed right after it is added, so the caller's items
                         // are no longer usable afterwards.
                         mailItem.Dispose();
                     }
-                    PrintMailAction.GetPrintSettings().b();
+                    PrintMailAction.GetPrintSettings().End();
                 }
                 finally
                 {
@@ -146,9 +146,9 @@ namespace App.MailTools
                 if (this.Canceled)
                     return;
                 if (this.UseDefaultPrinter)
-                    PrintMailAction.GetPrintSettings().C();
+                    PrintMailAction.GetPrintSettings().PrintPreview();
                 else
-                    PrintMailAction.GetPrintSettings().A(this.ShowPrintDialog);
+                    PrintMailAction.GetPrintSettings().Print(this.ShowPrintDialog);
             }
         }
 

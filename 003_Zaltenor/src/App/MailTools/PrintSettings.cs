@@ -4,8 +4,9 @@ using Zaltenor.MV.Detail;
 namespace App.MailTools
 {
     /// <summary>
-    /// The print job PrintMailAction fills: PrintingManager under the names the action calls.
-    /// PrinterName (the report's) is the printer Print sends to; empty means the default printer.
+    /// The print job PrintMailAction fills: PrintingManager, taking the mails as the action holds
+    /// them. PrinterName (the report's) is the printer Print sends to; empty means the default
+    /// printer.
     /// </summary>
     internal class PrintSettings : PrintingManager
     {
@@ -15,16 +16,6 @@ namespace App.MailTools
         {
         }
 
-        public void a() => Clear();
-
-        public void B() => Begin();
-
-        public void A(IMailItem mail) => AddMail((MailItem)mail);
-
-        public void b() => End();
-
-        public void C() => PrintPreview();
-
-        public void A(bool printDialog) => Print(printDialog);
+        public void AddMail(IMailItem mail) => base.AddMail((MailItem)mail);
     }
 }
