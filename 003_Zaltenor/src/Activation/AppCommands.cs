@@ -13,12 +13,12 @@ namespace Activation
     /// </summary>
     internal static class AppCommands
     {
-        public static void ShowHelp()
+        public static void CheckForUpdates()
         {
             RunUpdater("/CheckNow");
         }
 
-        public static void ShowOptions()
+        public static void ShowUpdateSettings()
         {
             RunUpdater("/Config=" + Context.MainForm.Handle);
         }
@@ -33,15 +33,15 @@ namespace Activation
         }
     }
 
-    internal static class K
+    internal static class NativeMethods
     {
-        /// <summary>WM_COPYDATA's COPYDATASTRUCT; a points at the data.</summary>
+        /// <summary>WM_COPYDATA's COPYDATASTRUCT; lpData points at the data.</summary>
         [StructLayout(LayoutKind.Sequential)]
-        internal struct ui
+        internal struct COPYDATASTRUCT
         {
             public IntPtr dwData;
             public int cbData;
-            public IntPtr a;
+            public IntPtr lpData;
         }
     }
 }

@@ -264,10 +264,10 @@ namespace App.MailTools
 		{
 			if (m.Msg == 74)
 			{
-				Activation.K.ui copyData = (Activation.K.ui)Marshal.PtrToStructure(m.LParam, typeof(Activation.K.ui));
-				// LParam points to the copy-data structure, and its field a is read as a
+				Activation.NativeMethods.COPYDATASTRUCT copyData = (Activation.NativeMethods.COPYDATASTRUCT)Marshal.PtrToStructure(m.LParam, typeof(Activation.NativeMethods.COPYDATASTRUCT));
+				// LParam points to the copy-data structure, and its lpData is read as a
 				// null-terminated UTF-16 string.
-				string text = Marshal.PtrToStringUni(copyData.a);
+				string text = Marshal.PtrToStringUni(copyData.lpData);
 				OpenFileFromCommandLine(text);
 			}
 			else

@@ -38,8 +38,8 @@ namespace App.MailTools
             this.imagesLarge = new DevExpress.Utils.ImageCollection(this.components);
             this.backstageOpenTab = new DevExpress.XtraBars.Ribbon.BackstageViewTabItem();
             this.backstagePrintTab = new DevExpress.XtraBars.Ribbon.BackstageViewTabItem();
-            this.backstageButtonOne = new DevExpress.XtraBars.Ribbon.BackstageViewButtonItem();
-            this.backstageButtonTwo = new DevExpress.XtraBars.Ribbon.BackstageViewButtonItem();
+            this.backstagePrintItem = new DevExpress.XtraBars.Ribbon.BackstageViewButtonItem();
+            this.backstagePrintPreviewItem = new DevExpress.XtraBars.Ribbon.BackstageViewButtonItem();
             this.backstageSettingsItem = new DevExpress.XtraBars.Ribbon.BackstageViewButtonItem();
             this.backstageFileAssocItem = new DevExpress.XtraBars.Ribbon.BackstageViewButtonItem();
             this.backstageExitItem = new DevExpress.XtraBars.Ribbon.BackstageViewButtonItem();
@@ -375,8 +375,8 @@ namespace App.MailTools
             this.backstageView.Images = this.imagesLarge;
             this.backstageView.Items.Add(this.backstageOpenTab);
             this.backstageView.Items.Add(this.backstagePrintTab);
-            this.backstageView.Items.Add(this.backstageButtonOne);
-            this.backstageView.Items.Add(this.backstageButtonTwo);
+            this.backstageView.Items.Add(this.backstagePrintItem);
+            this.backstageView.Items.Add(this.backstagePrintPreviewItem);
             this.backstageView.Items.Add(this.backstageSettingsItem);
             this.backstageView.Items.Add(this.backstageFileAssocItem);
             this.backstageView.Items.Add(this.backstageExitItem);
@@ -462,19 +462,19 @@ namespace App.MailTools
             this.backstagePrintTab.Visible = false;
             this.backstagePrintTab.SelectedChanged += new DevExpress.XtraBars.Ribbon.BackstageViewItemEventHandler(this.OnBackstageItemSelected);
             // 
-            // backstageButtonOne
+            // backstagePrintItem
             // 
-            resources.ApplyResources(this.backstageButtonOne, "agr");
-            this.backstageButtonOne.ImageOptions.ItemNormal.ImageIndex = ((int)(resources.GetObject("agr.ImageOptions.ItemNormal.ImageIndex")));
-            this.backstageButtonOne.Name = "agr";
-            this.backstageButtonOne.ItemClick += new DevExpress.XtraBars.Ribbon.BackstageViewItemEventHandler(this.OnBackstageHidden);
+            resources.ApplyResources(this.backstagePrintItem, "agr");
+            this.backstagePrintItem.ImageOptions.ItemNormal.ImageIndex = ((int)(resources.GetObject("agr.ImageOptions.ItemNormal.ImageIndex")));
+            this.backstagePrintItem.Name = "agr";
+            this.backstagePrintItem.ItemClick += new DevExpress.XtraBars.Ribbon.BackstageViewItemEventHandler(this.OnBackstagePrintClick);
             // 
-            // backstageButtonTwo
+            // backstagePrintPreviewItem
             // 
-            resources.ApplyResources(this.backstageButtonTwo, "ags");
-            this.backstageButtonTwo.ImageOptions.ItemNormal.ImageIndex = ((int)(resources.GetObject("ags.ImageOptions.ItemNormal.ImageIndex")));
-            this.backstageButtonTwo.Name = "ags";
-            this.backstageButtonTwo.ItemClick += new DevExpress.XtraBars.Ribbon.BackstageViewItemEventHandler(this.OnBackstageShown);
+            resources.ApplyResources(this.backstagePrintPreviewItem, "ags");
+            this.backstagePrintPreviewItem.ImageOptions.ItemNormal.ImageIndex = ((int)(resources.GetObject("ags.ImageOptions.ItemNormal.ImageIndex")));
+            this.backstagePrintPreviewItem.Name = "ags";
+            this.backstagePrintPreviewItem.ItemClick += new DevExpress.XtraBars.Ribbon.BackstageViewItemEventHandler(this.OnBackstagePrintPreviewClick);
             // 
             // backstageSettingsItem
             // 
@@ -1049,7 +1049,7 @@ namespace App.MailTools
             this.exportProfileEditItem.Id = 104;
             this.exportProfileEditItem.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("aes.ImageOptions.Image")));
             this.exportProfileEditItem.Name = "aes";
-            this.exportProfileEditItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.GetSelectedProfileName);
+            this.exportProfileEditItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnEditProfileClicked);
             // 
             // exportProfileNewItem
             // 
@@ -1219,7 +1219,7 @@ namespace App.MailTools
             this.checkUpdatesItem.Id = 134;
             this.checkUpdatesItem.ImageOptions.ImageIndex = ((int)(resources.GetObject("aG.ImageOptions.ImageIndex")));
             this.checkUpdatesItem.Name = "aG";
-            this.checkUpdatesItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowHelpClicked);
+            this.checkUpdatesItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnCheckUpdatesClicked);
             // 
             // updateSettingsItem
             // 
@@ -1227,7 +1227,7 @@ namespace App.MailTools
             this.updateSettingsItem.Id = 135;
             this.updateSettingsItem.ImageOptions.ImageIndex = ((int)(resources.GetObject("ag.ImageOptions.ImageIndex")));
             this.updateSettingsItem.Name = "ag";
-            this.updateSettingsItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowOptionsClicked);
+            this.updateSettingsItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnUpdateSettingsClicked);
             // 
             // logItem
             // 

@@ -446,7 +446,7 @@ namespace App.MailTools
 			this.cancelItem.Visibility = BarItemVisibility.Always;
 		}
 
-		private void ForwardMails(bool useDefaultPrinter)
+		private void PrintSelectedMails(bool useDefaultPrinter)
 		{
 			List<MailHeader> mhs = new List<MailHeader>();
 			this.CollectSelectedMails(mhs);

@@ -24,7 +24,7 @@ namespace App.MailTools
 		/// copy under the old name is deleted only when the name changed. Deleting on an unchanged
 		/// name would remove the profile just saved.
 		/// </summary>
-		private void GetSelectedProfileName(object sender, ItemClickEventArgs e)
+		private void OnEditProfileClicked(object sender, ItemClickEventArgs e)
 		{
 			var frm = new ExportProfileEditor2();
 			frm.CurrentProfile = this.GetExportProfile();
@@ -122,26 +122,26 @@ namespace App.MailTools
 		}
 
 
-		private void ShowHelpClicked(object sender, ItemClickEventArgs e)
+		private void OnCheckUpdatesClicked(object sender, ItemClickEventArgs e)
 		{
-			global::Activation.AppCommands.ShowHelp();
+			global::Activation.AppCommands.CheckForUpdates();
 		}
 
-		private void ShowOptionsClicked(object sender, ItemClickEventArgs e)
+		private void OnUpdateSettingsClicked(object sender, ItemClickEventArgs e)
 		{
-			global::Activation.AppCommands.ShowOptions();
+			global::Activation.AppCommands.ShowUpdateSettings();
 		}
 
 
 
-		private void OnBackstageHidden(object sender, BackstageViewItemEventArgs e)
+		private void OnBackstagePrintClick(object sender, BackstageViewItemEventArgs e)
 		{
-			this.ForwardMails(false);
+			this.PrintSelectedMails(false);
 		}
 
-		private void OnBackstageShown(object sender, BackstageViewItemEventArgs e)
+		private void OnBackstagePrintPreviewClick(object sender, BackstageViewItemEventArgs e)
 		{
-			this.ForwardMails(true);
+			this.PrintSelectedMails(true);
 		}
 
 		#endregion

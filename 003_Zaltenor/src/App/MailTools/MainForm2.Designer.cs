@@ -204,8 +204,8 @@ namespace App.MailTools
                 }
                 if (hiddenFeatures.Contains(App.Resources.StringTable.CachedString1570()))
                 {
-                    backstageButtonOne.Visible = false;
-                    backstageButtonTwo.Visible = false;
+                    backstagePrintItem.Visible = false;
+                    backstagePrintPreviewItem.Visible = false;
                 }
                 if (hiddenFeatures.Contains(App.Resources.StringTable.CachedString1571()))
                 {

@@ -211,8 +211,8 @@ namespace App.MailTools
         BackstageViewButtonItem backstageFileAssocItem;
         PictureBox previewBox;
         Splitter splitter;
-        BackstageViewButtonItem backstageButtonOne;
-        BackstageViewButtonItem backstageButtonTwo;
+        BackstageViewButtonItem backstagePrintItem;
+        BackstageViewButtonItem backstagePrintPreviewItem;
         BarButtonItem forwardMenuButton;
         NavBarGroup filterEditorGroup;
         NavBarGroupControlContainer favoritesContainer;
@@ -384,11 +384,11 @@ namespace App.MailTools
                 Zaltenor.MV.Localizer.BarItemLoc_PrintMail,
                 Zaltenor.MV.Localizer.BarItemLoc_PrintMail_Desc);
 
-            SetBackstageButtonCaptionAndTip(this.backstageButtonOne,
+            SetBackstageButtonCaptionAndTip(this.backstagePrintItem,
                 Zaltenor.MV.Localizer.BarItemLoc_PrintMail,
                 Zaltenor.MV.Localizer.BarItemLoc_PrintMail_Desc);
 
-            SetBackstageButtonCaptionAndTip(this.backstageButtonTwo,
+            SetBackstageButtonCaptionAndTip(this.backstagePrintPreviewItem,
                 Zaltenor.MV.Localizer.BarItemLoc_PrintPreview,
                 Zaltenor.MV.Localizer.BarItemLoc_PrintPreview_Desc);
 
