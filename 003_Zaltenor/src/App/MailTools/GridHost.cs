@@ -43,7 +43,7 @@ namespace App.MailTools
             UpdateRowCount();
             // Percent is truncated toward zero: a factor of 0.755 gives 75, and the default of 1
             // gives 100.
-            mainForm.GetMailController().SetZoomPercent((int)(GetSplitterPosition() * 100));
+            mainForm.GetZoomController().SetZoomPercent((int)(GetSplitterPosition() * 100));
             OnRefreshed();
             // Read after OnRefreshed, so an override can change ShouldRefresh there and it still
             // applies here.

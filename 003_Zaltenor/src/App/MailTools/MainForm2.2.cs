@@ -240,7 +240,7 @@ namespace App.MailTools
 			// it.
 			viewerHost = new NavGroupPageLoader(mainRibbon, navPanel);
 			ZoomHostBase zoomHost = new ZoomHostAdapter(mainRibbon.Manager, viewerHost);
-			profileRepository = new ZoomMenuController(zoomHost, zoomEditItem);
+			zoomController = new ZoomMenuController(zoomHost, zoomEditItem);
 			viewerHost.ShowGroupPages(navBar.Groups[StringTable.oE()], this);
 			AddNavGroupButtons();
 			UpdateNavPaneButtons();
@@ -381,14 +381,14 @@ namespace App.MailTools
 			}
 		}
 
-		public SearchForm Presenter()
+		public SearchForm GetSearchForm()
 		{
 			// Created lazily on first request, and the same instance is returned afterwards.
-			if (mailListModelField == null)
+			if (searchForm == null)
 			{
-				mailListModelField = new SearchForm(AddSearchTerm);
+				searchForm = new SearchForm(AddSearchTerm);
 			}
-			return mailListModelField;
+			return searchForm;
 		}
 
 		public IViewerStatus ViewerStatus => this;
@@ -565,9 +565,9 @@ namespace App.MailTools
 			item.Hint = hint;
 		}
 
-		internal ZoomMenuController GetMailController()
+		internal ZoomMenuController GetZoomController()
 		{
-			return profileRepository;
+			return zoomController;
 		}
 
 		internal BarButtonItem GetReplyButton()

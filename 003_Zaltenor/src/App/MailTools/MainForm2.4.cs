@@ -106,7 +106,7 @@ namespace App.MailTools
 
 			this.favoritesStore.FavoritesItem.ItemClick += new ItemClickEventHandler(this.OnFolderPathClick);
 
-			this.Presenter().AddSearchRequested(new EventHandler<EventArgs>(this.RefreshMailList));
+			this.GetSearchForm().AddSearchRequested(new EventHandler<EventArgs>(this.RefreshMailList));
 		}
 
 		private void DeleteMails(MailHeader[] mails, bool useRecycleBin)
@@ -186,7 +186,7 @@ namespace App.MailTools
 			}
 
 			this.SaveSearchHistory();
-			this.Presenter().Close();
+			this.GetSearchForm().Close();
 			this.Hide();
 
 			ActionManager.CancelAll();
@@ -358,7 +358,7 @@ namespace App.MailTools
 				path = favoritesView.GetFocusedShortcutTarget();
 			}
 
-			SearchMailAction action = new SearchMailAction(path, MailList, this.Presenter());
+			SearchMailAction action = new SearchMailAction(path, MailList, this.GetSearchForm());
 			action.ShowSearchForm = false;
 			action.Run();
 		}
@@ -372,13 +372,13 @@ namespace App.MailTools
 				{
 					// An already visible search form is left as it is instead of restarting its
 					// search.
-					if (!this.Presenter().Visible)
+					if (!this.GetSearchForm().Visible)
 					{
-						this.Presenter().SetSearchFolder(favoritesStore.SelectedFolder);
-						this.Presenter().StartSearch(searchText);
-						this.Presenter().StartPosition = FormStartPosition.Manual;
-						this.Presenter().Location = AppContext.GetSettings().SearchFormLocation;
-						this.Presenter().ShowForm(this);
+						this.GetSearchForm().SetSearchFolder(favoritesStore.SelectedFolder);
+						this.GetSearchForm().StartSearch(searchText);
+						this.GetSearchForm().StartPosition = FormStartPosition.Manual;
+						this.GetSearchForm().Location = AppContext.GetSettings().SearchFormLocation;
+						this.GetSearchForm().ShowForm(this);
 					}
 				}
 				else
@@ -394,10 +394,10 @@ namespace App.MailTools
 
 		private void OnSearchButtonPressed(object sender, ButtonPressedEventArgs e)
 		{
-			this.Presenter().StartSearch(searchText);
+			this.GetSearchForm().StartSearch(searchText);
 			// The flags are ORed into the existing options, so options the user set are kept.
-			SearchOptions opt = this.Presenter().GetOptions() | SearchOptions.CurrentFolderOnly | SearchOptions.OpenCurrentFolder;
-			this.Presenter().SetOptions(opt);
+			SearchOptions opt = this.GetSearchForm().GetOptions() | SearchOptions.CurrentFolderOnly | SearchOptions.OpenCurrentFolder;
+			this.GetSearchForm().SetOptions(opt);
 
 			this.StartSearch(false);
 		}
@@ -410,9 +410,9 @@ namespace App.MailTools
 			{
 				e.Handled = true;
 
-				this.Presenter().StartSearch(searchText);
-				SearchOptions opt = this.Presenter().GetOptions() | SearchOptions.CurrentFolderOnly | SearchOptions.OpenCurrentFolder;
-				this.Presenter().SetOptions(opt);
+				this.GetSearchForm().StartSearch(searchText);
+				SearchOptions opt = this.GetSearchForm().GetOptions() | SearchOptions.CurrentFolderOnly | SearchOptions.OpenCurrentFolder;
+				this.GetSearchForm().SetOptions(opt);
 
 				this.StartSearch(false);
 			}
@@ -662,9 +662,9 @@ namespace App.MailTools
 
 		private void OpenFolderInView(string path)
 		{
-			if (this.Presenter().Visible)
+			if (this.GetSearchForm().Visible)
 			{
-				this.Presenter().SetSearchFolder(path);
+				this.GetSearchForm().SetSearchFolder(path);
 			}
 			AppContext.GetViewer().MailList.Clear();
 		}

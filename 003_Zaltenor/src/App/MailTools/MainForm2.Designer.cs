@@ -401,8 +401,8 @@ namespace App.MailTools
         {
             searchText = (string)searchEdit.EditValue;
             this.AddSearchTerm(searchText);
-            this.Presenter().SetSearchText(searchText);
-            this.Presenter().SetSearchOptions(this.Presenter().GetSearchOptions() | Zaltenor.Mail.SearchOptions.Subject | Zaltenor.Mail.SearchOptions.FromDisplayName);
+            this.GetSearchForm().SetSearchText(searchText);
+            this.GetSearchForm().SetSearchOptions(this.GetSearchForm().GetSearchOptions() | Zaltenor.Mail.SearchOptions.Subject | Zaltenor.Mail.SearchOptions.FromDisplayName);
             this.StartSearch(false);
         }
         public void AddSearchTerm(string term)
@@ -427,14 +427,14 @@ namespace App.MailTools
             isClosing = true;
             searchEdit.EditValue = term;
             isClosing = false;
-            this.Presenter().AddHistoryItem(term);
+            this.GetSearchForm().AddHistoryItem(term);
         }
         public void LoadSearchHistory()
         {
             if (Zaltenor.MV.AppContext.GetSettings().SearchHistory != null && Zaltenor.MV.AppContext.GetSettings().SearchHistory.Count > 0)
             {
                 (searchEdit.Edit as DevExpress.XtraEditors.Repository.RepositoryItemComboBox).Items.AddRange(Zaltenor.MV.AppContext.GetSettings().SearchHistory);
-                this.Presenter().GetSearchCombo().Properties.Items.AddRange(Zaltenor.MV.AppContext.GetSettings().SearchHistory);
+                this.GetSearchForm().GetSearchCombo().Properties.Items.AddRange(Zaltenor.MV.AppContext.GetSettings().SearchHistory);
             }
         }
         public void SaveSearchHistory()
@@ -444,9 +444,9 @@ namespace App.MailTools
                 Zaltenor.MV.AppContext.GetSettings().SearchHistory = new System.Collections.Specialized.StringCollection();
             }
             Zaltenor.MV.AppContext.GetSettings().SearchHistory.Clear();
-            for (int i = 0; i < this.Presenter().GetSearchCombo().Properties.Items.Count; i++)
+            for (int i = 0; i < this.GetSearchForm().GetSearchCombo().Properties.Items.Count; i++)
             {
-                Zaltenor.MV.AppContext.GetSettings().SearchHistory.Add(this.Presenter().GetSearchCombo().Properties.Items[i] as string);
+                Zaltenor.MV.AppContext.GetSettings().SearchHistory.Add(this.GetSearchForm().GetSearchCombo().Properties.Items[i] as string);
             }
         }
         protected override void Dispose(bool disposing)

@@ -48,7 +48,7 @@ namespace App.MailTools
         Activation.RowKind settingsStore;
         Dialogs.NavGroupPageLoader viewerHost;
         internal Dialogs.FindFilterButtons mailController;
-        Dialogs.ZoomMenuController profileRepository;
+        Dialogs.ZoomMenuController zoomController;
         IContainer components;
         RibbonControl mainRibbon;
         RibbonPage mailPage;
@@ -220,7 +220,7 @@ namespace App.MailTools
         BarEditItem searchEdit;
         RepositoryItemComboBox searchCombo;
         BarButtonItem cancelItem;
-        Dialogs.SearchForm mailListModelField;
+        Dialogs.SearchForm searchForm;
         MailHeader currentMail;
         IJob currentJob;
         Zaltenor.Export.ExportProfile exportProfile;
