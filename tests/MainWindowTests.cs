@@ -24,7 +24,7 @@ namespace Tests
 
     // The main window's jobs (MainForm2 and the classes its handlers call), on mails the tests
     // make. The window itself stops on a hidden string while it is built (the mail group's name,
-    // MainForm2.2.cs:244), and so does its mail list (MailListControl.cs:1581), so each job is
+    // MainForm2.StatusAndRibbon.cs:244), and so does its mail list (MailListControl.cs:1581), so each job is
     // driven through the classes the window's handlers hand it to.
     [Collection("Context.ConsoleMode")]
     public class MainWindowTests : IDisposable
