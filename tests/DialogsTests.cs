@@ -32,7 +32,7 @@ namespace Tests
 {
     using static Ui;
 
-    // The dialogs of part 003 as the main window opens them, shown non-modally on a UI thread of
+    // The application's dialogs as the main window opens them, shown non-modally on a UI thread of
     // their own. The search's wait window closes itself; a timer answers the attachment's folder
     // dialog.
     [Collection("Context.ConsoleMode")]

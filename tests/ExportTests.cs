@@ -25,7 +25,7 @@ namespace Tests
 {
     using static Ui;
 
-    // Export (part 005) as the ribbon's Export job runs it: the mails by their headers, a profile
+    // Export (ZaltenorExport) as the ribbon's Export job runs it: the mails by their headers, a profile
     // of the shipped list, the output folder given as the console's "-o" gives it.
     public class ExportTests : IDisposable
     {
@@ -46,7 +46,7 @@ namespace Tests
             Directory.Delete(dir, true);
         }
 
-        // An MSG with an attachment (MsgKit) and an EML (MimeKit), as 003 passes them: a collection
+        // An MSG with an attachment (MsgKit) and an EML (MimeKit), as the application passes them: a collection
         // of IMailItem made from their headers.
         private ICollection<IMailItem> Mails()
         {

@@ -15,7 +15,7 @@ namespace Tests
 {
     using static Ui;
 
-    // Zaltenor.Forms windows (part 006) and the licence reminder of part 001, shown non-modally
+    // Zaltenor.Forms windows (ZaltenorForms) and the licence reminder of ZaltenorLP, shown non-modally
     // on a UI thread of their own and driven through their buttons.
     public class FormsTests
     {

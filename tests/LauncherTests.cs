@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The launcher (part 004) run as it is shipped, from a folder of its own.
+    // The launcher (PSTViewerStub) run as it is shipped, from a folder of its own.
     public class LauncherTests
     {
         private static string MakeLauncherFolder()

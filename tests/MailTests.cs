@@ -12,7 +12,7 @@ using Zaltenor.Toys;
 
 namespace Tests
 {
-    // Mail reading (part 002) through MailManager, MailReader and MailItem, on files the tests make.
+    // Mail reading (ZaltenorMail) through MailManager, MailReader and MailItem, on files the tests make.
     public class MailTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "mail-" + Guid.NewGuid().ToString("N"));
