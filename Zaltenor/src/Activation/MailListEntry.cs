@@ -51,6 +51,7 @@ namespace Activation
       mIsOld = DateTime.Now - mReceivedTime > TimeSpan.FromHours(40d);
       mRecipients = string.Format(Strings.STR_NULL_CHECK, row[PreferenceConstants.CATEGORIES]);
       mIsChecked = false;
+      mCategory = this.GetCategoryFromRow(row);
 
       // Status 2 marks an invalid row and 0 a valid row with no category text; otherwise the
       // default of 1 remains.
@@ -65,7 +66,6 @@ namespace Activation
 
       // UpdateAge must run after the sender and validity are set because it reads both.
       mKind = RowKind.Normal;
-      mCategory = this.GetCategoryFromRow(row);
       this.UpdateAge();
     }
 
