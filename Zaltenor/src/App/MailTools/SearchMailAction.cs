@@ -35,6 +35,7 @@ namespace App.MailTools {
         public SearchMailAction(IMailTable mailTable)
             : base(Localizer.Action_SearchMail_Name)
         {
+            this.searchForm = new SearchForm();
             this.Initialize(mailTable);
         }
 

@@ -38,6 +38,7 @@ namespace Zaltenor.MV.Actions
     public ActionSearchMails(IMailTable to)
       : base(Localizer.Action_SearchMail_Name)
     {
+      _dialog = new SearchForm();
       _Init(to);
     }
 
