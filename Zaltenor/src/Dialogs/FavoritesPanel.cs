@@ -914,7 +914,7 @@ namespace Dialogs
                     if (nodefolder.IsFolder)
                     {
                         // for real folders - browse files contained in there
-                        if (nodefolder.Path.StartsWith(GetDataFolderPath()) & recurse)
+                        if (nodefolder.Path.StartsWith(GetDataFolderPath()))
                         {
                             GetLinksFromFolder(nodefolder.Path, items, recurse);
                         }
