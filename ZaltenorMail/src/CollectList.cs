@@ -31,13 +31,14 @@ namespace Zaltenor.Mail.Classes
             _path = path;
             if (!string.IsNullOrEmpty(entry))
             {
+                _entries = new List<string>();
                 AddEntry(entry);
             }
         }
 
         /// <summary>
         /// An empty entry turns the path back into load-all and drops any entries already chosen;
-        /// later non-empty entries start a new list.
+        /// a load-all path stays so when later entries are added, since it holds them already.
         /// </summary>
         public void AddEntry(string entry)
         {
@@ -52,7 +53,7 @@ namespace Zaltenor.Mail.Classes
 
             if (_entries == null)
             {
-                _entries = new List<string>();
+                return;
             }
             _entries.Add(entry);
         }
