@@ -197,6 +197,8 @@ namespace Tests
                 form.ShowForm(null);
                 Assert.True(Field<CheckEdit>(form, "wholeWordCheckEdit").Checked);
                 form.Close();
+                // An action made without a dialog makes its own, which asks for nothing yet.
+                new SearchMailAction(table) { ShowSearchForm = false }.Run();
                 main.Dispose();
             });
 
@@ -228,6 +230,14 @@ namespace Tests
 
                     Assert.Equal(folder, panel.GetFocusedShortcutTarget());
                     Assert.Equal(new[] { folder }, requested);
+
+                    // Browsing the favourites folder itself lists the targets of its shortcuts.
+                    requested.Clear();
+                    tree.TreeList.FocusedNode = tree.TreeList.Nodes[0];
+                    Pump();
+                    Field<BarButtonItem>(panel, "_MenuBrowse").PerformClick();
+                    Assert.Contains(folder, requested);
+                    Assert.DoesNotContain(FavoritesPanel.GetDataFolderPath(), requested);
                 }
             });
             Assert.StartsWith(FavoritesPanel.GetDataFolderPath(), link);

@@ -145,16 +145,20 @@ namespace Tests
             List<MailItem> items;
             new MailManager().GetMailItemsFromFile(mbox, out items);
             var headers = new List<MailHeader>();
+            var wholeThenEntry = new List<MailHeader>();
             Context.ConsoleMode = true;
             try
             {
                 new MailManager().CollectHeaders(new[] { new MailLink(mbox, items[1].Header.EntryId, MailFileFormat.MBOX) }, headers);
+                // A link to the whole mbox keeps every message, though a link to one entry follows.
+                new MailManager().CollectHeaders(new[] { new MailLink(mbox, MailFileFormat.MBOX), new MailLink(mbox, items[1].Header.EntryId, MailFileFormat.MBOX) }, wholeThenEntry);
             }
             finally
             {
                 Context.ConsoleMode = false;
             }
             Assert.Equal("Second", headers.Single().Subject);
+            Assert.Equal(new[] { "First", "Second" }, wholeThenEntry.Select(h => h.Subject));
         }
 
         [Fact]
